@@ -1,0 +1,109 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class ARMgr : BaseMgr
+{
+    private IAnsSys ansSys;
+    private IUserHandle UserH;
+    private ARFacade facade;
+    ARGameState ARState;
+   
+
+
+    //References 
+    private BaseMgr cubeMgr;
+    private BaseMgr userMgr;
+
+    private BaseMgr ansMgr;
+    private BaseMgr propMgr;
+    private BaseMgr eFFMgr;
+
+    public ARMgr()
+    {
+     
+    }
+    private void Start()
+    {
+        GameMgr.Instacne.Init(() =>
+        {
+            UserH = new UserHandle(GameMgr.Instacne.userhandle);
+            UserH.Init();
+            Init();
+        });
+
+    }
+
+    protected override void InitSub(params object[] data)
+    {
+        ARState = new ARGameState();
+        ansSys = new AnsSysHandle(new AnsSys(GameMgr.Instacne.tableSys), ARState);
+        facade = new ARFacade();
+        ansMgr.InitCallBack = () =>
+         {
+             propMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+         };
+        propMgr.InitCallBack = () =>
+        {
+            cubeMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+        };
+        cubeMgr.InitCallBack = () =>
+        {
+            eFFMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+        };
+
+
+        userMgr.InitCallBack = () =>
+         {
+             ansMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+         };
+        userMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+
+        UserH.AddCallback(UserState.AddExp, (obj) =>
+        {
+            userMgr.UpdateInfo();
+        });
+
+        UserH.AddCallback(UserState.AddGrade,(obj)=>
+        {
+            userMgr.UpdateInfo();
+        });
+
+
+        UserH.AddCallback(UserState.AddCoins, (obj) =>
+        {
+            userMgr.UpdateInfo();
+        });
+    }
+
+    protected override void RegistBhv(string type, BaseBhv bhv)
+    {
+        switch (type)
+        {
+            case "CubeMgr":
+                {
+                    cubeMgr = (BaseMgr)bhv;
+                    break;
+                }
+            case "PropMgr":
+                {
+                    propMgr = (BaseMgr)bhv;
+                    break;
+                }
+            case "UserMgr":
+                {
+                    userMgr = (BaseMgr)bhv;
+                    break;
+                }
+            case "AnsMgr":
+                {
+                    ansMgr = (BaseMgr)bhv;
+                    break;
+                }
+            case "EFFMgr":
+                {
+                    eFFMgr = (BaseMgr)bhv;
+                    break;
+                }
+        }
+    }
+}

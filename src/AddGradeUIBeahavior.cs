@@ -1,0 +1,85 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+public class AddGradeUIBeahavior : MonoBehaviour
+{
+    public GameObject gradeTxt, coinsTxt,BtnEnter;
+    public GameObject PropOne, PropTwo;
+    private void Awake()
+    {
+        BtnEnter.GetComponent<UIButton>().onClick.Add(new EventDelegate(EnterOnClick));
+    }
+    private void OnEnable()
+    {
+        GlobalUIManager.Instance.StartIEMethod(0, GlobalUIManager.Instance.NotActveAllUICollider);
+        GlobalUIManager.Instance.StartIEMethod(3, GlobalUIManager.Instance.ActiveAllUICollider);
+    }
+    public void ShowInfo(System.Object data)
+    {
+        ArrayList d = (ArrayList)data;
+        string t = string.Empty;
+        string t2 = string.Empty;
+        int count1 = 0;
+        int count2 = 0;
+        if (d.Count > 1)
+        {
+            t = (string)d[1];
+            for (int i = 1; i < d.Count; i++)
+            {
+                string Str = (string)d[i];
+                Debug.Log(Str);
+                if (t == Str)
+                {
+                    count1++;
+                }
+                else
+                {
+                    if (string.IsNullOrEmpty(t2))
+                    {
+                        t2 = Str;
+                    }
+                    count2++;
+                }
+            }
+        }
+        EmpData Data = (EmpData)d[0];
+        gradeTxt.GetComponent<UILabel>().text = Data.Grade.ToString();
+        coinsTxt.GetComponent<UILabel>().text = "+" + Data.RewardCoins.ToString();
+
+        UISprite iconSprite1 = PropOne.transform.FindChild("Prop").GetComponent<UISprite>();
+        UILabel labelTxt1 = PropOne.transform.FindChild("Label").GetComponent<UILabel>();
+        UISprite iconSprite2 = PropTwo.transform.FindChild("Prop").GetComponent<UISprite>();
+        UILabel labelTxt2 = PropTwo.transform.FindChild("Label").GetComponent<UILabel>();
+        if (!string.IsNullOrEmpty(t))
+        {
+            int num1 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", t })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            iconSprite1.spriteName = "daoju_" + num1;
+            labelTxt1.text = "+" + count1.ToString();
+            iconSprite1.enabled = true;
+            labelTxt1.enabled = true;
+        }
+        else
+        {
+            iconSprite1.enabled = false;
+            labelTxt1.enabled = false;
+        }
+        if (!string.IsNullOrEmpty(t2))
+        {
+            int num2 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", t2 })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            iconSprite2.spriteName = "daoju_" + num2;
+            labelTxt2.text = "+" + count2.ToString();
+            iconSprite2.enabled = true;
+            labelTxt2.enabled = true;
+        }
+        else
+        {
+            iconSprite2.enabled = false; labelTxt2.enabled = false;
+        }
+    }
+    private void EnterOnClick()
+    {
+        UnityEngine.Debug.Log("AddGrade");
+        GameFacade.Instance.AddGrade();
+    }
+}

@@ -1,0 +1,6 @@
+public abstract class AnsFactory
+{
+    public abstract void SetQuestion();
+
+    public abstract void SetQuestionIcon();
+}

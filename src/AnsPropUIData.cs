@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AnsPropUIData : AnsUIbaseData
+{
+    public Transform box;
+}

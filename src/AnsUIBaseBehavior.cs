@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class AnsUIBaseBehavior : UIBase
+{
+    protected AnsUIbaseData ansUIData;
+
+    public string GetIconName()
+    {
+        var name = string.Empty;
+        if (ansUIData != null)
+        {
+            name = (string) ansUIData.Icon.GetValue("Name");
+        }
+
+        return name;
+    }
+
+    public virtual int OnClickListener()
+    {
+        if (ansUIData == null) return 2;
+        int idata = 2;
+        for (int i = 0; i < ansUIData.QISysid.Count; i++)
+        {
+            if (GameFacade.Instance.AnsRight(ansUIData.QISysid[i]))
+                idata = 0;
+        }
+
+        return idata;
+    }
+
+    public override void m_Start()
+    {
+    }
+
+    public virtual void Dispose()
+    {
+        ansUIData.QISysid = null;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public abstract class IUpdateTime : ISystem {
+	
+	public override void Update()
+	{
+		base.Update();
+
+    }
+}

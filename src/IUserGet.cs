@@ -1,0 +1,5 @@
+using UnityEngine;
+public  interface IUserGet:IGetCoins,IGetName,IGetGrade,IGetExpbar,IGetProp
+{
+    int getactlindex();
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class LevelLInit : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ManagerState
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

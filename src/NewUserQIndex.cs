@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface NewUserQIndex
+{
+    int NewUserAnsNum { get; }
+    int GetQIndex();
+    void SetQIndex(int _index);
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NotDestroyOnLoad : MonoBehaviour
+{
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

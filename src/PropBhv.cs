@@ -1,0 +1,111 @@
+using UnityEngine;
+
+public abstract class PropBhv : BaseBtn
+{
+    private UILabel pnum;
+    protected IPropHandle prop;
+    private PropUIEffPlay PropGS, PropUS;
+
+    protected AnsEffect clickPropEff, createPropFLEff;
+
+    /// <summary>
+    /// 获取道具对应的句柄
+    /// </summary>
+    /// <param name="prop"></param>
+    protected abstract void SetProp(IPropHandle prop);
+    private BehaviorState BS = new BehaviorState();
+    protected PropBhv() { }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        this.enabled = false;
+    }
+
+    protected override void InitSub(params object[] data)
+    {
+        base.InitSub(new UnityEngine.Events.UnityAction(onclick));
+        if (data != null)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                if (data[i] == null) continue;
+                if (GameTool.IsEqualBaseType(data[i], "IPropHandle"))
+                {
+                    SetProp((IPropHandle)data[i]);
+                }
+                else { }
+            }
+        }
+
+        PropGS = transform.FindChild("eff_get").GetComponent<PropUIEffPlay>();
+        PropUS = transform.FindChild("eff_use").GetComponent<PropUIEffPlay>();
+
+        pnum = GetComponentInChildren<UILabel>();
+        if (prop != null)
+        {
+            prop.Start = PropUS.Play;
+            this.enabled = true;
+            IDs.Add((short)(3300 + prop.PIndex));
+            IDs.Add((short)(3400 + prop.PIndex));
+        }
+    }
+
+    private void onclick()
+    {
+        CallBehavoirMethod(1503, BS, prop.PIndex);
+        int maxnum = (int)BS.BehaviorData;
+        if (maxnum > 0)
+        {
+            PropEffect();
+            prop.Init();
+            CallBehavoirMethod(1502, null, prop.PIndex);
+        }
+    }
+
+    /// <summary>
+    /// 用道具的特效
+    /// </summary>
+    protected virtual void PropEffect() { }
+
+    public override void UpdateInfo(params object[] data)
+    {
+        CallBehavoirMethod(1503, BS, prop.PIndex);
+        int pnums = (int)BS.BehaviorData;
+        pnum.text = pnums.ToString();
+        if (pnums > 0)
+        {
+            GetComponent<UIButton>().isEnabled = true;
+        }
+        else
+        {
+            GetComponent<UIButton>().isEnabled = false;
+        }
+    }
+
+    protected override void CallMethod(short id, BehaviorState BS, params object[] data)
+    {
+        object backd = null;
+        if (id == (short)(3300 + prop.PIndex))
+        {
+            PropGS.Play();
+        }
+        else if (id == (short)(3400 + prop.PIndex))
+        {
+            Transform pos = (Transform)data[0];
+
+            clickPropEff.Play(Camera.main.transform, pos);
+        }
+        else if (id == (short)(3500 + prop.PIndex))
+        {
+            Transform pos = (Transform)data[0];
+            createPropFLEff.Play(pos, pos);
+        }
+        if (BS != null) BS.BehaviorData = backd;
+    }
+
+    public override object GetInfo(params object[] data)
+    {
+        return prop.PIndex;
+    }
+}

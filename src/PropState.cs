@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+    [SerializeField]
+    public enum PropState
+    {
+        NotUse,
+        Using,
+        UseEnd
+    }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum PropType
+{
+    none,
+    PerTimer,
+    PerCoins,
+    AutoAns,
+}

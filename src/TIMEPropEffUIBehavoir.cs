@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TIMEPropEffUIBehavoir : PropEffectUIBehavoir
+{
+    public override void m_Start()
+    {
+        Pindex = PropAddTimer.PINDEX;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UserGet
+{
+
+    public UserGet()
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class UserSet
+{
+    public UserSet()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+public enum UserState
+{
+    AddCoins,
+    AddExp,
+    AddProp,
+    AddGrade,
+    AddLA,
+    Count
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+    [SerializeField]
+    public enum UsingState
+    {
+      none,
+      alone,
+      online,
+      all
+    }
