@@ -16,7 +16,7 @@ public class AnsGuideUI : AnsUIBaseBehavior
     public override int OnClickListener()
     {
         GameFacade.Instance.dispatchEvent("hitboxevent", new object[] { 0, box.transform });
-        if (GuideManager.Instance != null && GuideManager.Instance.GuideState == (int)GuideEnum.GuideEnd)
+        if (GuideMgr.Instance != null && GuideMgr.Instance.GuideState == (int)GuideEnum.GuideEnd)
         {
             StartCoroutine(NoActive());
         }

@@ -1,5 +1,4 @@
 using System.Collections;
-using EventSystem;
 using UnityEngine;
 
 public class AnsUIQBehaviorA : UIBase

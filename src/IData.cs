@@ -10,7 +10,7 @@ public class IData : ISystem
 		BindingFlags flag =BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase;
 		Type t= this.GetType();
 
-		PropertyInfo property = t.GetProperty(type,flag);
+		PropertyInfo property = FindProperty(t, type, flag);
 
 		if (property != null)//能够找到对应属性才设置
 		{
@@ -21,7 +21,7 @@ public class IData : ISystem
 	public virtual object GetValue(string type, BindingFlags t = BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase)//获取对应的内部属性
 	{
 		Type type1 = this.GetType();
-		PropertyInfo property = type1.GetProperty(type,t);
+		PropertyInfo property = FindProperty(type1, type, t);
 		if (property != null)
 		{
 			return property.GetValue(this, null);
@@ -29,6 +29,17 @@ public class IData : ISystem
 		return null;
 	}
 
+
+	//与 Mono 一致：忽略大小写匹配到多个属性时，取派生层级最深的那个
+	static PropertyInfo FindProperty(Type t, string name, BindingFlags flags)
+	{
+		for (; t != null; t = t.BaseType)
+		{
+			PropertyInfo p = t.GetProperty(name, flags | BindingFlags.DeclaredOnly);
+			if (p != null) return p;
+		}
+		return null;
+	}
 
 	public virtual void Initional(object data)
 	{

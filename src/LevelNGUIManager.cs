@@ -107,7 +107,7 @@ public class LevelNGUIManager : UIBase
             }
         }
         print("个数：" + pointnum);
-        FindSisterSelectPoint.GetComponent<FindSisterSelectPoint>().InitPoint(pointnum);
+        FindSisterSelectPoint.GetComponent<FindSisterSelectPoint>().InitPoint(pointnum, string.Empty);
 
     }
     IEnumerator LoadConfig(Transform Tran)

@@ -132,7 +132,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
     {
         userPhandle.setactlindex(_index, (object data) =>
         {
-            runCall.RunCallback((int)UserState.SetLevel, data);
+            runCall.RunCallback((int)UserState.AddLA, data);
             if (call != null)
             {
                 call((object)data);
@@ -169,6 +169,8 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
 
     protected override void InitID()
     {
+        foreach (UserCtrlEnum id in new[] { UserCtrlEnum.AddCois, UserCtrlEnum.GetCoins, UserCtrlEnum.AddExp, UserCtrlEnum.GetExp, UserCtrlEnum.AddProp, UserCtrlEnum.UserProp, UserCtrlEnum.GetProp, UserCtrlEnum.GetAllProp, UserCtrlEnum.AddGrade, UserCtrlEnum.GetGrade, UserCtrlEnum.AddLevelActive, UserCtrlEnum.GetLevelActive, UserCtrlEnum.GetUserName, UserCtrlEnum.SaveUserData, UserCtrlEnum.AddCall, UserCtrlEnum.DelCall })
+            IDs.Add((short)id);
     }
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
@@ -176,84 +178,84 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
         object _back = null;
         switch (id)
         {
-            case (short)UserMethordId.AddCoins:
+            case (short)UserCtrlEnum.AddCois:
                 {
                     addcoins((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
-            case (short)UserMethordId.GetCoins:
+            case (short)UserCtrlEnum.GetCoins:
                 {
                     _back = getcoins();
                     break;
                 }
-            case (short)UserMethordId.AddExp:
+            case (short)UserCtrlEnum.AddExp:
                 {
                     addexp((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
-            case (short)UserMethordId.GetExp:
+            case (short)UserCtrlEnum.GetExp:
                 {
                     _back = getexpbar();
                     break;
                 }
 
-            case (short)UserMethordId.AddProp:
+            case (short)UserCtrlEnum.AddProp:
                 {
                     addprop((int)data[0], (int)data[1], data.Length > 2 ? (UnityAction<object>)data[2] : null);
                     break;
                 }
-            case (short)UserMethordId.UseProp:
+            case (short)UserCtrlEnum.UserProp:
                 {
                     userprop((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
-            case (short)UserMethordId.GetPropNum:
+            case (short)UserCtrlEnum.GetProp:
                 {
                     _back = getpropnum((int)data[0]);
                     break;
                 }
-            case (short)UserMethordId.GetProps:
+            case (short)UserCtrlEnum.GetAllProp:
                 {
                     _back = getprops();
                     break;
                 }
-            case (short)UserMethordId.Grade:
+            case (short)UserCtrlEnum.AddGrade:
                 {
                     _back = userPhandle.AddGrade();
                     break;
                 }
-            case (short)UserMethordId.GetGrade:
+            case (short)UserCtrlEnum.GetGrade:
                 {
                     _back = userPhandle.getgrade();
                     break;
                 }
 
-            case (short)UserMethordId.SetLevel:
+            case (short)UserCtrlEnum.AddLevelActive:
                 {
                     setactlindex((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
-            case (short)UserMethordId.GetLevel:
+            case (short)UserCtrlEnum.GetLevelActive:
                 {
                     _back = userPhandle.getactlindex();
                     break;
                 }
-            case (short)UserMethordId.GetName:
+            case (short)UserCtrlEnum.GetUserName:
                 {
                     _back = getname();
                     break;
                 }
-            case (short)UserMethordId.SAVE:
+            case (short)UserCtrlEnum.SaveUserData:
                 {
                     SAVE((bool)data[0]);
                     break;
                 }
-            case (short)UserMethordId.AddCallback:
+            case (short)UserCtrlEnum.AddCall:
                 {
                     AddCallback((UserState)((int)data[0]), data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
-            case (short)UserMethordId.RemoveCallback:
+            case (short)UserCtrlEnum.DelCall:
                 {
                     RemoveCallback((UserState)((int)data[0]), data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;

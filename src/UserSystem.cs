@@ -73,7 +73,7 @@ public class UserSystem : ISystem,NewUserQIndex {
             userdata.EngineId = int.Parse(GameData.lasName);
             userdata.UserID = userdata.EngineId;
             userdata.Version = Mathf.Max(1, bmobm.userData.version.Get());
-            string strs = bmobm.userData.prop;
+            string strs = bmobm.userData.prop == null ? string.Empty : bmobm.userData.prop;
             string[] strArrs = strs.Split('-');
             for (int i = 0; i < strArrs.Length; i++)
             {
@@ -205,6 +205,7 @@ public class UserSystem : ISystem,NewUserQIndex {
             if (userdata != null)
             {
                 userdata.IsGuide = value;
+                Save();
             }
         }
     }

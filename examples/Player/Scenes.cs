@@ -1,0 +1,54 @@
+// The host's scenes and prefabs: only the objects the scripts look up or are wired to, with their
+// fields set as the editor would have set them. No game behaviour lives here.
+using UnityEngine;
+using cn.bmob.api;
+using static Player.Build;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        public static void Register()
+        {
+            Engine.RegisterScene("0-Start", Start);
+            Engine.RegisterScene("Loading", () => Go("AsynLoad").Add<AsynLoad>());
+            Engine.RegisterPrefab("bgMusicObj", go => go.Add<AudioSource>(a => a.loop = true));
+        }
+
+        static void Start()
+        {
+            var global = Go("GlobalUI");
+            global.Add<NotDestroyOnLoad>();
+            global.Child("MaskCollider").Add<BoxCollider>();
+            global.Add<GlobalUIManager>(g => g.bgClip = Clip("bgmusic", 120));
+
+            Go("BmobMgr").Add<BmobUnity>().gameObject.Add<BmobMgr>().gameObject.Add<NotDestroyOnLoad>();
+
+            var prompt = Go("PromptMgr");
+            prompt.Add<NotDestroyOnLoad>();
+            prompt.Label("labelHint");
+            prompt.Add<PromptMgr>();
+
+            var loading = Go("LoadingObj");
+            loading.Add<NotDestroyOnLoad>();
+            var panel = loading.Child("LoadingPanel", false);
+            var bar = panel.Child("LoadSlider").Add<UISlider>();
+            loading.Add<LoadingObj>(l => { l.obj = panel; l.loadSlider = bar; });
+
+            var talking = Go("TalkingDataMgr");
+            var tdm = talking.Add<TalkingDataMgr>(t => t.chanel = ChanelEnum.xiaoMi);
+            talking.Button("BtnClick").Wire(tdm, "BtnClick");
+            talking.Button("BtnLeaveClick").Wire(tdm, "BtnLeaveClick");
+
+            var ui = Go("StartUI");
+            var btn = ui.Child("MainGameBtn");
+            var slider = btn.Child("LoadSlider").Add<UISlider>(s => s.value = 0);
+            btn.Child("eff_qidongyemian").Add<Animator>(a => a.runtimeAnimatorController = Anim("qidongyemian", 2f));
+            btn.Add<StartLoading>(s => s.loadSlider = slider);
+            var startUI = ui.Add<StartUIManager>(s => s.MainGameBtn = btn);
+            ui.Button("ARBtn").Wire(startUI, "ARGameScene");
+
+            Go("StartSceneLoop").Add<StartSceneLoop>(l => l.UIM = startUI);
+        }
+    }
+}

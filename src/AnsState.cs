@@ -1,0 +1,10 @@
+public enum AnsState
+{
+    None,
+    Off,
+    Init,
+    Waiting,
+    Answering,
+    Pause,
+    Finish
+}

@@ -1,0 +1,9 @@
+public enum EffState
+{
+    CreateProp,
+    ClikProp,
+    ClickRight,
+    ClickWrong,
+    AutoAns,
+    UseProp
+}

@@ -1,0 +1,5 @@
+public enum GuideEnum
+{
+    GuideStart,
+    GuideEnd
+}

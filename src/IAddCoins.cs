@@ -1,0 +1,4 @@
+public interface IAddCoins
+{
+    void addcoins(int _coins, UnityEngine.Events.UnityAction<object> call = null);
+}

@@ -1,0 +1,6 @@
+using UnityEngine.Events;
+
+public interface IAnsNextqdHandle
+{
+    bool nectqd(UnityAction<object> data);
+}

@@ -1,0 +1,6 @@
+using UnityEngine.Events;
+
+public interface IAnsStartHandle
+{
+    void AnsStart(UnityAction<object> call = null);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 系统基接口
+/// </summary>
+public interface IBase
+{
+}

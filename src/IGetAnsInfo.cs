@@ -1,0 +1,7 @@
+using System.Collections;
+
+public interface IGetAnsInfo
+{
+    ArrayList GetQds();
+    int GetqdCount(string qname);
+}

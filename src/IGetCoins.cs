@@ -1,0 +1,4 @@
+public interface IGetCoins
+{
+    int getcoins();
+}

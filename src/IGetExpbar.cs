@@ -1,0 +1,4 @@
+public interface IGetExpbar
+{
+    float getexpbar();
+}

@@ -1,0 +1,4 @@
+public interface IGetGrade
+{
+    int getgrade();
+}

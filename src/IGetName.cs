@@ -1,0 +1,4 @@
+public interface IGetName
+{
+    string getname();
+}

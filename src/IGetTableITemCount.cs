@@ -1,0 +1,4 @@
+public interface IGetTableITemCount
+{
+    int GetTableCount();
+}

@@ -1,0 +1,4 @@
+public interface IGetTableITemFromAttr
+{
+    object[] GETTableDatas(string attr, object data);
+}

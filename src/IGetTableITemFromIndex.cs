@@ -1,0 +1,5 @@
+public interface IGetTableITemFromIndex
+{
+    object GetObjFromIndex(int _index);
+    int GetTableCount();
+}

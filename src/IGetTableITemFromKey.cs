@@ -1,0 +1,5 @@
+public interface IGetTableITemFromKey
+{
+    object GetObjFromKey(string Key);
+    int GetTableCount();
+}

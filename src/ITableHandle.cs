@@ -1,0 +1,3 @@
+public interface ITableHandle : IGetTableITemFromKey, IGetTableITemFromIndex, IGetTableITemFromAttr, IGetTableITemCount
+{
+}

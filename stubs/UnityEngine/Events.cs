@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine's UnityEngine.Events: the action delegates and listener lists.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 a);
+    public delegate void UnityAction<T0, T1>(T0 a, T1 b);
+    public delegate void UnityAction<T0, T1, T2>(T0 a, T1 b, T2 c);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction a) => calls.Add(a);
+        public void RemoveListener(UnityAction a) => calls.Remove(a);
+        public void RemoveAllListeners() => calls.Clear();
+        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+    }
+
+    public class UnityEvent<T>
+    {
+        readonly List<UnityAction<T>> calls = new List<UnityAction<T>>();
+        public void AddListener(UnityAction<T> a) => calls.Add(a);
+        public void RemoveListener(UnityAction<T> a) => calls.Remove(a);
+        public void RemoveAllListeners() => calls.Clear();
+        public void Invoke(T v) { foreach (var c in calls.ToArray()) c(v); }
+    }
+}
