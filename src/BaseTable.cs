@@ -159,6 +159,8 @@ public abstract class BaseTable<T>:IHandle,ITableHandle,IGetTableITemFromKey,IGe
     /// </summary>
     public void Init(UnityAction callback=null)
     {
+        // GameMgr loads its tables again on every visit to a menu; start from empty indexes.
+        items.Clear(); keys.Clear(); AllITems.Clear();
         List<IEnumerable> datalist=LoadRes(path);
         for(int i=0;i<datalist.Count;i++)
         {

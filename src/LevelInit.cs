@@ -29,6 +29,7 @@ public class LevelInit : BaseBhv
         this.gameObject.GetComponent<UIScrollView>().UpdatePosition();
         int pw = transform.parent.FindChild("Size").GetComponent<UIWidget>().width;
         StartCoroutine(InitSelectPoint(grid.cellWidth, pw, lcount, null));
+        if (call != null) call(lcount);
     }
 
     IEnumerator SetITemValue(GameObject go, int lindex)
@@ -48,11 +49,12 @@ public class LevelInit : BaseBhv
         {
             if (data[i] != null)
             {
-                if (call != null && GameTool.IsDelegate(data[i], 1))//初始化回调
+                if (call == null && GameTool.IsDelegate(data[i], 1))//初始化回调
                 {
+                    object initcall = data[i];
                     call = (UnityEngine.Events.UnityAction<object>)((object obj) =>
                     {
-                        GameTool.InvokeCallback(data[i], obj);
+                        GameTool.InvokeCallback(initcall, obj);
                     });
                 }
                 else

@@ -19,7 +19,7 @@ public class LevelMgr : BaseMgr
 
         for (int i = 0; i < data.Length; i++)
         {
-            if (GameTool.IsEqualBaseType(data[i], "IUserHandle"))
+            if (GameTool.IsEqualInterface(data[i], "IUserHandle"))
             {
                 UHandle = (IUserHandle)data[i];
             }
@@ -30,11 +30,13 @@ public class LevelMgr : BaseMgr
             }
         }
 
-        LInit.Init(UHandle.getgrade(), levelt, selectPoint);
+        LInit.Init(UHandle.getgrade(), levelt, selectPoint, (UnityEngine.Events.UnityAction<object>)((object count) =>
+        {
         lActive.Init(UHandle.getactlindex(), (UnityEngine.Events.UnityAction<object>)((object obj) =>
          {
              ((IUserSet)UHandle).setactlindex((int)obj, null);
          }));
+        }));
     }
 
     protected override void RegistBhv(string type, BaseBhv bhv)

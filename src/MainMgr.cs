@@ -15,6 +15,7 @@ public class MainMgr : BaseMgr
     {
         GameMgr.Instacne.Init(null);
         userh = new UserHandle(GameMgr.Instacne.userhandle);
+        userh.Init();
 
         yield return new WaitForSeconds(1);
         this.Init(userh, GameMgr.Instacne.tableSys);

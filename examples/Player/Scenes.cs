@@ -12,7 +12,18 @@ namespace Player
         {
             Engine.RegisterScene("0-Start", Start);
             Engine.RegisterScene("Loading", () => Go("AsynLoad").Add<AsynLoad>());
+            Engine.RegisterScene("1-url", () => Links(Go("URL")));
+            RegisterMain();
             Engine.RegisterPrefab("bgMusicObj", go => go.Add<AudioSource>(a => a.loop = true));
+        }
+
+        // The links panel of "1-url" and "1-AR": back, download and shop, each with a tappable child.
+        static ARUIManager Links(GameObject root)
+        {
+            var back = root.Button("back");
+            var download = root.Button("download"); download.Button("icon");
+            var shop = root.Button("shop"); shop.Button("icon");
+            return root.Add<ARUIManager>(a => { a.back = back; a.download = download; a.urlobj = shop; });
         }
 
         static void Start()

@@ -38,7 +38,7 @@ public class EventDelegate : ICloneableForCopy
     public bool Execute()
     {
         if (callback != null) { callback(); return true; }
-        if (target && target.isActiveAndEnabled) { Engine.CallMethod(target, methodName); return true; }
+        if (target && target.enabled) { Engine.CallMethod(target, methodName); return true; }
         return false;
     }
     public object CloneFor(Func<object, object> remap) =>

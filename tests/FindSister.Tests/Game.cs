@@ -20,6 +20,8 @@ namespace FindSister.Tests
             Engine.Reset();
             Engine.Output = null;
             if (!keepCloud) BmobUnity.Users.Clear();
+            GameData.localDataVersion = 1; // a new process
+            GameData.isLogin = false;
             TalkingDataPlugin.Calls.Clear();
             Application.OpenedUrls.Clear();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -28,6 +30,31 @@ namespace FindSister.Tests
             Host.Boot(profile, scene);
             return profile;
         }
+
+        /// <summary>A profile folder holding a UserData.xml with these values (version 5 is newer than a new cloud account's).</summary>
+        public static string Profile(int grade = 0, int coins = 0, double exp = 0, int level = 1, bool guide = true, int qindex = 10,
+            string props = "")
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "findsister-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "UserData.xml"),
+                $"<root><Version>5</Version><Name>tester</Name><Grades>{grade}</Grades><LevelAIndex>{level}</LevelAIndex>" +
+                $"<EmpiricalValue>{exp}</EmpiricalValue><Coins>{coins}</Coins><QIndex>{qindex}</QIndex><IsGuide>{guide}</IsGuide>" +
+                $"<PropsState>{props}</PropsState></root>");
+            return dir;
+        }
+
+        /// <summary>Starts from the start scene and waits until the menu is up.</summary>
+        public static string Menu(string profile = null, bool keepCloud = false)
+        {
+            profile = Start(keepCloud: keepCloud, profile: profile);
+            Wait(8);
+            Assert.Equal("2-Main", Engine.ActiveScene.name);
+            return profile;
+        }
+
+        public static string Saved(string profile, string node) =>
+            System.Xml.Linq.XDocument.Load(Path.Combine(profile, "UserData.xml")).Root.Element(node).Value;
 
         public static void Do(string command) => Assert.Equal("", Host.Execute(command));
         public static void Wait(float seconds) => Engine.Run(seconds);
