@@ -39,6 +39,7 @@ public class AnsFactoryBehavior : UIBase
         GSM.registerEvent("UpdateFashePosition", SetZero);
         GSM.registerEvent("ClearAnsIcons", ClearObjs);
         GSM.registerEvent("AutoAnsQD", PlayAutoEff);
+        GSM.registerEvent("AutoAnsEff", AutoAnsEff);
         SetZero(null);
     }
 
@@ -167,6 +168,14 @@ public class AnsFactoryBehavior : UIBase
                 objs[i].GetComponent<AnsUIBaseBehavior>().Dispose();
             }
         }
+    }
+
+    //自动答题道具：在答案方块上放置标记特效
+    private void AutoAnsEff(object data)
+    {
+        var eff = Instantiate(Resources.Load<GameObject>("AnsEffect/eff_auto"));
+        eff.name = "eff_auto";
+        eff.transform.SetParent((Transform) data, false);
     }
 
     private void PlayAutoEff(object data)

@@ -13,6 +13,13 @@ public class AnsUIQBehaviorA : UIBase
 
     void ShowQuestionInfos(object data)
     {
+        ArrayList progress = data as ArrayList;
+        if (progress != null && progress.Count == 3 && QuestionTxts.Length > 0)
+        {
+            //题目进度 {题目, 剩余数量, 总数量}
+            QuestionTxts[0].GetComponent<UILabel>().text = progress[0] + " " + ((int) progress[2] - (int) progress[1]) + "/" + progress[2];
+            return;
+        }
         Hashtable qhastable = (Hashtable) data;
         if (qhastable == null)
         {

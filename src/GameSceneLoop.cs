@@ -17,6 +17,7 @@ public class GameSceneLoop : BaseLoop {
 	protected override void m_Start ()
 	{
 		base.m_Start ();
+        GameFacade.Instance.InitQuestion();//界面事件注册后开始第一轮答题
         Loading.Instance.dispatchLoadingUI(false);
 	}
 	protected override void m_Update ()

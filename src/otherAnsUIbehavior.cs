@@ -14,6 +14,8 @@ public class otherAnsUIbehavior : AnsUIBaseBehavior
     public void Play(AnsUIbaseData data)
     {
         ansUIData = data;
+        Transform autoeff = transform.Find("yuanbox/eff_auto");
+        if (autoeff != null) DestroyImmediate(autoeff.gameObject);//回收前的自动答题标记
         Renderer render = GetComponentInChildren<Renderer>();
         string url = data.IsPropIcon ? ((PropData)data.Icon).url : ((BaseIconData)data.Icon).url;
         render.material.mainTexture = Resources.Load<Texture>(url);

@@ -26,6 +26,9 @@ namespace Player
         public static GameObject Find(string path)
         {
             var all = Engine_AllActive();
+            var hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
+                return all.Where(g => PathOf(g) == path.Substring(0, hash) || PathOf(g).EndsWith("/" + path.Substring(0, hash))).Skip(n - 1).FirstOrDefault();
             return all.FirstOrDefault(g => PathOf(g) == path) ?? all.FirstOrDefault(g => PathOf(g).EndsWith("/" + path));
         }
 
@@ -75,15 +78,21 @@ namespace Player
                         if (parts.Length < 2) return "usage: aim PATH";
                         var go = Find(string.Join(" ", parts.Skip(1)));
                         if (go == null) return "no active object " + string.Join(" ", parts.Skip(1));
-                        if (Camera.main == null) return "no main camera";
-                        Camera.main.transform.LookAt(go.transform.position);
-                        return "";
+                        return Aim(go) ? "" : "no main camera";
                     }
                 case "show":
                     return Show();
                 default:
                     return "commands: wait S | click PATH | double PATH | type PATH TEXT | aim PATH | show";
             }
+        }
+
+        /// <summary>Turns the main camera towards the object (the phone pointed at it).</summary>
+        public static bool Aim(GameObject go)
+        {
+            if (Camera.main == null) return false;
+            Camera.main.transform.LookAt(go.transform.position);
+            return true;
         }
 
         /// <summary>Each active object's path with what it shows.</summary>
@@ -108,6 +117,7 @@ namespace Player
                 case UIProgressBar p: return "value:" + p.value.ToString("0.00", CultureInfo.InvariantCulture);
                 case UIToggle t: return "toggle:" + (t.value ? "on" : "off");
                 case UIButton b: return b.isEnabled ? "(button)" : "(button off)";
+                case Renderer r: return r.enabled && r.material.mainTexture != null ? "<" + r.material.mainTexture.name + ">" : null;
                 case UnityEngine.UI.Text t: return "\"" + t.text + "\"";
                 case UnityEngine.UI.Slider s: return "value:" + s.value.ToString("0.00", CultureInfo.InvariantCulture);
                 case UnityEngine.UI.Toggle t: return "toggle:" + (t.isOn ? "on" : "off");

@@ -14,6 +14,7 @@ namespace Player
             Engine.RegisterScene("Loading", () => Go("AsynLoad").Add<AsynLoad>());
             Engine.RegisterScene("1-url", () => Links(Go("URL")));
             RegisterMain();
+            RegisterGame();
             Engine.RegisterPrefab("bgMusicObj", go => go.Add<AudioSource>(a => a.loop = true));
         }
 
@@ -60,6 +61,8 @@ namespace Player
             ui.Button("ARBtn").Wire(startUI, "ARGameScene");
 
             Go("StartSceneLoop").Add<StartSceneLoop>(l => l.UIM = startUI);
+            // NGUI's widgets live under their own camera, far from the 3D world that the main camera's rays meet.
+            foreach (var ui2d in new[] { global, prompt, loading, talking, ui }) ui2d.transform.position = new Vector3(0, -1000, 0);
         }
     }
 }

@@ -166,8 +166,10 @@ namespace UnityEngine
         public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
             => Engine.Walk(transform, t => t.gameObject.SendMessage(method, value, o));
 
+        /// <summary>An active object by name anywhere, or by a path when the name holds '/'.</summary>
         public static GameObject Find(string name)
         {
+            if (!name.Contains("/")) return Engine.AllGameObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
             foreach (var r in Engine.roots.ToArray())
             {
                 if (!r.activeInHierarchy) continue;

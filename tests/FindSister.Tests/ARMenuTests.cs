@@ -17,7 +17,7 @@ namespace FindSister.Tests
             NoErrors();
         }
 
-        [Fact(Skip = "the 3-Game scene comes with the round")]
+        [Fact]
         public void LevelListAnnouncesANewUnlockStoresItAndStartsTheSelectedLevel()
         {
             var profile = Menu(Profile(grade: 1));

@@ -56,6 +56,54 @@ namespace FindSister.Tests
         public static string Saved(string profile, string node) =>
             System.Xml.Linq.XDocument.Load(Path.Combine(profile, "UserData.xml")).Root.Element(node).Value;
 
+        /// <summary>A profile's props node: counts for the props 1 to 4.</summary>
+        public static string Props(params int[] counts) => string.Concat(counts.Select((n, i) =>
+            $"<Prop{i + 1}><number>{n}</number><NAME>{new[] { "加时", "五倍金币", "自动答题", "双倍金币" }[i]}</NAME><INDEX>{i + 1}</INDEX></Prop{i + 1}>"));
+
+        /// <summary>From the menu into a round of level 1, up to the question intro.</summary>
+        public static string Round(string profile)
+        {
+            Menu(profile);
+            Do("click SingleBtn");
+            Wait(4);
+            Assert.Equal("3-Game", Engine.ActiveScene.name);
+            return profile;
+        }
+
+        /// <summary>The icon names that answer the current question.</summary>
+        public static string[] Answers() =>
+            ((QuestionsData)GameFacade.Instance.GETTableData("QuestionT", GameFacade.Instance.GetCurrentqd())).Anss.Cast<string>().ToArray();
+
+        /// <summary>The icon a flying box shows, from its texture ("ARka_ludi_老虎" shows 老虎, "daoju_2" prop 2).</summary>
+        public static string Icon(GameObject yuanbox)
+        {
+            var r = yuanbox.GetComponent<Renderer>();
+            if (!r.enabled || r.material.mainTexture == null || !yuanbox.GetComponent<Collider>().enabled) return null;
+            var n = r.material.mainTexture.name;
+            return n.Substring(n.LastIndexOf('_') + 1);
+        }
+
+        /// <summary>Waits up to the given seconds for a flying box whose icon fits, aims at it and taps the screen.</summary>
+        public static string Tap(System.Func<string, bool> fits, float within = 16)
+        {
+            for (float t = 0; t < within; t += 0.2f)
+            {
+                var box = UnityEngine.Object.FindObjectsOfType<Transform>().Select(x => x.gameObject)
+                    .Where(g => g.name == "yuanbox" && g.activeInHierarchy && Icon(g) != null && fits(Icon(g))).FirstOrDefault();
+                if (box != null)
+                {
+                    Host.Aim(box);
+                    var icon = Icon(box);
+                    Do("click Touch");
+                    return icon;
+                }
+                Wait(0.2f);
+            }
+            return null;
+        }
+
+        public static string TapRight() => Tap(i => Answers().Contains(i));
+
         public static void Do(string command) => Assert.Equal("", Host.Execute(command));
         public static void Wait(float seconds) => Engine.Run(seconds);
         public static GameObject Find(string path) => Host.Find(path);

@@ -36,7 +36,7 @@ namespace FindSister.Tests
             NoErrors();
         }
 
-        [Fact(Skip = "the 3-Game scene comes with the round")]
+        [Fact]
         public void ASecondTapOnALevelStartsTheRoundWithIt()
         {
             Menu(Profile(grade: 1));
@@ -47,7 +47,7 @@ namespace FindSister.Tests
             Assert.Equal("3-Game", Engine.ActiveScene.name);
         }
 
-        [Fact(Skip = "the 3-Game scene comes with the round")]
+        [Fact]
         public void LockedLevelIgnoresTapsAndDoubleTapStarts()
         {
             Menu(Profile(grade: 0));
