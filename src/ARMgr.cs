@@ -17,6 +17,7 @@ public class ARMgr : BaseMgr
     private BaseMgr ansMgr;
     private BaseMgr propMgr;
     private BaseMgr eFFMgr;
+    private BaseBhv touchMgr;
 
     public ARMgr()
     {
@@ -28,6 +29,8 @@ public class ARMgr : BaseMgr
         {
             UserH = new UserHandle(GameMgr.Instacne.userhandle);
             UserH.Init();
+            RegistorChild((Behavior)UserH);
+            ((Behavior)UserH).RegistorParent(this);
             Init();
         });
 
@@ -49,6 +52,10 @@ public class ARMgr : BaseMgr
         cubeMgr.InitCallBack = () =>
         {
             eFFMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+        };
+        eFFMgr.InitCallBack = () =>
+        {
+            touchMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
         };
 
 
@@ -102,6 +109,11 @@ public class ARMgr : BaseMgr
             case "EFFMgr":
                 {
                     eFFMgr = (BaseMgr)bhv;
+                    break;
+                }
+            case "TouchMgr":
+                {
+                    touchMgr = bhv;
                     break;
                 }
         }

@@ -35,7 +35,7 @@ public class AddBhv : BaseBhv
         BtnEnter.GetComponent<UIButton>().onClick.Add(new EventDelegate(delegate()
         {
             Debug.Log("AddGrade");
-            CallMethod(1301, null, 0);
+            CallBehavoirMethod(1301, null, 0);
         }));
     }
 

@@ -89,7 +89,7 @@ public class  AnInit:IAnsHandle,IAnsInitHandle,IGetAnsInfo
 		int pCount = Formula.GetPropCount(QI.ansCount);
 		for(int i=0;i<pCount;i++){
 			int propIndex = Mathf.Min(3,UnityEngine.Random.Range(0,PropT.GetTableCount()-1));
-			PropData pdata = (PropData)PropT.GetObjFromKey(propIndex.ToString());
+			PropData pdata = (PropData)((IGetTableITemFromIndex)PropT).GetObjFromIndex(propIndex);
 			if (pdata == null)
 				continue;
 			ansData.Props[QI.Name].Add(pdata.Name);

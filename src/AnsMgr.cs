@@ -5,6 +5,7 @@ using COD;
 public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHandle, AnsCallBack
 {
     IAnsSys ansSys = null;
+    System.Collections.Generic.List<BaseBhv> bhvs = new System.Collections.Generic.List<BaseBhv>();
 
     protected override void InitSub(params object[] data)
     {
@@ -34,13 +35,17 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
             CallBehavoirMethod(1606, null, true);
         });
         #endregion
+        foreach (BaseBhv bhv in bhvs)
+        {
+            bhv.Init(this);
+        }
         AnsInit(0);
         this.enabled = true;
     }
 
     protected override void RegistBhv(string type, BaseBhv bhv)
     {
-
+        if (!bhvs.Contains(bhv)) bhvs.Add(bhv);
     }
 
     #region interface
@@ -102,6 +107,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
         }
         else
         {
+            CallBehavoirMethod(2800, null);//关闭升级界面
             AnsInit(0);
         }
 

@@ -16,6 +16,10 @@ public class BarbetteEffMgr : BaseMgr
             {
                 arState = (ARGameState)data[i];
             }
+            if (GameTool.IsEqualClass(data[i], "ARFacade"))
+            {
+                ((ARFacade)data[i]).Register(this);
+            }
         }
 
         if (clickEffs == null)

@@ -24,6 +24,7 @@ public abstract class BaseBhv : UIBehavior, IBhvHandle
 
     protected virtual void Awake()
     {
+        InitID();
         regsmgr();
     }
 
@@ -32,6 +33,8 @@ public abstract class BaseBhv : UIBehavior, IBhvHandle
         BaseMgr mgr = GameTool.GetComp<BaseMgr>(transform.parent);
         if (mgr != null)
         {
+            RegistorParent(mgr);
+            mgr.RegistorChild(this);
             mgr.RegisterBhv(RegisName, this);
         }
     }

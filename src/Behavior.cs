@@ -7,5 +7,6 @@ public interface Behavior
     void RegistorParent(Behavior nd);
     void CallBehavoirMethod(short id, BehaviorState BS, params object[] data);
     Behavior CallNode(short id);
+    Behavior FindNode(short id);
     void DisConnect();
 }

@@ -62,7 +62,7 @@ public class CubeBhv : BaseBhv
                     {
                         effmgr = (ARFacade)data[i];
                     }
-                    else if (data[i].IsEqualInterface("addprop"))
+                    else if (data[i].IsEqualInterface("IAddProp"))
                     {
                         addprop = (IAddProp)data[i];
                     }

@@ -10,7 +10,7 @@ public class DoubleCoinsPropHandle : IPropHandle {
     static int _pindex;
 		public DoubleCoinsPropHandle(ARGameState state,PropData data) :base(state,data)
 		{
-				_pindex=PIndex;
+				if(GetType()==typeof(DoubleCoinsPropHandle))_pindex=PIndex;//五倍金币派生自本类，不改写本类的序号
 		}
     public static int PNumber
     {
@@ -26,7 +26,7 @@ public class DoubleCoinsPropHandle : IPropHandle {
 				this.normlper=1;
 				Timer=0;
 				PType=PropType.PerCoins;
-				_pindex=PIndex;
+				if(GetType()==typeof(DoubleCoinsPropHandle))_pindex=PIndex;
 		}
 		//使用道具 特有
 		protected override void StartU()

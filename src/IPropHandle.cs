@@ -133,6 +133,8 @@ public abstract class IPropHandle:ISystem {
     }
     private void UseProp()
     {
+				//接替前一个道具时登记自己，结束时才会还原效果
+				if(PRelease.ContainsKey(PType)&&!PRelease[PType].ContainsKey(PIndex))PRelease[PType][PIndex]=null;
 				state.SetPropState(PIndex);
 				StartUse();
     }

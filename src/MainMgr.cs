@@ -16,6 +16,8 @@ public class MainMgr : BaseMgr
         GameMgr.Instacne.Init(null);
         userh = new UserHandle(GameMgr.Instacne.userhandle);
         userh.Init();
+        RegistorChild((Behavior)userh);
+        ((Behavior)userh).RegistorParent(this);
 
         yield return new WaitForSeconds(1);
         this.Init(userh, GameMgr.Instacne.tableSys);

@@ -44,7 +44,7 @@ public abstract class PropBhv : BaseBtn
         pnum = GetComponentInChildren<UILabel>();
         if (prop != null)
         {
-            prop.Start = PropUS.Play;
+            prop.Start += PropUS.Play;
             this.enabled = true;
             IDs.Add((short)(3300 + prop.PIndex));
             IDs.Add((short)(3400 + prop.PIndex));

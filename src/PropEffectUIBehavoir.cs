@@ -41,7 +41,8 @@ public class PropEffectUIBehavoir : AnsEffectUIBehavoir
     }
     public override void Dispose()
     {
-        GameFacade.Instance.dispatchEvent("GetPropEff", Pindex);
+        if (GameFacade.Instance != null)//AR 模式没有 GameFacade
+            GameFacade.Instance.dispatchEvent("GetPropEff", Pindex);
         base.Dispose();
     }
 }

@@ -39,6 +39,7 @@ public class PropMgr : BaseMgr
         {
             PropData pd = (PropData)PropT.GetObjFromIndex(i);
             IPropHandle iPop = PropsFactory.PropFactoryMethod(state, pd);
+            iPop.InitBase(data);
             foreach (BaseBhv item in Props)
             {
                 item.Init(iPop);
@@ -122,7 +123,7 @@ public class PropMgr : BaseMgr
                 }
 
                 CallBehavoirMethod(1501, null, sn, 1, new UnityEngine.Events.UnityAction<object>(RefrashProps));//奖励一个道具
-                rprop.Add(pName);
+                rprop.Add(sn == pdt1.SerialNum ? pdt1 : pdt2);//AddBhv 读取道具数据
             }
 
             #endregion

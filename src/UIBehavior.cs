@@ -74,21 +74,33 @@ public abstract class UIBehavior : MonoBehaviour,Behavior
         }
         else
         {
-            Behavior node = null;
-            foreach (var item in ChildNodes)
-            {
-                node = CallNode(id);
-                if (node != null)
-                {
-                    break;
-                }
-            }
-            if (node == null)
+            Behavior node = FindNode(id);
+            if (node == null && ParentNode != null)
             {
                 node = ParentNode.CallNode(id);
             }
             return node;
         }
+    }
+
+    /// <summary>
+    /// 只在自己和子孙节点中查找
+    /// </summary>
+    public Behavior FindNode(short id)
+    {
+        if (IDs.Contains(id))
+        {
+            return this;
+        }
+        foreach (var item in ChildNodes)
+        {
+            Behavior node = item.FindNode(id);
+            if (node != null)
+            {
+                return node;
+            }
+        }
+        return null;
     }
 
     /// <summary>

@@ -17,6 +17,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
     public void Init(UnityAction call=null)
     {
         runCall = new Callback();
+        InitID();
     }
     public void Dispose(UnityAction call = null)
     {

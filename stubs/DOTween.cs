@@ -56,7 +56,9 @@ namespace DG.Tweening
                 return;
             }
             killed = true;
-            onComplete?.Invoke();
+            // Like DOTween, an error inside a callback is logged and the tweens go on.
+            try { onComplete?.Invoke(); }
+            catch (Exception ex) { UnityEngine.Debug.LogException(ex); }
         }
 
         float Eased(float f)

@@ -15,6 +15,7 @@ namespace Player
             Engine.RegisterScene("1-url", () => Links(Go("URL")));
             RegisterMain();
             RegisterGame();
+            RegisterAR();
             Engine.RegisterPrefab("bgMusicObj", go => go.Add<AudioSource>(a => a.loop = true));
         }
 

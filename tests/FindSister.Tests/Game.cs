@@ -84,16 +84,17 @@ namespace FindSister.Tests
         }
 
         /// <summary>Waits up to the given seconds for a flying box whose icon fits, aims at it and taps the screen.</summary>
-        public static string Tap(System.Func<string, bool> fits, float within = 16)
+        public static string Tap(System.Func<string, bool> fits, float within = 16, string box = "yuanbox", System.Action aimed = null)
         {
             for (float t = 0; t < within; t += 0.2f)
             {
-                var box = UnityEngine.Object.FindObjectsOfType<Transform>().Select(x => x.gameObject)
-                    .Where(g => g.name == "yuanbox" && g.activeInHierarchy && Icon(g) != null && fits(Icon(g))).FirstOrDefault();
-                if (box != null)
+                var found = UnityEngine.Object.FindObjectsOfType<Transform>().Select(x => x.gameObject)
+                    .Where(g => g.name == box && g.activeInHierarchy && Icon(g) != null && fits(Icon(g)) && InLineOfSight(g)).FirstOrDefault();
+                if (found != null)
                 {
-                    Host.Aim(box);
-                    var icon = Icon(box);
+                    Host.Aim(found);
+                    var icon = Icon(found);
+                    aimed?.Invoke();
                     Do("click Touch");
                     return icon;
                 }
@@ -102,7 +103,36 @@ namespace FindSister.Tests
             return null;
         }
 
+        // Whether the camera's centre ray, once aimed at the box, meets that box first.
+        static bool InLineOfSight(GameObject box)
+        {
+            var cam = Camera.main.transform;
+            var ray = new Ray(cam.position, box.transform.position - cam.position);
+            return Physics.Raycast(ray, out var hit) && hit.collider.gameObject == box;
+        }
+
         public static string TapRight() => Tap(i => Answers().Contains(i));
+
+        /// <summary>From the start scene's AR button into the AR round, up to its intro.</summary>
+        public static string ARRound(string profile)
+        {
+            Start(profile: profile);
+            Wait(1);
+            Do("click ARBtn");
+            Wait(6);
+            Assert.Equal("1-AR", Engine.ActiveScene.name);
+            return profile;
+        }
+
+        /// <summary>The icons that answer the AR round's current question, found by its text.</summary>
+        public static string[] ARAnswers()
+        {
+            var content = Text("AnsMgr/Barbette/content").TrimEnd();
+            var rows = GameMgr.Instacne.tableSys.GetTable("QuestionT").GETTableDatas("Content", content);
+            return ((QuestionsData)rows[0]).Anss.Cast<string>().ToArray();
+        }
+
+        public static string TapCube(System.Func<string, bool> fits, System.Action aimed = null) => Tap(fits, 16, "box", aimed);
 
         public static void Do(string command) => Assert.Equal("", Host.Execute(command));
         public static void Wait(float seconds) => Engine.Run(seconds);
