@@ -76,7 +76,7 @@ public class Mediator : ISystem
             if (this.map.Contains(_name))
             {
                 Type type = Type.GetType(_name);
-                result = type.InvokeMember(methodname, BindingFlags.Public | BindingFlags.InvokeMethod, null, this.map[_name], data);
+                result = type.InvokeMember(methodname, BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, this.map[_name], data);
             }
             else
             {

@@ -36,6 +36,11 @@ public class QAudioPlay : MonoBehaviour {
 		}
 		public void SetAudio(string[] audioname)
 		{
+				audios = new AudioClip[audioname.Length];
+				for(int i=0;i<audioname.Length;i++)
+				{
+						audios[i] = Resources.Load<AudioClip>(audioname[i]);
+				}
 		}
 		public void PlayAudio()
 		{
