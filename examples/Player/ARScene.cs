@@ -24,15 +24,6 @@ namespace Player
             Engine.RegisterPrefab("AnsEffect/eff_addcoinsLabel", go => go.Label("label"));
         }
 
-        static T PropBhvButton<T>(GameObject parent, string name) where T : PropBhv
-        {
-            var b = parent.Button(name);
-            b.Label("num");
-            b.Child("eff_get").Add<PropUIEffPlay>();
-            b.Child("eff_use").Add<PropUIEffPlay>();
-            return b.Add<T>();
-        }
-
         static void AR()
         {
             var cam = Go("Main Camera");
@@ -109,27 +100,18 @@ namespace Player
             ans.Add<AnsMgr>(m => m.enabled = false);
 
             var props = ar.Child("Props");
-            PropBhvButton<AddTimePropBhv>(props, "AddTime");
-            var five = PropBhvButton<FiveCoinsPropBhv>(props, "FiveCoins");
+            PropButton<AddTimePropBhv>(props, "AddTime");
+            var five = PropButton<FiveCoinsPropBhv>(props, "FiveCoins");
             five.slider = five.gameObject.Child("slider").Add<UISlider>(); five.PbgM = Clip("bg_jinbi", 60);
-            var auto = PropBhvButton<AutoAnsPropBhv>(props, "AutoAns");
+            var auto = PropButton<AutoAnsPropBhv>(props, "AutoAns");
             auto.gameObject.Child("eff", false).Add<PropUIEffPlay>();
-            var twice = PropBhvButton<DoubleCoinsPropBhv>(props, "DoubleCoins");
+            var twice = PropButton<DoubleCoinsPropBhv>(props, "DoubleCoins");
             twice.slider = twice.gameObject.Child("slider").Add<UISlider>(); twice.PbgM = Clip("bg_jinbi", 60);
             props.Add<PropMgr>();
 
             var cubes = ar.Child("CubeMgr");
             cubes.transform.position = new Vector3(0, 0, 12);
-            foreach (var (side, x) in new[] { ("11", -8f), ("12", 8f) })
-            {
-                var s = cubes.Child(side);
-                var launch = s.Child("fashe"); var end = s.Child("zhongdian");
-                for (int i = 0; i < 3; i++)
-                {
-                    launch.Child("p" + i).transform.localPosition = new Vector3(x, i - 1, 0);
-                    end.Child("p" + i).transform.localPosition = new Vector3(-x, 1 - i, 0);
-                }
-            }
+            FlightPoints(cubes);
             cubes.Add<CubeMgr>(c => { c.Anims = new[] { Anim("fei_1", 2), Anim("fei_2", 2) }; c.minDuration = 6; c.maxDuration = 8; });
 
             var eff = ar.Child("EFFMgr");

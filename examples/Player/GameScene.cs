@@ -36,14 +36,29 @@ namespace Player
             return grid;
         }
 
-        static GameObject PropButton<T>(GameObject parent, string name, System.Action<T, GameObject> set = null) where T : PropUIBehavior
+        // Launch points ("fashe") on one side and end points ("zhongdian") on the other, for the sides "11" and "12".
+        static void FlightPoints(GameObject parent)
+        {
+            foreach (var (side, x) in new[] { ("11", -8f), ("12", 8f) })
+            {
+                var s = parent.Child(side);
+                var launch = s.Child("fashe"); var end = s.Child("zhongdian");
+                for (int i = 0; i < 3; i++)
+                {
+                    launch.Child("p" + i).transform.localPosition = new Vector3(x, i - 1, 0);
+                    end.Child("p" + i).transform.localPosition = new Vector3(-x, 1 - i, 0);
+                }
+            }
+        }
+
+        // A prop button: its count label first, then its get and use effects.
+        static T PropButton<T>(GameObject parent, string name, System.Action<T, GameObject> set = null) where T : Component
         {
             var b = parent.Button(name);
             b.Label("num");
             b.Child("eff_get").Add<PropUIEffPlay>();
             b.Child("eff_use").Add<PropUIEffPlay>();
-            b.Add<T>(p => set?.Invoke(p, b));
-            return b;
+            return b.Add<T>(p => set?.Invoke(p, b));
         }
 
         static void Game()
@@ -52,17 +67,7 @@ namespace Player
             cam.tag = "MainCamera";
             cam.Add<Camera>();
             cam.Child("CanvasPoint").transform.localPosition = new Vector3(0, 0, 12);
-            var cube = Go("CubeRoot").Child("CubePoint");
-            foreach (var (side, x) in new[] { ("11", -8f), ("12", 8f) })
-            {
-                var s = cube.Child(side);
-                var launch = s.Child("fashe"); var end = s.Child("zhongdian");
-                for (int i = 0; i < 3; i++)
-                {
-                    launch.Child("p" + i).transform.localPosition = new Vector3(x, i - 1, 0);
-                    end.Child("p" + i).transform.localPosition = new Vector3(-x, 1 - i, 0);
-                }
-            }
+            FlightPoints(Go("CubeRoot").Child("CubePoint"));
 
             var root = Go("UI Root");
             root.transform.position = new Vector3(0, -1000, 0);
@@ -137,10 +142,7 @@ namespace Player
             var five = PropButton<PropUIFiveCoins>(props, "FiveCoins", (p, b) => { p.sliderObj = b.Child("slider"); p.sliderObj.Add<UISlider>(); p.PbgM = Clip("bg_jinbi", 60); });
             var auto = PropButton<PropUIAutoAns>(props, "AutoAns", (p, b) => { p.slider = b.Child("slider").Add<UISlider>(); b.Child("eff", false).Add<PropUIEffPlay>(); });
             var twice = PropButton<PropUIdoubleCoins>(props, "DoubleCoins", (p, b) => { p.sliderObj = b.Child("slider"); p.sliderObj.Add<UISlider>(); p.PbgM = Clip("bg_jinbi", 60); });
-            var propsUI = props.Add<PropsUIManager>(p => p.PUIBehavior = new PropUIBehavior[]
-            {
-                addTime.GetComponent<PropUIAddTime>(), five.GetComponent<PropUIFiveCoins>(), auto.GetComponent<PropUIAutoAns>(), twice.GetComponent<PropUIdoubleCoins>()
-            });
+            var propsUI = props.Add<PropsUIManager>(p => p.PUIBehavior = new PropUIBehavior[] { addTime, five, auto, twice });
 
             var factory = ui.Child("Factory").Add<AnsFactoryBehavior>(f => f.Anims = new[] { Anim("fei_1", 2), Anim("fei_2", 2) });
 
