@@ -7,11 +7,9 @@ public class ASAnsCUIBehavoir : MonoBehaviour
 {
     public string[] stateSprites = { "tizu_weida", "tizu_dangqian", "tizu_wancheng" };
     public GameObject line;//通往下一题的连线
-    public int State { get; private set; }
 
     public void SetState(int state)
     {
-        State = state;
         GetComponent<UISprite>().spriteName = stateSprites[state];
     }
 

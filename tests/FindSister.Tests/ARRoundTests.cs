@@ -52,6 +52,20 @@ namespace FindSister.Tests
         }
 
         [Fact]
+        public void EnoughCoinsContinueTheRoundAfterATimeOut()
+        {
+            ARRound(Profile(coins: 150));
+            Do("click Start/mContainer/startbtn");
+            Wait(32);
+            Assert.NotNull(Find("Failed/mContainer"));
+            Do("click Failed/mContainer/continue");
+            Assert.Null(Find("Failed/mContainer"));
+            Assert.Equal(30, Time());
+            Wait(2);
+            Assert.Equal(28, Time());
+        }
+
+        [Fact]
         public void TimeOutShowsTheFailPanelWhoseContinueNeedsCoinsAndWhoseResetStartsANewRound()
         {
             ARRound(Profile(coins: 50));
