@@ -106,7 +106,6 @@ namespace DG.Tweening
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) =>
             Move(t, () => t.localPosition, v => t.localPosition = v, duration, (Vector3[])path.Clone());
         public static int DOPause(this Transform t) { int n = 0; Tween.ForTarget(t, x => { x.playing = false; n++; }); return n; }
-        public static int DOPlay(this Transform t) { int n = 0; Tween.ForTarget(t, x => { x.playing = true; n++; }); return n; }
         public static int DOKill(this Transform t, bool complete = false) { int n = 0; Tween.ForTarget(t, x => { x.killed = true; n++; }); return n; }
     }
 

@@ -63,7 +63,7 @@ public class EventDelegate : ICloneableForCopy
 /// <summary>NGUI's event camera: a tap sends OnClick to every component of the tapped object.</summary>
 public class UICamera : MonoBehaviour
 {
-    public static GameObject currentTouch, selectedObject;
+    public static GameObject currentTouch;
     static bool Reachable(GameObject go)
     {
         if (go == null || !go.activeInHierarchy) return false;
@@ -75,7 +75,7 @@ public class UICamera : MonoBehaviour
     static bool Send(GameObject go, string message)
     {
         if (!Reachable(go)) return false;
-        currentTouch = go; selectedObject = go;
+        currentTouch = go;
         go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
         currentTouch = null;
         return true;
@@ -85,12 +85,7 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
-    public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void VectorDelegate(GameObject go, Vector2 delta);
-    public object parameter;
     public VoidDelegate onClick, onDoubleClick, onSubmit;
-    public BoolDelegate onPress, onHover, onSelect;
-    public VectorDelegate onDrag;
     void OnClick() { onClick?.Invoke(gameObject); }
     void OnDoubleClick() { onDoubleClick?.Invoke(gameObject); }
     public static UIEventListener Get(GameObject go) => go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
@@ -114,7 +109,6 @@ public class UIWidget : UIRect
     public override float alpha { get => color.a; set => color.a = value; }
     public override float finalAlpha { get { var p = transform.parent != null ? transform.parent.GetComponentInParent<UIPanel>() : null; return color.a * (p != null ? p.alpha : 1); } }
     public virtual void OnFill(BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color> cols) { }
-    public void MarkAsChanged() { }
 }
 
 public class UIFont : MonoBehaviour { public bool premultipliedAlphaShader, packedFontShader; }
@@ -153,15 +147,12 @@ public class UIPanel : UIRect
     float a = 1;
     public override float alpha { get => a; set => a = Mathf.Clamp01(value); }
     public int depth;
-    public Vector2 clipOffset;
 }
 
 public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
     public static UIButton current;
-    public GameObject tweenTarget;
-    public string normalSprite;
     bool on = true;
     /// <summary>A disabled button ignores taps and turns its collider off, as NGUI's does.</summary>
     public bool isEnabled
@@ -182,7 +173,6 @@ public abstract class UIProgressBar : MonoBehaviour
 {
     public static UIProgressBar current;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public int numberOfSteps;
     float v = 1;
     public float value
     {
@@ -196,8 +186,9 @@ public abstract class UIProgressBar : MonoBehaviour
         current = prev;
     }
 }
-public class UISlider : UIProgressBar { public float sliderValue { get => value; set => this.value = value; } }
-public class UIScrollBar : UIProgressBar { public float barSize = 1; }
+
+public class UISlider : UIProgressBar { }
+public class UIScrollBar : UIProgressBar { }
 
 public class UIInput : MonoBehaviour
 {
@@ -205,7 +196,6 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public UILabel label;
-    public string defaultText = "";
     string v = "";
     public string value
     {
@@ -236,7 +226,6 @@ public class UIToggle : MonoBehaviour
     void OnDestroy() => all.Remove(this);
     void Start() { if (!started) { started = true; if (startsActive && !on) Set(true); } }
     public bool value { get => on; set => Set(value); }
-    public bool isChecked { get => on; set => Set(value); }
     public void Set(bool state) => Set(state, true);
     public void Set(bool state, bool notify)
     {
@@ -252,7 +241,6 @@ public class UIToggle : MonoBehaviour
         EventDelegate.Execute(onChange);
         current = prev;
     }
-    public static UIToggle GetActiveToggle(int group) => all.FirstOrDefault(t => t && t.group == group && t.on);
     void OnClick()
     {
         if (!enabled) return;
@@ -295,14 +283,12 @@ public class UIGrid : MonoBehaviour
 public class UIScrollView : MonoBehaviour
 {
     public UIPanel panel => GetComponent<UIPanel>();
-    public UIScrollBar horizontalScrollBar, verticalScrollBar;
     public Vector3 startPosition;
     bool stored;
     void Awake() { startPosition = transform.localPosition; stored = true; }
     /// <summary>Moves the content to match the scroll bars.</summary>
     public void UpdatePosition() { }
-    public void ResetPosition() { if (stored) transform.localPosition = startPosition; if (horizontalScrollBar != null) horizontalScrollBar.value = 0; }
-    public void MoveRelative(Vector3 d) => transform.localPosition += d;
+    public void ResetPosition() { if (stored) transform.localPosition = startPosition; }
 }
 
 public abstract class UITweener : MonoBehaviour
@@ -315,12 +301,10 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float factor, startAt;
     int direction = 1;
-    public float tweenFactor { get => factor; set { factor = Mathf.Clamp01(value); Sample(factor); } }
     protected abstract void OnUpdate(float f, bool finished);
     public void Sample(float f, bool finished = false) => OnUpdate(f, finished);
     public void ResetToBeginning() { factor = direction > 0 ? 0 : 1; startAt = Time.time + delay; Sample(factor); }
     public void PlayForward() => Play(true);
-    public void PlayReverse() => Play(false);
     public void Play(bool forward) { direction = forward ? 1 : -1; startAt = Time.time + delay; enabled = true; }
     void Update()
     {

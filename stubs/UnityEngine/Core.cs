@@ -9,14 +9,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.All)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string s) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
 
-    public enum HideFlags { None = 0, DontSave = 52 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
@@ -26,8 +19,6 @@ namespace UnityEngine
         readonly int id = ++nextId;
         string _name = "";
         public virtual string name { get => _name; set => _name = value; }
-        public HideFlags hideFlags;
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().Name + ")";
         public override int GetHashCode() => id;
         public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
@@ -110,7 +101,6 @@ namespace UnityEngine
         }
         [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
         public GameObject gameObject => this;
-        public bool isStatic;
         public Scene scene => Engine.ActiveScene;
 
         public void SetActive(bool value)
@@ -142,9 +132,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && Engine.TypeNamed(c.GetType(), type));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-        public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type t) => GetComponentsInChildren<Component>().FirstOrDefault(t.IsInstanceOfType);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -157,14 +145,11 @@ namespace UnityEngine
             return default;
         }
 
-        public bool CompareTag(string t) => tag == t;
         public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
         {
             foreach (var c in components.ToArray()) if (c is MonoBehaviour m && !m.destroyed) Engine.CallMethod(m, method, value);
         }
         public void SendMessage(string method, SendMessageOptions o) => SendMessage(method, null, o);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-            => Engine.Walk(transform, t => t.gameObject.SendMessage(method, value, o));
 
         /// <summary>An active object by name anywhere, or by a path when the name holds '/'.</summary>
         public static GameObject Find(string name)
@@ -178,7 +163,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => Engine.AllGameObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }
 
     public class Component : Object
@@ -196,9 +180,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public bool CompareTag(string t) => go.tag == t;
         public void SendMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(m, v, o);
-        public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(m, v, o);
     }
 
     public class Behaviour : Component
@@ -228,7 +210,6 @@ namespace UnityEngine
         internal bool awoken, started, enableCalled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<(string method, float at, float repeat)> invokes = new List<(string, float, float)>();
-        public bool useGUILayout = true;
 
         internal override void OnEnabledChanged() => Engine.Refresh(this);
 
@@ -247,41 +228,23 @@ namespace UnityEngine
             return r is IEnumerator e ? StartCoroutine(e) : null;
         }
         public void StopCoroutine(Coroutine c) { if (c != null) { c.done = true; coroutines.Remove(c); } }
-        public void StopCoroutine(IEnumerator e) { foreach (var c in coroutines.Where(c => c.stack.Contains(e)).ToArray()) StopCoroutine(c); }
-        public void StopCoroutine(string name) { }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) StopCoroutine(c); }
 
         public void Invoke(string method, float time) => invokes.Add((method, Time.time + time, -1));
         public void InvokeRepeating(string method, float time, float repeat) => invokes.Add((method, Time.time + time, repeat));
-        public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string method) => invokes.RemoveAll(i => i.method == method);
-        public bool IsInvoking(string method) => invokes.Any(i => i.method == method);
 
         public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
-    public class CustomYieldInstruction : IEnumerator
-    {
-        public virtual bool keepWaiting => false;
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) => seconds = s; }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public static class Time
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime => deltaTime;
-        public static float realtimeSinceStartup => time;
-        public static float timeSinceLevelLoad => time - Engine.levelLoadTime;
-        public static float unscaledTime => time;
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
     }
 }

@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public struct Scene { public string name; public bool IsValid() => name != null; }
+    public struct Scene { public string name; }
 
     public static class Engine
     {
@@ -51,7 +51,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static void RegisterPrefab(string path, Action<GameObject> build) { prefabBuilders[path] = build; prefabs.Remove(path); }
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
 
         internal static GameObject Prefab(string path)
         {

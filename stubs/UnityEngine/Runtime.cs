@@ -9,24 +9,19 @@ using System.Text;
 namespace UnityEngine
 {
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
 
     public static class Application
     {
         /// <summary>The profile folder; the host or a test points it elsewhere.</summary>
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-player");
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static int targetFrameRate = 30;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Engine.Print("[url] " + url); }
         public static void LoadLevel(string name) => Engine.RequestScene(name);
         public static AsyncOperation LoadLevelAsync(string name) => Engine.RequestSceneAsync(name);
         public static string loadedLevelName => Engine.ActiveScene.name;
-        public static void Quit() => Engine.Print("[quit]");
     }
 
     public class AsyncOperation : YieldInstruction
@@ -148,12 +143,6 @@ namespace UnityEngine
         }
         public static string GetString(string key, string def = "") => Values.TryGetValue(key, out var v) ? v : def;
         public static void SetString(string key, string v) { Values[key] = v; Save(); }
-        public static int GetInt(string key, int def = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : def;
-        public static void SetInt(string key, int v) => SetString(key, v.ToString());
-        public static float GetFloat(string key, float def = 0) => Values.TryGetValue(key, out var v) && float.TryParse(v, out var f) ? f : def;
-        public static void SetFloat(string key, float v) => SetString(key, v.ToString());
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         /// <summary>Forgets the values in memory; they are read again from the profile folder.</summary>
         public static void DeleteAll() { values = new Dictionary<string, string>(); loadedFrom = null; }
     }
@@ -167,7 +156,6 @@ namespace UnityEngine
             try { if (File.Exists("/etc/machine-id")) return File.ReadAllText("/etc/machine-id").Trim(); } catch { }
             return Environment.MachineName;
         }
-        public static string deviceModel => "Player";
     }
 
     public static class Screen
@@ -178,18 +166,13 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object m) => Engine.Print(m?.ToString() ?? "Null");
-        public static void LogFormat(string f, params object[] a) => Log(string.Format(f, a));
-        public static void LogWarning(object m) => Engine.Print("[warning] " + m);
         public static void LogError(object m) => Engine.Print("[error] " + m);
         public static void LogException(Exception e) => Engine.Exception(e);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
     }
 
     public class Camera : Behaviour
     {
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
-        public bool orthographic;
         public float aspect => (float)Screen.width / Screen.height;
         public static Camera main =>
             Engine.AllGameObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
@@ -218,7 +201,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         internal virtual bool Hit(Ray localRay, out float t) { t = 0; return false; }
     }
 
@@ -272,17 +254,13 @@ namespace UnityEngine
     public class Texture : Object { public int width = 64, height = 64; }
     public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
     public class Sprite : Object { public Texture2D texture; }
-    public class Shader : Object { public static Shader Find(string n) => new Shader { name = n }; }
     public class Material : Object
     {
         public Texture mainTexture;
         public Color color = Color.white;
         public int renderQueue = 2000;
-        public Shader shader;
         public Material() { }
-        public Material(Material m) { mainTexture = m.mainTexture; color = m.color; renderQueue = m.renderQueue; shader = m.shader; name = m.name; }
-        public void SetColor(string n, Color c) => color = c;
-        public Color GetColor(string n) => color;
+        public Material(Material m) { mainTexture = m.mainTexture; color = m.color; renderQueue = m.renderQueue; name = m.name; }
     }
 
     public class Renderer : Component
@@ -295,8 +273,6 @@ namespace UnityEngine
             get => instance ?? (instance = new Material(sharedMaterial));
             set => instance = value;
         }
-        public Material[] materials => new[] { material };
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
@@ -305,12 +281,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake, mute;
-        public float volume = 1, pitch = 1;
+        public bool loop;
         float endsAt = -1;
         public bool isPlaying => clip != null && (loop ? endsAt >= 0 : Time.time < endsAt);
         public void Play() { endsAt = clip == null ? -1 : Time.time + clip.length; }
-        public void PlayOneShot(AudioClip c) { }
         public void Stop() => endsAt = -1;
         public void Pause() => endsAt = -1;
     }
@@ -324,11 +298,10 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public float normalizedTime, length;
-        public int shortNameHash, fullPathHash;
+        public int shortNameHash;
         internal string stateName;
-        public bool IsName(string n) => n == stateName;
     }
-    public struct AnimatorClipInfo { public AnimationClip clip; public float weight; }
+    public struct AnimatorClipInfo { public AnimationClip clip; }
 
     public class Animator : Behaviour
     {
@@ -348,20 +321,17 @@ namespace UnityEngine
         public void Play(int hash, int layer = -1, float normalizedTime = 0) { Advance(); normalized = normalizedTime; }
         /// <summary>Advances the animation by t seconds of its own.</summary>
         public void Update(float t) { Advance(); var c = Clip; if (c != null) normalized += t * speed / Math.Max(c.length, 1e-3f); }
-        public void Rebind() { Advance(); normalized = 0; }
-        public void SetTrigger(string n) { }
-        public void SetBool(string n, bool v) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             Advance();
             var clip = Clip;
             var n = state ?? clip?.name ?? "";
-            return new AnimatorStateInfo { normalizedTime = normalized, length = clip?.length ?? 0, shortNameHash = n.GetHashCode(), fullPathHash = n.GetHashCode(), stateName = n };
+            return new AnimatorStateInfo { normalizedTime = normalized, length = clip?.length ?? 0, shortNameHash = n.GetHashCode(), stateName = n };
         }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)
         {
             var c = Clip;
-            return c == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = c, weight = 1 } };
+            return c == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = c } };
         }
     }
 

@@ -17,7 +17,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : UIBehaviour { public Color color = Color.white; }
     public class Text : Graphic { public string text = ""; public int fontSize = 14; }
-    public class Image : Graphic { public Sprite sprite; public float fillAmount = 1; }
+    public class Image : Graphic { public Sprite sprite; }
     public class RawImage : Graphic { public Texture texture; }
 
     public class Selectable : UIBehaviour { public bool interactable = true; }
@@ -34,7 +34,6 @@ namespace UnityEngine.UI
         public bool allowSwitchOff;
         internal readonly List<Toggle> toggles = new List<Toggle>();
         internal void TurnedOn(Toggle t) { foreach (var o in toggles.ToArray()) if (o != t && o.isOn) o.isOn = false; }
-        public bool AnyTogglesOn() => toggles.Any(t => t.isOn);
     }
 
     public class Toggle : Selectable, IPointerClickHandler
