@@ -18,6 +18,10 @@ namespace Player
                 box.Add<BoxCollider>(b => b.size = new Vector3(2, 2, 2));
             });
             Engine.RegisterPrefab("eff_PaoTaAudio", go => go.Add<AudioSource>());
+            // The AR canvas of each level: groups of image slots, and the image placed in a slot.
+            for (int level = 1; level <= 4; level++)
+                Engine.RegisterPrefab("prefab/Checkpoint" + level, go => { for (int i = 0; i < 2; i++) { var g = go.Child("group" + i); g.Child("slot0"); g.Child("slot1"); } });
+            Engine.RegisterPrefab("Image", go => { go.Add<RectTransform>(); go.Add<UnityEngine.UI.Image>(); go.Add<BoxCollider>(); });
             foreach (var eff in new[] { "eff_auto", "eff_hong", "eff_lan", "eff_cheng", "eff_huang", "eff_baodian_lan", "eff_baodian_hong", "eff_baodian_huang" })
                 Engine.RegisterPrefab("AnsEffect/" + eff, go => go.Add<ParticleSystem>());
         }

@@ -126,8 +126,6 @@ namespace FindSister.Tests
         public void ARCanvasPlacesIconImagesInSlotsAndClearsThem()
         {
             Round(Profile());
-            Engine.RegisterPrefab("prefab/Checkpoint1", go => { for (int i = 0; i < 2; i++) { var g = go.Child("group" + i); g.Child("slot0"); g.Child("slot1"); } });
-            Engine.RegisterPrefab("Image", go => { go.Add<RectTransform>(); go.Add<Image>(); go.Add<BoxCollider>(); });
             Camera.main.transform.Find("CanvasPoint").position = new Vector3(1, 2, 3);
             var canvas = Go("Canvas").Add<AnsArrayBehavior>();
             canvas.m_Start();

@@ -18,6 +18,9 @@ namespace FindSister.Tests
             Assert.Equal("X1", Text("StartUI/anscount"));
             Do("click startbtn");
             Assert.Equal(AnsState.Answering, GameFacade.Instance.gameState.GetState());
+            Do("click AnsUI/RePlaybtn");
+            Assert.Equal("qingzhaochu_yin", Find("AnsUI/QuestionAudio").GetComponent<AudioSource>().clip.name);
+            Assert.True(Find("AnsUI/QuestionAudio").GetComponent<AudioSource>().isPlaying);
             Assert.NotNull(Tap(i => !Answers().Contains(i) && !i.StartsWith("daoju")));
             Assert.Equal(0, Coins());
             int questions = 0;
