@@ -26,9 +26,7 @@ namespace Player
 
         static void AR()
         {
-            var cam = Go("Main Camera");
-            cam.tag = "MainCamera";
-            cam.Add<Camera>();
+            MainCamera();
             var root = Go("ARRoot");
             root.Child("UI Root").Child("Camera").Add<Camera>();
             var ar = root.Child("ARMgr");

@@ -42,6 +42,15 @@ namespace Player
             return button;
         }
 
+        /// <summary>The camera that Camera.main finds.</summary>
+        public static GameObject MainCamera()
+        {
+            var cam = Go("Main Camera");
+            cam.tag = "MainCamera";
+            cam.Add<Camera>();
+            return cam;
+        }
+
         public static AudioClip Clip(string name, float length = 1f) => new AudioClip { name = name, length = length };
 
         public static RuntimeAnimatorController Anim(string name, float length = 1f) =>

@@ -67,9 +67,7 @@ namespace Player
 
         static void Game()
         {
-            var cam = Go("Main Camera");
-            cam.tag = "MainCamera";
-            cam.Add<Camera>();
+            var cam = MainCamera();
             cam.Child("CanvasPoint").transform.localPosition = new Vector3(0, 0, 12);
             FlightPoints(Go("CubeRoot").Child("CubePoint"));
 

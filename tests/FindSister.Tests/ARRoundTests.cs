@@ -106,9 +106,7 @@ namespace FindSister.Tests
             Wait(10.5f);
             Assert.Equal(1f, AnsConfig.ansConfig.CoinsPercent);
 
-            var saved = System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(profile, "UserData.xml")).Root.Element("PropsState").Elements()
-                .ToDictionary(e => e.Element("NAME").Value, e => e.Element("number").Value);
-            Assert.Equal(new[] { "AddTime", "FiveCoins", "AutoAns", "DoubleCoins" }.Select(Count), new[] { "加时", "五倍金币", "自动答题", "双倍金币" }.Select(n => saved[n]));
+            Assert.Equal(new[] { "AddTime", "FiveCoins", "AutoAns", "DoubleCoins" }.Select(Count), SavedProps(profile));
             NoErrors();
         }
 

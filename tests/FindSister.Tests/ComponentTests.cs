@@ -11,18 +11,9 @@ namespace FindSister.Tests
     /// <summary>Components outside the Player's scenes, each on a small layout that the test builds as a host would.</summary>
     public class ComponentTests
     {
-        static GameObject Camera0()
+        // A UGUI level list as LevelUIManager looks it up, with its item prefab.
+        static GameObject LevelList()
         {
-            var cam = Go("Main Camera");
-            cam.tag = "MainCamera";
-            cam.Add<Camera>();
-            return cam;
-        }
-
-        [Fact]
-        public void UGUILevelListLocksByGradeSelectsAndAnnouncesNewUnlocks()
-        {
-            var profile = Menu(Profile(grade: 0));
             Engine.RegisterPrefab("leveliTem", go =>
             {
                 go.Add<Toggle>();
@@ -34,21 +25,22 @@ namespace FindSister.Tests
                     l._activeShow = go.Child("open", false);
                 });
             });
-            GameObject Build()
-            {
-                var list = Go("LevelUI");
-                list.Add<ToggleGroup>();
-                var content = list.Child("Scroll").Child("Content").Add<RectTransform>();
-                list.transform.Find("Scroll").gameObject.Add<ScrollRect>(s => s.content = content);
-                var msg = list.Child("Message", false);
-                msg.Child("title").Add<Text>(); msg.Child("grade").Add<Text>();
-                list.Add<LevelUIManager>(m => m.MessabeObj = msg);
-                Wait(0.1f);
-                list.GetComponent<LevelUIManager>().m_Start();
-                return list;
-            }
-            var ui = Build();
-            var items = ui.transform.Find("Scroll/Content");
+            var list = Go("LevelUI");
+            list.Add<ToggleGroup>();
+            var content = list.Child("Content").Add<RectTransform>();
+            list.Add<ScrollRect>(s => s.content = content);
+            var msg = list.Child("Message", false);
+            msg.Child("title").Add<Text>(); msg.Child("grade").Add<Text>();
+            list.Add<LevelUIManager>(m => m.MessabeObj = msg).m_Start();
+            return list;
+        }
+
+        [Fact]
+        public void UGUILevelListLocksByGradeSelectsAndAnnouncesNewUnlocks()
+        {
+            var profile = Menu(Profile(grade: 0));
+            var ui = LevelList();
+            var items = ui.transform.Find("Content");
             Assert.Equal(4, items.childCount);
             Assert.Equal("海边", items.GetChild(1).Find("name").GetComponent<Text>().text);
             Assert.Equal("1", items.GetChild(1).Find("lock/ActiveGradeShow").GetComponent<Text>().text);
@@ -61,7 +53,6 @@ namespace FindSister.Tests
             Wait(1);
             Assert.Contains("<Number id=\"2\">", File.ReadAllText(Path.Combine(profile, "level.xml")));
             Assert.Null(Find("LevelUI/Message"));
-
         }
 
         [Fact]
@@ -70,23 +61,7 @@ namespace FindSister.Tests
             var profile = Menu(Profile(grade: 1));
             File.WriteAllText(Path.Combine(profile, "level.xml"),
                 "<LEVEL><Number id=\"1\"><isActive>True</isActive></Number><Number id=\"2\"><isActive>False</isActive></Number></LEVEL>");
-            Engine.RegisterPrefab("leveliTem", go =>
-            {
-                go.Add<Toggle>();
-                go.Add<LevelUI>(l =>
-                {
-                    l._nameShowTxt = go.Child("name"); l._nameShowTxt.Add<Text>();
-                    l._gradeShowTxt = go.Child("grade"); l._gradeShowTxt.Add<Text>();
-                    l._activeGrade = go.Child("lock"); l._activeShow = go.Child("open", false);
-                });
-            });
-            var list = Go("LevelUI");
-            list.Add<ToggleGroup>();
-            var content = list.Child("Content").Add<RectTransform>();
-            list.Add<ScrollRect>(s => s.content = content);
-            var msg = list.Child("Message", false);
-            msg.Child("title").Add<Text>(); msg.Child("grade").Add<Text>();
-            list.Add<LevelUIManager>(m => m.MessabeObj = msg).m_Start();
+            var msg = LevelList().transform.Find("Message").gameObject;
             Wait(0.1f);
             Assert.Equal("恭喜解锁关卡 海边", msg.transform.Find("title").GetComponent<Text>().text);
             Assert.True(msg.activeSelf);
@@ -151,7 +126,7 @@ namespace FindSister.Tests
         public void KeepInViewHelpersHoldObjectsNearTheCameraView()
         {
             Engine.Reset();
-            var cam = Camera0();
+            var cam = MainCamera();
             var limited = Go("Limited");
             limited.transform.position = new Vector3(60, 0, 100);
             limited.Add<GYLimite>();

@@ -134,6 +134,14 @@ namespace FindSister.Tests
 
         public static string TapCube(System.Func<string, bool> fits, System.Action aimed = null) => Tap(fits, 16, "box", aimed);
 
+        /// <summary>The saved counts of the props 1 to 4.</summary>
+        public static string[] SavedProps(string profile)
+        {
+            var saved = System.Xml.Linq.XDocument.Load(Path.Combine(profile, "UserData.xml")).Root.Element("PropsState").Elements()
+                .ToDictionary(e => e.Element("NAME").Value, e => e.Element("number").Value);
+            return new[] { "加时", "五倍金币", "自动答题", "双倍金币" }.Select(n => saved[n]).ToArray();
+        }
+
         public static void Do(string command) => Assert.Equal("", Host.Execute(command));
         public static void Wait(float seconds) => Engine.Run(seconds);
         public static GameObject Find(string path) => Host.Find(path);
