@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.Events;
+using System.Collections.Generic;
 using COD;
 
 public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHandle, AnsCallBack
 {
     IAnsSys ansSys = null;
-    System.Collections.Generic.List<BaseBhv> bhvs = new System.Collections.Generic.List<BaseBhv>();
+    List<BaseBhv> bhvs = new List<BaseBhv>();
 
     protected override void InitSub(params object[] data)
     {

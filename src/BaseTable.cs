@@ -160,7 +160,9 @@ public abstract class BaseTable<T>:IHandle,ITableHandle,IGetTableITemFromKey,IGe
     public void Init(UnityAction callback=null)
     {
         // GameMgr loads its tables again on every visit to a menu; start from empty indexes.
-        items.Clear(); keys.Clear(); AllITems.Clear();
+        items.Clear();
+        keys.Clear();
+        AllITems.Clear();
         List<IEnumerable> datalist=LoadRes(path);
         for(int i=0;i<datalist.Count;i++)
         {

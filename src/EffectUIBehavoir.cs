@@ -14,7 +14,8 @@ public class EffectUIBehavoir : UIBase
     {
         SetState();
         Init();
-        Stop();
+        // 回合从状态 0 开始：其余状态的特效等到其状态到来再播放
+        if (state != 0) Stop();
     }
 
     protected virtual void SetState()

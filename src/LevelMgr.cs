@@ -32,10 +32,10 @@ public class LevelMgr : BaseMgr
 
         LInit.Init(UHandle.getgrade(), levelt, selectPoint, (UnityEngine.Events.UnityAction<object>)((object count) =>
         {
-        lActive.Init(UHandle.getactlindex(), (UnityEngine.Events.UnityAction<object>)((object obj) =>
-         {
-             ((IUserSet)UHandle).setactlindex((int)obj, null);
-         }));
+            lActive.Init(UHandle.getactlindex(), (UnityEngine.Events.UnityAction<object>)((object obj) =>
+             {
+                 ((IUserSet)UHandle).setactlindex((int)obj, null);
+             }));
         }));
     }
 

@@ -130,7 +130,7 @@ public class LevelUI : MonoBehaviour
 		if (IsActive && IsOn)
 		{
 			Debug.Log("-------选择这个关卡：" + gradeActive + "--------");
-			FindSisterManager.Instance.levelindex = gradeIndex + 1;
+			FindSisterManager.Instance.levelindex = gradeIndex;
 		}
     }
 

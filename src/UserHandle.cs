@@ -170,8 +170,22 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
 
     protected override void InitID()
     {
-        foreach (UserCtrlEnum id in new[] { UserCtrlEnum.AddCois, UserCtrlEnum.GetCoins, UserCtrlEnum.AddExp, UserCtrlEnum.GetExp, UserCtrlEnum.AddProp, UserCtrlEnum.UserProp, UserCtrlEnum.GetProp, UserCtrlEnum.GetAllProp, UserCtrlEnum.AddGrade, UserCtrlEnum.GetGrade, UserCtrlEnum.AddLevelActive, UserCtrlEnum.GetLevelActive, UserCtrlEnum.GetUserName, UserCtrlEnum.SaveUserData, UserCtrlEnum.AddCall, UserCtrlEnum.DelCall })
-            IDs.Add((short)id);
+        IDs.Add((short)UserCtrlEnum.AddCois);
+        IDs.Add((short)UserCtrlEnum.GetCoins);
+        IDs.Add((short)UserCtrlEnum.AddExp);
+        IDs.Add((short)UserCtrlEnum.GetExp);
+        IDs.Add((short)UserCtrlEnum.AddProp);
+        IDs.Add((short)UserCtrlEnum.UserProp);
+        IDs.Add((short)UserCtrlEnum.GetProp);
+        IDs.Add((short)UserCtrlEnum.GetAllProp);
+        IDs.Add((short)UserCtrlEnum.AddGrade);
+        IDs.Add((short)UserCtrlEnum.GetGrade);
+        IDs.Add((short)UserCtrlEnum.AddLevelActive);
+        IDs.Add((short)UserCtrlEnum.GetLevelActive);
+        IDs.Add((short)UserCtrlEnum.GetUserName);
+        IDs.Add((short)UserCtrlEnum.SaveUserData);
+        IDs.Add((short)UserCtrlEnum.AddCall);
+        IDs.Add((short)UserCtrlEnum.DelCall);
     }
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)

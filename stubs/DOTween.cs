@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): transform moves that run over their duration as the engine's
-// frames pass, with ease, loops, completion callbacks, pause and kill.
+// frames pass, linear, with loops, completion callbacks, pause and kill.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +7,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Unset, Linear }
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
@@ -23,7 +23,6 @@ namespace DG.Tweening
         internal float duration, elapsed;
         internal int loops = 1, loopsDone;
         internal LoopType loopType;
-        internal Ease ease = Ease.Unset;
         internal TweenCallback onComplete;
         internal bool playing = true, started, killed;
 
@@ -45,7 +44,7 @@ namespace DG.Tweening
             if (!started) { started = true; var s = getter(); var p = new Vector3[points.Length + 1]; p[0] = s; points.CopyTo(p, 1); points = p; }
             elapsed += dt;
             float f = duration <= 0 ? 1 : Mathf.Clamp01(elapsed / duration);
-            setter(Sample(Eased(f)));
+            setter(Sample(f));
             if (f < 1) return;
             loopsDone++;
             if (loops < 0 || loopsDone < loops)
@@ -59,17 +58,6 @@ namespace DG.Tweening
             // Like DOTween, an error inside a callback is logged and the tweens go on.
             try { onComplete?.Invoke(); }
             catch (Exception ex) { UnityEngine.Debug.LogException(ex); }
-        }
-
-        float Eased(float f)
-        {
-            switch (ease)
-            {
-                case Ease.InQuad: return f * f;
-                case Ease.OutQuad: return f * (2 - f);
-                case Ease.InOutQuad: return f < 0.5f ? 2 * f * f : -1 + (4 - 2 * f) * f;
-                default: return f;
-            }
         }
 
         // Position along the polyline through the points, by length.
@@ -111,10 +99,10 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        // The game asks for linear moves only, which is how every tween here runs.
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
         public static T SetLoops<T>(this T t, int loops, LoopType type = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = type; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
-        public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
     }
 }

@@ -6,12 +6,11 @@ public static class TalkingDataPlugin
 {
     /// <summary>Every call, in order ("SessionStarted appId channel", "TrackPageBegin page", ...).</summary>
     public static readonly List<string> Calls = new List<string>();
-    public static bool LogEnabled, ExceptionReportEnabled, SessionOpen;
     static void Record(string call) { Calls.Add(call); Engine.Output?.Invoke("[TalkingData] " + call); }
-    public static void SetLogEnabled(bool on) { LogEnabled = on; Record("SetLogEnabled " + on); }
-    public static void SetExceptionReportEnabled(bool on) { ExceptionReportEnabled = on; Record("SetExceptionReportEnabled " + on); }
-    public static void SessionStarted(string appId, string channel) { SessionOpen = true; Record("SessionStarted " + appId + " " + channel); }
+    public static void SetLogEnabled(bool on) => Record("SetLogEnabled " + on);
+    public static void SetExceptionReportEnabled(bool on) => Record("SetExceptionReportEnabled " + on);
+    public static void SessionStarted(string appId, string channel) => Record("SessionStarted " + appId + " " + channel);
     public static void TrackPageBegin(string page) => Record("TrackPageBegin " + page);
     public static void TrackPageEnd(string page) => Record("TrackPageEnd " + page);
-    public static void SessionStoped() { SessionOpen = false; Record("SessionStoped"); }
+    public static void SessionStoped() => Record("SessionStoped");
 }

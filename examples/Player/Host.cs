@@ -19,6 +19,9 @@ namespace Player
             Application.persistentDataPath = profile;
             System.IO.Directory.CreateDirectory(profile);
             Scenes.Register();
+            // Started on another scene: first what "0-Start" keeps, the tables and profile that its loop loads,
+            // and the level that the menu preselects.
+            if (scene != "0-Start") { Scenes.Kept(); FindSisterManager.Instance.Init(); FindSisterManager.Instance.levelindex = 1; }
             Engine.LoadScene(scene);
         }
 

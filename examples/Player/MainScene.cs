@@ -1,5 +1,5 @@
-// "2-Main": the menu (MainSceneLoop with its UI managers), the account panels, the leaderboard, the
-// first-run guide and the AR-mode menu (MainMgr), with the prefabs they load.
+// "2-Main": the menu (MainSceneLoop with its UI managers), the account panels, the leaderboard and the
+// first-run guide; "2-Main-AR": the AR-mode menu (MainMgr); with the prefabs they load.
 using UnityEngine;
 using static Player.Build;
 
@@ -10,6 +10,7 @@ namespace Player
         static void RegisterMain()
         {
             Engine.RegisterScene("2-Main", Main);
+            Engine.RegisterScene("2-Main-AR", MainAR);
             Engine.RegisterPrefab("levelNGUI", go =>
             {
                 go.Add<BoxCollider>();
@@ -87,7 +88,6 @@ namespace Player
 
             Account();
             Rank();
-            ARMenu();
             Go("MainSceneLoop").Add<MainSceneLoop>(l => l.UIM = ui.GetComponent<MainUIManager>());
         }
 
@@ -137,8 +137,8 @@ namespace Player
             Go("RankBtn").Add<BoxCollider>().gameObject.Add<UIButton>().gameObject.Wire(uiRank, "ShowRankPanel");
         }
 
-        // The AR-mode menu: MainMgr with UserMgr and LevelMgr and their behaviours.
-        static void ARMenu()
+        // The AR-mode menu: MainMgr with UserMgr and LevelMgr and their behaviours; MainSceneLoop gives its level items MainFacade.
+        static void MainAR()
         {
             var main = Go("MainMgr");
             var user = main.Child("UserMgr");
@@ -164,6 +164,7 @@ namespace Player
             level.Child("Size").Add<UIWidget>(w => w.width = 600);
             level.Add<LevelMgr>();
             main.Add<MainMgr>();
+            Go("MainSceneLoop").Add<MainSceneLoop>(l => l.UIM = main.Add<BaseUIManager>());
         }
     }
 }

@@ -85,7 +85,7 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
-    public VoidDelegate onClick, onDoubleClick, onSubmit;
+    public VoidDelegate onClick, onDoubleClick;
     void OnClick() { onClick?.Invoke(gameObject); }
     void OnDoubleClick() { onDoubleClick?.Invoke(gameObject); }
     public static UIEventListener Get(GameObject go) => go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
@@ -104,7 +104,7 @@ public class UIWidget : UIRect
     public delegate void OnPostFillCallback(UIWidget widget, int bufferOffset, BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color> cols);
     public OnPostFillCallback onPostFill;
     public Color color = Color.white;
-    public int width = 100, height = 100, depth;
+    public int width = 100, height = 100;
     public Pivot pivot = Pivot.Center;
     public override float alpha { get => color.a; set => color.a = value; }
     public override float finalAlpha { get { var p = transform.parent != null ? transform.parent.GetComponentInParent<UIPanel>() : null; return color.a * (p != null ? p.alpha : 1); } }
@@ -146,7 +146,6 @@ public class UIPanel : UIRect
 {
     float a = 1;
     public override float alpha { get => a; set => a = Mathf.Clamp01(value); }
-    public int depth;
 }
 
 public class UIButton : MonoBehaviour
@@ -194,7 +193,6 @@ public class UIInput : MonoBehaviour
 {
     public static UIInput current;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public UILabel label;
     string v = "";
     public string value
@@ -219,19 +217,15 @@ public class UIToggle : MonoBehaviour
     static readonly List<UIToggle> all = new List<UIToggle>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public int group;
-    public bool startsActive, optionCanBeNone;
     bool on;
-    bool started;
     void Awake() { if (!all.Contains(this)) all.Add(this); }
     void OnDestroy() => all.Remove(this);
-    void Start() { if (!started) { started = true; if (startsActive && !on) Set(true); } }
     public bool value { get => on; set => Set(value); }
     public void Set(bool state) => Set(state, true);
     public void Set(bool state, bool notify)
     {
-        started = true;
         if (!all.Contains(this)) all.Add(this);
-        if (!state && !optionCanBeNone && group != 0 && on && all.Count(t => t && t.group == group && t.on) <= 1 && current == this) return;
+        if (!state && group != 0 && on && all.Count(t => t && t.group == group && t.on) <= 1 && current == this) return;
         if (on == state) return;
         if (state && group != 0)
             foreach (var t in all.ToArray()) if (t != this && t && t.group == group && t.on) t.Set(false);
@@ -245,7 +239,7 @@ public class UIToggle : MonoBehaviour
     {
         if (!enabled) return;
         var prev = current; current = this;
-        if (!(on && group != 0 && !optionCanBeNone)) Set(!on);
+        if (!(on && group != 0)) Set(!on);
         current = prev;
     }
 }
@@ -255,7 +249,6 @@ public class UIGrid : MonoBehaviour
     public enum Arrangement { Horizontal, Vertical }
     public Arrangement arrangement = Arrangement.Horizontal;
     public float cellWidth = 200, cellHeight = 200;
-    public int maxPerLine;
     public bool hideInactive = true, repositionNow;
     public List<Transform> GetChildList()
     {
@@ -269,11 +262,8 @@ public class UIGrid : MonoBehaviour
         var list = GetChildList();
         for (int i = 0; i < list.Count; i++)
         {
-            int line = maxPerLine > 0 ? i / maxPerLine : 0, pos = maxPerLine > 0 ? i % maxPerLine : i;
             var z = list[i].localPosition.z;
-            list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * pos, -cellHeight * line, z)
-                : new Vector3(cellWidth * line, -cellHeight * pos, z);
+            list[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * i, 0, z) : new Vector3(0, -cellHeight * i, z);
         }
         repositionNow = false;
     }
@@ -286,7 +276,7 @@ public class UIScrollView : MonoBehaviour
     public Vector3 startPosition;
     bool stored;
     void Awake() { startPosition = transform.localPosition; stored = true; }
-    /// <summary>Moves the content to match the scroll bars.</summary>
+    /// <summary>Leaves the content where it is: nothing here lays it out by scroll bars.</summary>
     public void UpdatePosition() { }
     public void ResetPosition() { if (stored) transform.localPosition = startPosition; }
 }

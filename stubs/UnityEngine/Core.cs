@@ -78,7 +78,6 @@ namespace UnityEngine
             components.Add(transform);
             if (!prefab) Engine.roots.Add(this);
         }
-        public GameObject(string name, params Type[] types) : this(name) { foreach (var t in types) AddComponent(t); }
 
         internal void ReplaceTransform(Transform t)
         {
@@ -101,7 +100,6 @@ namespace UnityEngine
         }
         [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
         public GameObject gameObject => this;
-        public Scene scene => Engine.ActiveScene;
 
         public void SetActive(bool value)
         {
@@ -130,7 +128,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && Engine.TypeNamed(c.GetType(), type));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -175,7 +172,6 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type t) => go.GetComponent(t);
-        public Component GetComponent(string t) => go.GetComponent(t);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);

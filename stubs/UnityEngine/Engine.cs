@@ -68,9 +68,9 @@ namespace UnityEngine
         internal static void RequestScene(string name) => pendingScene = name;
         internal static AsyncOperation RequestSceneAsync(string name)
         {
-            pendingOp = new AsyncOperation { sceneName = name };
-            if (!scenes.ContainsKey(name)) Error("Scene '" + name + "' is not built yet");
-            return pendingOp;
+            var op = new AsyncOperation { sceneName = name };
+            if (name != null && scenes.ContainsKey(name)) pendingOp = op; else Error("Scene '" + name + "' is not built yet");
+            return op;
         }
 
         static void SwitchScene()
@@ -119,7 +119,7 @@ namespace UnityEngine
             foreach (var d in destroyQueue.ToArray())
                 if (d.at <= Time.time) { destroyQueue.Remove(d); if (d.obj) DestroyNow(d.obj); }
             behaviours.RemoveAll(b => b.destroyed);
-            if (pendingOp != null && pendingOp.allowSceneActivation && scenes.ContainsKey(pendingOp.sceneName))
+            if (pendingOp != null && pendingOp.allowSceneActivation)
             {
                 var op = pendingOp; pendingOp = null;
                 pendingScene = op.sceneName; SwitchScene();
@@ -256,12 +256,6 @@ namespace UnityEngine
             var t = root;
             for (int i = 1; i < parts.Length && t != null; i++) t = t.Find(parts[i]);
             return t;
-        }
-
-        internal static bool TypeNamed(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType) if (t.Name == name) return true;
-            return false;
         }
 
         static MethodInfo FindMethod(Type type, string name, int args)

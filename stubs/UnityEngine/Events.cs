@@ -14,8 +14,6 @@ namespace UnityEngine.Events
         public object CloneFor(System.Func<object, object> remap) => System.Activator.CreateInstance(GetType());
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction a) => calls.Add(a);
-        public void RemoveListener(UnityAction a) => calls.Remove(a);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
 
@@ -24,8 +22,6 @@ namespace UnityEngine.Events
         public object CloneFor(System.Func<object, object> remap) => System.Activator.CreateInstance(GetType());
         readonly List<UnityAction<T>> calls = new List<UnityAction<T>>();
         public void AddListener(UnityAction<T> a) => calls.Add(a);
-        public void RemoveListener(UnityAction<T> a) => calls.Remove(a);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T v) { foreach (var c in calls.ToArray()) c(v); }
     }
 }

@@ -172,7 +172,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
+        public float fieldOfView = 60;
         public float aspect => (float)Screen.width / Screen.height;
         public static Camera main =>
             Engine.AllGameObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
@@ -252,8 +252,8 @@ namespace UnityEngine
     }
 
     public class Texture : Object { public int width = 64, height = 64; }
-    public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
-    public class Sprite : Object { public Texture2D texture; }
+    public class Texture2D : Texture { }
+    public class Sprite : Object { }
     public class Material : Object
     {
         public Texture mainTexture;
@@ -285,8 +285,6 @@ namespace UnityEngine
         float endsAt = -1;
         public bool isPlaying => clip != null && (loop ? endsAt >= 0 : Time.time < endsAt);
         public void Play() { endsAt = clip == null ? -1 : Time.time + clip.length; }
-        public void Stop() => endsAt = -1;
-        public void Pause() => endsAt = -1;
     }
 
     public class AnimationClip : Object { public float length = 1f; }
@@ -339,14 +337,9 @@ namespace UnityEngine
     {
         public bool loop;
         public bool isPlaying { get; private set; }
-        public float time { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) => Play();
         public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) => Stop();
-        public void Pause() { isPlaying = false; }
-        public void Clear() { time = 0; }
-        public void Simulate(float t) { time = t; isPlaying = false; }
+        public void Simulate(float t) { isPlaying = false; }
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UGUI (UnityEngine.UI, UnityEngine.EventSystems): widgets keep what they show and
-// raise their events; the host taps them through Click.
+// raise their events; the host taps them through OnPointerClick.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -18,7 +18,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour { public Color color = Color.white; }
     public class Text : Graphic { public string text = ""; public int fontSize = 14; }
     public class Image : Graphic { public Sprite sprite; }
-    public class RawImage : Graphic { public Texture texture; }
 
     public class Selectable : UIBehaviour { public bool interactable = true; }
 

@@ -9,7 +9,8 @@ namespace FindSister.Tests
         [Fact]
         public void UserPanelShowsTheProfile()
         {
-            Menu(Profile(grade: 2, coins: 150, exp: 100));
+            Start("2-Main-AR", profile: Profile(grade: 2, coins: 150, exp: 100));
+            Wait(2);
             Assert.Equal("2", Text("MainMgr/UserMgr/grade"));
             Assert.Equal("150", Text("MainMgr/UserMgr/coins"));
             Assert.Equal("tester", Text("MainMgr/UserMgr/name"));
@@ -18,9 +19,10 @@ namespace FindSister.Tests
         }
 
         [Fact]
-        public void LevelListAnnouncesANewUnlockStoresItAndStartsTheSelectedLevel()
+        public void LevelListAnnouncesANewUnlockStoresItAndStartsTheSelectedLevelWhoseBackReturns()
         {
-            var profile = Menu(Profile(grade: 1));
+            var profile = Start("2-Main-AR", profile: Profile(grade: 1));
+            Wait(2);
             var grid = Find("MainMgr/LevelMgr/levelITems/Grid").transform;
             Assert.Equal(4, grid.childCount);
             Assert.NotNull(Find("levelITems/Grid/2/unlocked"));
@@ -34,6 +36,10 @@ namespace FindSister.Tests
             Do("click levelITems/Grid/1");
             Wait(3);
             Assert.Equal("3-Game", Engine.ActiveScene.name);
+            Do("click GameUI/back");
+            Wait(3);
+            Assert.Equal("2-Main-AR", Engine.ActiveScene.name);
+            NoErrors();
         }
     }
 }

@@ -13,8 +13,13 @@ namespace FindSister.Tests
         [Fact]
         public void EnteringTheMenuLogsTheDeviceAccountInAndFillsTheUserPanel()
         {
-            Menu(Profile(grade: 4, coins: 300, exp: 350));
-            Assert.Equal("tester", Text(User + "/name")); // the newer profile was pushed to the cloud
+            Start();
+            Wait(1);
+            var row = BmobUnity.Users[0]; // the cloud account's own values, the same version as the profile
+            row["grade"] = 4; row["coin"] = 300; row["exp"] = 350;
+            Wait(7);
+            Assert.Equal("2-Main", Engine.ActiveScene.name);
+            Assert.Equal(row["name"], Text(User + "/name"));
             Assert.Equal("4", Text(User + "/gradePanel/grade"));
             Assert.Equal("300", Text(User + "/coinPanel/coin"));
             Assert.Equal("350", Text(User + "/expPanel/exp"));

@@ -38,18 +38,18 @@ namespace FindSister.Tests
         [Fact]
         public void UGUILevelListLocksByGradeSelectsAndAnnouncesNewUnlocks()
         {
-            var profile = Menu(Profile(grade: 0));
+            var profile = Menu(Profile(grade: 1));
             var ui = LevelList();
             var items = ui.transform.Find("Content");
             Assert.Equal(4, items.childCount);
-            Assert.Equal("海边", items.GetChild(1).Find("name").GetComponent<Text>().text);
-            Assert.Equal("1", items.GetChild(1).Find("lock/ActiveGradeShow").GetComponent<Text>().text);
-            Assert.True(items.GetChild(1).Find("lock").gameObject.activeSelf);
-            items.GetChild(1).GetComponent<Toggle>().isOn = true; // locked: no choice
+            Assert.Equal("城市", items.GetChild(2).Find("name").GetComponent<Text>().text);
+            Assert.Equal("3", items.GetChild(2).Find("lock/ActiveGradeShow").GetComponent<Text>().text);
+            Assert.True(items.GetChild(2).Find("lock").gameObject.activeSelf);
+            items.GetChild(2).GetComponent<Toggle>().isOn = true; // locked: no choice
             Assert.Equal(1, FindSisterManager.Instance.levelindex);
-            items.GetChild(0).GetComponent<Toggle>().isOn = true;
-            Assert.Equal(2, FindSisterManager.Instance.levelindex); // LevelUI writes its index plus one
-            Assert.False(items.GetChild(1).GetComponent<Toggle>().isOn);
+            items.GetChild(1).GetComponent<Toggle>().isOn = true;
+            Assert.Equal(2, FindSisterManager.Instance.levelindex);
+            Assert.False(items.GetChild(2).GetComponent<Toggle>().isOn);
             Wait(1);
             Assert.Contains("<Number id=\"2\">", File.ReadAllText(Path.Combine(profile, "level.xml")));
             Assert.Null(Find("LevelUI/Message"));
@@ -175,13 +175,16 @@ namespace FindSister.Tests
             Assert.Equal(box.transform, ((object[])hit)[1]);
             Assert.True(box.GetComponent<BoxCollider>().enabled);
             var mgr = Go("GuideMgr"); mgr.Add<BoxCollider>(); mgr.Add<GuideMgr>();
+            new MainFacade(FindSisterManager.Instance.userSystem, FindSisterManager.Instance.tableSystem); // the guide saves through it
             UICamera.Tap(mgr);
+            Assert.True(FindSisterManager.Instance.userSystem.IsGuide);
             ui.OnClickListener();
             Assert.False(box.GetComponent<BoxCollider>().enabled);
             Wait(0.5f);
             Assert.True(box.GetComponent<Renderer>().enabled);
             Wait(0.5f);
             Assert.False(box.GetComponent<Renderer>().enabled);
+            NoErrors();
         }
 
         [Fact]
@@ -215,10 +218,13 @@ namespace FindSister.Tests
             fade.SetActive(false);
             Assert.Equal(0f, widget.alpha);
 
-            var label = Go("Label").Add<m_UILable>(l => { l.text = "ab"; l.bitmapFont = new GameObject("font").AddComponent<UIFont>(); l.effectStyle = UILabel.Effect.Outline; l.effectDistance = new Vector2(1, 1); });
+            var label = Go("Label").Add<m_UILable>(l => { l.text = "ab"; l.bitmapFont = new GameObject("font").AddComponent<UIFont>(); l.effectStyle = UILabel.Effect.Outline; l.effectDistance = new Vector2(2, 2); });
             var verts = new BetterList<Vector3>();
             label.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color>());
-            Assert.True(verts.size > 8); // two glyph quads and their outline copies
+            // distance 2: rings of copies at radius 0 and 1 around the glyph, 1.4142 radians apart
+            var corner = new Vector3(0, -16, 0);
+            foreach (var a in new[] { 0f, 1.4142f, 2.8284f, 4.2426f })
+                Assert.Contains(verts.ToArray(), v => Vector3.Distance(v, corner + new Vector3(System.MathF.Cos(a), System.MathF.Sin(a), 0)) < 1e-4f);
 
             var eff = Go("Eff");
             var anim = eff.Child("a").Add<Animator>(a => a.runtimeAnimatorController = Anim("glow", 1));
@@ -303,13 +309,16 @@ namespace FindSister.Tests
             handle.SetQuestion(0);
             Assert.NotEmpty(data.QAnsCount);
             Assert.Equal(data.QAnsCount.Count, data.AllQAnsIcon.Count);
+            Assert.Equal(30 * data.QAnsCount.Count, data.AllAnsTimer); // the round's count-down: each question's 30 s
 
             var prop = new PropdoubleEmp();
             prop.InitBase(new PropData { SerialNum = 5, Name = "经验加倍", ConfigValue = 2 });
             prop.InitPropNum(1);
             prop.Init();
             Assert.Equal(2f, AnsConfig.ansConfig.EmpPercent);
-            for (int i = 0; i < 70; i++) { Engine.Frame(); prop.Update(); }
+            for (int i = 0; i < 55; i++) { Engine.Frame(); prop.Update(); }
+            Assert.Equal(2f, AnsConfig.ansConfig.EmpPercent); // lasts its config value, 2 s
+            for (int i = 0; i < 10; i++) { Engine.Frame(); prop.Update(); }
             Assert.Equal(1f, AnsConfig.ansConfig.EmpPercent);
         }
     }

@@ -105,6 +105,8 @@ namespace FindSister.Tests
             Assert.False(Find("Props/DoubleCoins").GetComponent<UIButton>().isEnabled);
             Do("click startbtn");
             Wait(1);
+            var normal = Find("Effects/normal").GetComponent<UISprite>();
+            Assert.True(normal.enabled);
             Assert.Equal("00:29", Text("Timer/TimerTxt"));
             Do("click Props/AddTime");
             Assert.Equal("00:39", Text("Timer/TimerTxt"));
@@ -113,6 +115,7 @@ namespace FindSister.Tests
             Do("click Props/FiveCoins");
             Assert.Equal(5f, AnsConfig.ansConfig.CoinsPercent);
             Assert.Equal(2, GameFacade.Instance.PropState);
+            Assert.False(normal.enabled);
             Wait(0.1f);
             Assert.NotNull(Find("Props/FiveCoins/slider"));
             Assert.NotNull(TapRight());
@@ -120,6 +123,7 @@ namespace FindSister.Tests
             Wait(11);
             Assert.Equal(1f, AnsConfig.ansConfig.CoinsPercent);
             Assert.Equal(0, GameFacade.Instance.PropState);
+            Assert.True(normal.enabled);
             Assert.Null(Find("Props/FiveCoins/slider"));
 
             NextQuestion();

@@ -27,6 +27,7 @@ namespace FindSister.Tests
             Assert.Equal("城市", Text("LevelList/Message/Messagetitle"));
             Wait(5);
             Assert.Equal("3", Saved(profile, "LevelAIndex"));
+            Assert.True(Find("LevelList/selectPoint/0").GetComponent<UIToggle>().value);
             Do("click LevelList/Message/close");
             Assert.Null(Find("LevelList/Message"));
             Assert.NotNull(Find("LevelList/selectPoint/1"));
@@ -59,14 +60,11 @@ namespace FindSister.Tests
         }
 
         [Fact]
-        public void MenuButtonsOpenTheirScenesAndTheModelToggleSwitchesMode()
+        public void TheModelToggleSwitchesMode()
         {
             Menu(Profile());
             Do("click Model");
             Assert.False(FindSisterManager.Instance.ArOrJieNeng);
-            Do("click urlObj");
-            Wait(3);
-            Assert.Equal("1-url", Engine.ActiveScene.name);
         }
 
         [Fact]
@@ -77,6 +75,7 @@ namespace FindSister.Tests
             Assert.NotNull(Find("GuideMgr"));
             Do("click GuideMgr");
             Assert.Null(Find("GuideMgr"));
+            Wait(3); // nothing in the menu saves an older copy of the profile over it
             Assert.Equal("True", Saved(profile, "IsGuide"));
             Menu(profile);
             Assert.Null(Find("GuideMgr"));

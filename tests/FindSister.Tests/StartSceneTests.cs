@@ -51,6 +51,33 @@ namespace FindSister.Tests
         }
 
         [Fact]
+        public void EachSceneOpensAndWorksWhenThePlayerStartsOnIt()
+        {
+            Start("2-Main");
+            Wait(1);
+            Assert.Equal(BmobUnity.Users[0]["name"], Text("UserLogin/anchor_topLeft/User/name"));
+            Do("click RankBtn");
+            Wait(0.2f);
+            Assert.Equal(1, Find("ItemScrollView/UIGrid").transform.childCount);
+            NoErrors();
+            Start("3-Game");
+            Wait(4);
+            Do("click startbtn");
+            Assert.Equal(AnsState.Answering, GameFacade.Instance.gameState.GetState());
+            NoErrors();
+            Start("1-AR");
+            Wait(5);
+            Do("click startbtn");
+            Assert.Null(Find("startbtn"));
+            NoErrors();
+            Start("1-url");
+            Wait(0.1f);
+            Do("click URL/shop");
+            Assert.Single(Application.OpenedUrls);
+            NoErrors();
+        }
+
+        [Fact]
         public void ASecondStartLogsTheTakenAccountInAndANewerProfileIsPushed()
         {
             Start();
