@@ -103,6 +103,8 @@ public class  AnInit:IAnsHandle,IAnsInitHandle,IGetAnsInfo
 		ansData.QAnsCount.Clear();
 		ansData.Answers.Clear();
 		ansData.Props.Clear ();
+		ansData.rd = new RewardData ();
+		ansData.totaltime = 0;
 		SetQuestion(grade);
 		ansData.qindex = 0;
 		if (data != null)

@@ -22,6 +22,7 @@ public class AnStBhv : BaseBhv
 	float timer_ = 10;
 
 	bool Starttiming = false;
+	bool ansOver = false;
 
     #region 开始答题特效
 
@@ -65,8 +66,13 @@ public class AnStBhv : BaseBhv
         ///添加一个问题展示
         CallBehavoirMethod(2100, null, AnsStaus.Nextqd, new UnityAction<object>((object obj) =>
         {
+            ansOver = false;
             UpdateInfo(obj);
         }));
+        ///答题结束（全部答完或失败）后倒计时不再启动答题
+        UnityAction<object> over = (object obj) => { ansOver = true; };
+        CallBehavoirMethod(2100, null, AnsStaus.EndAllqd, over);
+        CallBehavoirMethod(2100, null, AnsStaus.Failedqd, over);
     }
 
 
@@ -205,7 +211,8 @@ public class AnStBhv : BaseBhv
 
     void StartAns()
     {
-        ansStart.AnsStart();
+        Starttiming = false;
+        if (!ansOver) ansStart.AnsStart();
         Resources.UnloadUnusedAssets();
         mContainer.SetActive(false);
     }

@@ -7,6 +7,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
 {
     IAnsSys ansSys = null;
     List<BaseBhv> bhvs = new List<BaseBhv>();
+    UnityAction<object> rightAddCoins = null;
 
     protected override void InitSub(params object[] data)
     {
@@ -25,7 +26,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
 
         ansSys.AddCallback(AnsStaus.Rightqd, delegate(object obj)
        {
-           CallBehavoirMethod(1101, null, Mathf.RoundToInt(AnsConfig.ansConfig.CoinsPercent * AnsConfig.ansConfig.RewardCoins));
+           CallBehavoirMethod(1101, null, Mathf.RoundToInt(AnsConfig.ansConfig.CoinsPercent * AnsConfig.ansConfig.RewardCoins), rightAddCoins);
        });
         ansSys.AddCallback(AnsStaus.Endthisqd, delegate(object obj)
         {
@@ -82,6 +83,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
         CallBehavoirMethod(1102, bs, new object[] { });
         if ((int)bs.BehaviorData > coins)
         {
+            CallBehavoirMethod(1101, null, -coins);
             ansSys.AnsContinue(0);
             return true;
         }
@@ -144,6 +146,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
         IDs.Add(2500);
         IDs.Add(2600);
         IDs.Add(2810);
+        IDs.Add((short)UCommand.PlayRightAddCoins);
     }
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data) {
@@ -172,6 +175,9 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
 
                 ShowAddGradeUI(data[0]);
 
+                break;
+            case (short)UCommand.PlayRightAddCoins:
+                rightAddCoins = (UnityAction<object>)data[0];
                 break;
             default:
                 break;

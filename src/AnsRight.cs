@@ -11,8 +11,12 @@ public class AnsRight : IAnsHandle,IAnsRightHandle {
 			count = Mathf.Max (0, count - 1);
 			ansData.QAnsCount [ansData.qd.Name] = count;
 			rights = 0;
+			ansData.totaltime += ansData.timer;
 			if (count <= 0)
+			{
 				rights = 1;
+				ansData.rd.Timer += ansData.timer;//计数反馈时间
+			}
 			if (success != null) {
 				var result = new ArrayList ();
 				result.Add (ansData.qd.Content);

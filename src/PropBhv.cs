@@ -24,7 +24,7 @@ public abstract class PropBhv : BaseBtn
 
     protected override void InitSub(params object[] data)
     {
-        base.InitSub(new UnityEngine.Events.UnityAction(onclick));
+        IPropHandle taken = prop;
         if (data != null)
         {
             for (int i = 0; i < data.Length; i++)
@@ -37,6 +37,8 @@ public abstract class PropBhv : BaseBtn
                 else { }
             }
         }
+        if (prop == taken) return;//只接本按钮对应的道具
+        base.InitSub(new UnityEngine.Events.UnityAction(onclick));
 
         PropGS = transform.FindChild("eff_get").GetComponent<PropUIEffPlay>();
         PropUS = transform.FindChild("eff_use").GetComponent<PropUIEffPlay>();

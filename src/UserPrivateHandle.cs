@@ -54,6 +54,7 @@ public class UserPrivateHandle : IUserPrivateHandle
                 this.userdata.Grades++;
 
                 int rewardcoins = expdata.RewardCoins;
+                addcoins(rewardcoins);
 
                 back = expdata;
                 if (call != null)

@@ -10,6 +10,36 @@ namespace FindSister.Tests
         static int Time() { var t = Text("AnsMgr/Timer/time").Split(':'); return int.Parse(t[0]) * 60 + int.Parse(t[1]); }
         static int Coins() => int.Parse(Text("ARMgr/UserMgr/coins"));
 
+        // Plays the current AR round to its win panel: the seconds left at each right tap and at each completed
+        // question, the number of questions, and the experience the right taps earn.
+        static (int all, int done, int questions, int exp) PlayToWin()
+        {
+            int all = 0, done = 0, questions = 0, exp = 0, taps = 0;
+            while (Find("Win/mContainer") == null && taps < 12)
+            {
+                if (Find("Start/mContainer/startbtn") != null) Do("click Start/mContainer/startbtn");
+                var before = Coins();
+                var t = 0;
+                var difficulty = 0;
+                var icon = TapCube(i => ARAnswers().Contains(i), () =>
+                {
+                    t = Time();
+                    difficulty = ((QuestionsData)GameMgr.Instacne.tableSys.GetTable("QuestionT").GETTableDatas("Content", Text("AnsMgr/Barbette/content").TrimEnd())[0]).difficulty;
+                });
+                Assert.NotNull(icon);
+                taps++;
+                Assert.Equal(before + 5, Coins());
+                Assert.Equal("+5金币", Find("eff_addcoinsLabel(Clone)/label").GetComponent<UILabel>().text);
+                Assert.True(Time() == t + 2 || Time() == 32, t + " " + Time());
+                all += t;
+                exp += AnsConfig.ansConfig.Empiritical + difficulty * AnsConfig.ansConfig.Empirvalue;
+                if (Text("AnsMgr/Barbette/left").Trim() == Text("AnsMgr/Barbette/all").Trim('/', ' ')) { done += t; questions++; }
+                Wait(2);
+            }
+            Assert.NotNull(Find("Win/mContainer"));
+            return (all, done, questions, exp);
+        }
+
         [Fact]
         public void AnARRoundPaysRightCubesPunishesWrongOnesAndEndsInTheWinAndGradeUpPanels()
         {
@@ -23,31 +53,31 @@ namespace FindSister.Tests
             var t = 0;
             Assert.NotNull(TapCube(i => !ARAnswers().Contains(i) && !int.TryParse(i, out _), () => t = Time()));
             Assert.Equal(t - 1, Time());
-            int taps = 0;
-            while (Find("Win/mContainer") == null && taps < 12)
-            {
-                if (Find("Start/mContainer/startbtn") != null) Do("click Start/mContainer/startbtn");
-                var before = Coins();
-                var icon = TapCube(i => ARAnswers().Contains(i), () => t = Time());
-                Assert.NotNull(icon);
-                taps++;
-                Assert.Equal(before + 5, Coins());
-                Assert.True(Time() == t + 2 || Time() == 32, t + " " + Time());
-                Wait(2);
-            }
-            Assert.NotNull(Find("Win/mContainer"));
-            Assert.StartsWith("使用时间：", Text("Win/mContainer/time"));
-            Assert.StartsWith("经验值+", Text("Win/mContainer/exp"));
+            var (all, done, questions, exp) = PlayToWin();
+            Assert.Equal($"使用时间：{done / 60:00}:{done % 60:00}", Text("Win/mContainer/time"));
+            var stars = Formula.GetStarLevel((float)all / (30 * questions));
+            Assert.Equal(new[] { 1, 2, 3 }.Select(n => n <= stars), Enumerable.Range(1, 3).Select(n => Find("Win/mContainer/star" + n).GetComponent<UIToggle>().value));
+            Assert.Equal("经验值+" + exp + "点", Text("Win/mContainer/exp"));
+            var shown = Time();
+            Wait(15); // a won round stays won
+            Assert.Equal(shown, Time());
+            Assert.Null(Find("Failed/mContainer"));
+            var coins = Coins();
             Do("click Win/mContainer/next");
             Wait(4);
             Assert.NotNull(Find("Add/mContainer"));
             Assert.Equal("1", Text("Add/mContainer/grade"));
+            Assert.Equal("+50", Text("Add/mContainer/coins"));
+            Assert.Equal(coins + 50, Coins());
             Assert.Equal("1", Text("ARMgr/UserMgr/grade"));
             Assert.Equal("1", Saved(profile, "Grades"));
+            Assert.Equal((coins + 50).ToString(), Saved(profile, "Coins"));
             Do("click Add/mContainer/BtnEnter");
             Assert.Null(Find("Add/mContainer"));
             Wait(3);
             Assert.NotNull(Find("Start/mContainer"));
+            var second = PlayToWin();
+            Assert.Equal("经验值+" + second.exp + "点", Text("Win/mContainer/exp")); // this round's own
             NoErrors();
         }
 
@@ -60,6 +90,7 @@ namespace FindSister.Tests
             Assert.NotNull(Find("Failed/mContainer"));
             Do("click Failed/mContainer/continue");
             Assert.Null(Find("Failed/mContainer"));
+            Assert.Equal(50, Coins());
             Assert.Equal(30, Time());
             Wait(2);
             Assert.Equal(28, Time());
@@ -84,18 +115,20 @@ namespace FindSister.Tests
         [Fact]
         public void PropsAreCollectedUsedChainedAndSaved()
         {
-            var profile = ARRound(Profile(grade: 100, props: Props(1, 1, 0, 1)));
+            var profile = ARRound(Profile(grade: 100, props: Props(2, 1, 0, 1)));
             string Count(string p) => Text("ARMgr/Props/" + p + "/num");
-            Assert.Equal(new[] { "1", "1", "0", "1" }, new[] { "AddTime", "FiveCoins", "AutoAns", "DoubleCoins" }.Select(Count));
+            Assert.Equal(new[] { "2", "1", "0", "1" }, new[] { "AddTime", "FiveCoins", "AutoAns", "DoubleCoins" }.Select(Count));
             Assert.False(Find("ARMgr/Props/AutoAns").GetComponent<UIButton>().isEnabled);
             Do("click Start/mContainer/startbtn");
             var prop = TapCube(i => int.TryParse(i, out _));
             Assert.NotNull(prop);
             var name = new[] { "AddTime", "FiveCoins", "AutoAns", "DoubleCoins" }[int.Parse(prop) - 1];
-            Assert.Equal(name == "AutoAns" ? "1" : "2", Count(name));
+            Assert.Equal(name == "AutoAns" ? "1" : name == "AddTime" ? "3" : "2", Count(name));
             var t = Time();
-            Do("click ARMgr/Props/AddTime");
+            var addTimes = int.Parse(Count("AddTime"));
+            Do("click ARMgr/Props/AddTime"); // one tap, one prop
             Assert.Equal(t + 10, Time());
+            Assert.Equal((addTimes - 1).ToString(), Count("AddTime"));
 
             Do("click ARMgr/Props/FiveCoins");
             Assert.Equal(5f, AnsConfig.ansConfig.CoinsPercent);
