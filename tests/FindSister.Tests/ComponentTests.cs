@@ -309,7 +309,10 @@ namespace FindSister.Tests
             handle.SetQuestion(0);
             Assert.NotEmpty(data.QAnsCount);
             Assert.Equal(data.QAnsCount.Count, data.AllQAnsIcon.Count);
-            Assert.Equal(30 * data.QAnsCount.Count, data.AllAnsTimer); // the round's count-down: each question's 30 s
+            Assert.Equal(30 * data.QAnsCount.Count, data.AllAnsTimer); // the round's time: each question's 30 s
+            var first = data.QAnsCount.Keys.First();
+            for (int i = data.QAnsCount[first]; i > 1; i--) Assert.Equal(0, handle.AnsRight(first));
+            Assert.Equal(1, handle.AnsRight(first));
 
             var prop = new PropdoubleEmp();
             prop.InitBase(new PropData { SerialNum = 5, Name = "经验加倍", ConfigValue = 2 });

@@ -71,7 +71,9 @@ namespace FindSister.Tests
         public void FirstRunGuideShowsOnceAndIsRemembered()
         {
             var profile = Profile(guide: false);
-            Menu(profile);
+            Start(profile: profile);
+            for (int i = 0; i < 100 && Engine.ActiveScene.name != "2-Main"; i++) Wait(0.1f);
+            Wait(0.5f); // a tap in the menu's first second
             Assert.NotNull(Find("GuideMgr"));
             Do("click GuideMgr");
             Assert.Null(Find("GuideMgr"));
