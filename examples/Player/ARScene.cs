@@ -32,12 +32,7 @@ namespace Player
             var ar = root.Child("ARMgr");
             var far = new Vector3(0, -1000, 0);
 
-            var user = ar.Child("UserMgr");
-            user.Label("grade").Add<UGradeBhv>();
-            user.Child("exp").Add<UISlider>().gameObject.Add<EXPBhv>();
-            user.Label("name").Add<UNameBhv>();
-            user.Label("coins").Add<UCoinsBhv>();
-            user.Add<UserMgr>();
+            var user = ARUser(ar);
 
             var ans = ar.Child("AnsMgr");
             var start = ans.Child("Start");

@@ -75,14 +75,7 @@ namespace Player
             root.transform.position = new Vector3(0, -1000, 0);
             var ui = root.Child("GameUI");
 
-            var info = ui.Child("UserInfo").Add<UserInfoNGUIManager>(u =>
-            {
-                u.userName = u.gameObject.Label("userName");
-                u.coins = u.gameObject.Label("coins");
-                u.grade = u.gameObject.Label("grade");
-                u.empirical = u.gameObject.Child("empirical");
-                u.empirical.Add<UISlider>();
-            });
+            var info = UserInfo(ui);
 
             var ans = ui.Child("AnsUI");
             ans.Child("QuestionAudio").Add<AudioSource>();

@@ -46,17 +46,32 @@ namespace Player
             return sp.Add<FindSisterSelectPoint>(f => { f.m_UIScrollBar = bar; f.previous = prev; f.next = next; });
         }
 
+        // The player's name, coins, grade and experience bar, as UserInfoNGUIManager shows them.
+        static UserInfoNGUIManager UserInfo(GameObject parent) => parent.Child("UserInfo").Add<UserInfoNGUIManager>(u =>
+        {
+            u.userName = u.gameObject.Label("userName");
+            u.coins = u.gameObject.Label("coins");
+            u.grade = u.gameObject.Label("grade");
+            u.empirical = u.gameObject.Child("empirical");
+            u.empirical.Add<UISlider>();
+        });
+
+        // The AR classes' user panel: UserMgr with its grade, experience, name and coins behaviours.
+        static GameObject ARUser(GameObject parent)
+        {
+            var user = parent.Child("UserMgr");
+            user.Label("grade").Add<UGradeBhv>();
+            user.Child("exp").Add<UISlider>().gameObject.Add<EXPBhv>();
+            user.Label("name").Add<UNameBhv>();
+            user.Label("coins").Add<UCoinsBhv>();
+            user.Add<UserMgr>();
+            return user;
+        }
+
         static void Main()
         {
             var ui = Go("MainUI");
-            var info = ui.Child("UserInfo").Add<UserInfoNGUIManager>(u =>
-            {
-                u.userName = u.gameObject.Label("userName");
-                u.coins = u.gameObject.Label("coins");
-                u.grade = u.gameObject.Label("grade");
-                u.empirical = u.gameObject.Child("empirical");
-                u.empirical.Add<UISlider>();
-            });
+            var info = UserInfo(ui);
             var levels = ui.Child("LevelList");
             var scroll = levels.Child("ScrollView");
             scroll.Add<UIPanel>(); scroll.Add<UIScrollView>();
@@ -141,12 +156,7 @@ namespace Player
         static void MainAR()
         {
             var main = Go("MainMgr");
-            var user = main.Child("UserMgr");
-            user.Label("grade").Add<UGradeBhv>();
-            user.Child("exp").Add<UISlider>().gameObject.Add<EXPBhv>();
-            user.Label("name").Add<UNameBhv>();
-            user.Label("coins").Add<UCoinsBhv>();
-            user.Add<UserMgr>();
+            ARUser(main);
             var level = main.Child("LevelMgr");
             var items = level.Child("levelITems");
             items.Add<UIScrollView>();
