@@ -121,13 +121,13 @@ public class AnsSysHandle : IAnsSys
 		case 0:
 			break;
 		case 1:
+			this.gstate.SetAnsState(AnsState.Waiting);
 			if (!this.ansSys.nectqd(delegate(object obj)
 			{
 				this.runCall.RunCallback(2, obj);
 				this.runCall.RunCallback(8, this.GetTimer());
 			}))
 			{
-				this.gstate.SetAnsState(AnsState.Waiting);
 				this.ansSys.AnsEnd(true, delegate(object obj)
 				{
 					this.runCall.RunCallback(6, obj);

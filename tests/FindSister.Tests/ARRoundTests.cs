@@ -34,7 +34,7 @@ namespace FindSister.Tests
                 all += t;
                 exp += AnsConfig.ansConfig.Empiritical + difficulty * AnsConfig.ansConfig.Empirvalue;
                 if (Text("AnsMgr/Barbette/left").Trim() == Text("AnsMgr/Barbette/all").Trim('/', ' ')) { done += t; questions++; }
-                Wait(2);
+                Wait(3); // a next question's intro names it after 2 s
             }
             Assert.NotNull(Find("Win/mContainer"));
             return (all, done, questions, exp);
@@ -79,6 +79,28 @@ namespace FindSister.Tests
             var second = PlayToWin();
             Assert.Equal("经验值+" + second.exp + "点", Text("Win/mContainer/exp")); // this round's own
             NoErrors();
+        }
+
+        [Fact]
+        public void TheNextQuestionsTimerWaitsForItsIntro()
+        {
+            ARRound(Profile());
+            Do("click Start/mContainer/startbtn");
+            while (Find("Start/mContainer") == null)
+            {
+                Assert.NotNull(TapCube(i => ARAnswers().Contains(i)));
+                Wait(2);
+            }
+            var t = Time();
+            var reads = 0;
+            for (; Find("Start/mContainer") != null; reads++)
+            {
+                Assert.Equal(t, Time());
+                Wait(0.5f);
+            }
+            Assert.True(reads > 15, reads.ToString()); // the intro and its ten-second countdown
+            Wait(2);
+            Assert.Equal(t - 2, Time());
         }
 
         [Fact]
