@@ -139,6 +139,7 @@ public class AnsStartUIBehavior : MonoBehaviour
 
     private void StartAns()
     {
+        Starttiming = false;
         GameFacade.Instance.dispatchEvent("UpdateFashePosition");
         GameFacade.Instance.AnsStart();
         Resources.UnloadUnusedAssets();

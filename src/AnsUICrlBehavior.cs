@@ -110,7 +110,7 @@ public class AnsUICrlBehavior : UIBase
     {
         string quesionaudio = string.Empty;
         string normalaudio = string.Empty;
-        if (questionaudios.Count == 2)
+        if (questionaudios != null && questionaudios.Count == 2)
         {
             quesionaudio = (string) questionaudios[0];
             normalaudio = (string) questionaudios[1];

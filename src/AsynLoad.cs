@@ -44,6 +44,10 @@ public class AsynLoad : MonoBehaviour {
 				Loading.Instance.SetLoadProgress(displayProgress / 100f);
 				yield return new WaitForEndOfFrame();
 			}
+			else
+			{
+				yield return new WaitForEndOfFrame();
+			}
 		}
 
 		yield return new WaitForSeconds(0.2f);

@@ -166,7 +166,9 @@ public class LoadFileB
         //如果不存在
         if (!_loadObj.ContainsKey(_name))
         {
-            LoadObjData obj = null;
+            LoadObjData obj = new LoadObjData();
+            obj.Initional(_name);
+            obj.loadRes(Loadbytes());
             _loadObj.Add(_name, obj);
         }
     }

@@ -43,6 +43,7 @@ public abstract class BaseTable<T>:IHandle,ITableHandle,IGetTableITemFromKey,IGe
 		{
 				foreach (object d in data)
 				{
+						if (d is System.Xml.XmlNode && !(d is System.Xml.XmlElement)) continue;//注释、空白等不是数据行
 						T t = new T();
 						t.Initional(d);
 						InitOptionTable(data, t);

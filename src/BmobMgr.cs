@@ -250,6 +250,14 @@ public class BmobMgr : MonoBehaviour {
     {
         string[] errs = exception.Split('{', '}');
         JsonData jd = null;
+        if (errs.Length < 2)
+        {
+            //没有json的错误信息（如网络超时），整条信息即为错误原因
+            jd = new JsonData();
+            jd["code"] = 0;
+            jd["error"] = exception;
+            return jd;
+        }
         jd = JsonMapper.ToObject("{" + errs[1] + "}");
         return jd;
     }
@@ -410,15 +418,17 @@ public class GameData
         }
     }
 
+    //密码只留在内存里，不写入本地存储
+    private static string _localPwd = string.Empty;
     public static string localPwd
     {
         get
         {
-            return PlayerPrefs.GetString("localPwd", string.Empty);
+            return _localPwd;
         }
         set
         {
-            PlayerPrefs.SetString("localPwd", value);
+            _localPwd = value;
         }
 
     }

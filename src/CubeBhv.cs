@@ -124,11 +124,11 @@ public class CubeBhv : BaseBhv
         if (islOCAL)
         {
             Vector3 pvector = transform.parent.InverseTransformPoint(EndPos.x, EndPos.y, EndPos.z);
-            transform.DOLocalMove(pvector, duration).SetEase(Ease.Linear).OnComplete(Dispose).Play();
+            transform.DOLocalMove(pvector, duration).SetEase(Ease.Linear).OnComplete(Release).Play();
         }
         else
         {
-            transform.DOMove(EndPos, duration).SetEase(Ease.Linear).OnComplete(Dispose).Play();
+            transform.DOMove(EndPos, duration).SetEase(Ease.Linear).OnComplete(Release).Play();
         }
 
 

@@ -55,7 +55,7 @@ public class CubeEffBhv : BaseBhv
                 }
                 else if (gstate.GetPropState().Contains(DoubleCoinsPropHandle.PNumber))
                 {
-                    hongeffect.Play(Rt, Rt);
+                    huangeffect.Play(Rt, Rt);
                     huang.Play(Rt, Rt);
                 }
                 else if (gstate.GetPropState().Contains(FiveCoinsPropHandle.PNumber))
@@ -92,7 +92,7 @@ public class CubeEffBhv : BaseBhv
                 }
                 else if (gstate.GetPropState().Contains(DoubleCoinsPropHandle.PNumber))
                 {
-                    hongeffect.Play(Rt, Rt);
+                    huangeffect.Play(Rt, Rt);
                     huang.Play(Rt, Rt);
                 }
                 else if (gstate.GetPropState().Contains(FiveCoinsPropHandle.PNumber))
@@ -103,7 +103,7 @@ public class CubeEffBhv : BaseBhv
                 break;
             case (short)UCommand.PlayWrongEff:
                 Rt = (Transform)data[0];
-                autoff.Play(Rt, Rt);
+                wrongeff.Play(Rt, Rt);
                 break;
             case (short)UCommand.AutoIcon:
                 Rt = (Transform)data[0];

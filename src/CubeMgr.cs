@@ -127,7 +127,7 @@ public class CubeMgr : BaseMgr, IAnsFactory
 
     public void ClearICON()
     {
-        for (int i = 0; i < resActive.Count; i++)
+        for (int i = resActive.Count - 1; i >= 0; i--)
         {
             ResCube(resActive[i]);
         }

@@ -45,7 +45,7 @@ public class XmlEmpData : EmpData
         Grade = int.Parse(_info.GetAttribute("grade"));
         RewardCoins = int.Parse(_info.GetAttribute("coins"));
         RewardPropsNum = int.Parse(_info.GetAttribute("propnum"));
-        AllEmpirical = double.Parse(_info.GetAttribute("exp"));
+        AllEmpirical = double.Parse(_info.GetAttribute("exp"), System.Globalization.CultureInfo.InvariantCulture);
         // Unlike the JSON variant, this does not create a RewardProps list, so it stays null for
         // XML rows.
         Name = Grade.ToString();

@@ -131,7 +131,7 @@ public class EventSystem : ISystem
         {
             if (instance.map.Contains(type))
             {
-                ArrayList callbacks = (ArrayList)instance.map[type];
+                ArrayList callbacks = new ArrayList((ArrayList)instance.map[type]);
                 for (int i = 0; i < callbacks.Count; i++)
                 {
                     Callback c = (Callback)callbacks[i];
@@ -152,7 +152,7 @@ public class EventSystem : ISystem
         {
             if (instance.map.Contains(type))
             {
-                ArrayList callbacks = (ArrayList)instance.map[type];
+                ArrayList callbacks = new ArrayList((ArrayList)instance.map[type]);
                 for (int i = 0; i < callbacks.Count; ++i)
                 {
                     Callbacks c = (Callbacks)callbacks[i];

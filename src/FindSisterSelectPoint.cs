@@ -27,7 +27,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
         point = new GameObject[pointNum];
         m_UIToggle = new UIToggle[pointNum];
         firstPoint_x = (point.Length - 1) * -22.5f ;
-        offset = 1f / (point.Length - 1);
+        offset = point.Length > 1 ? 1f / (point.Length - 1) : 0;
         moveOffset = 1f / (point.Length);
         oldScorllValue = m_UIScrollBar.value;
         UIEventListener.Get(previous).onClick = ClickPrevious;
@@ -53,7 +53,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
 		{
 			for (int i = 0; i < point.Length; i++) 
 			{
-				if (m_UIScrollBar.value >= (moveOffset * i)  && m_UIScrollBar.value < (moveOffset * (i + 1))) 
+				if (m_UIScrollBar.value >= (moveOffset * i)  && (m_UIScrollBar.value < (moveOffset * (i + 1)) || i == point.Length - 1)) 
 				{
 					m_UIToggle[i].value = true;
                     num = i;
@@ -87,7 +87,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
         {
             num--;
         }
-        m_UIToggle[num].value = true;
+        if (m_UIToggle[num] != null) m_UIToggle[num].value = true;//只有一个点时没有加载圆点
         m_UIScrollBar.value = num * offset;
         oldScorllValue = m_UIScrollBar.value;
     }
@@ -106,7 +106,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
         {
             num++;
         }
-        m_UIToggle[num].value = true;
+        if (m_UIToggle[num] != null) m_UIToggle[num].value = true;//只有一个点时没有加载圆点
         m_UIScrollBar.value = num * offset;
         oldScorllValue = m_UIScrollBar.value;
     }

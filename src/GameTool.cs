@@ -136,7 +136,7 @@ public class GameTool
             return true;
         }
 
-        string baseType = type.BaseType.Name;
+        string baseType = type.BaseType == null ? string.Empty : type.BaseType.Name;
         baseType = baseType.ToLower();
         if (string.IsNullOrEmpty(baseType))
         {

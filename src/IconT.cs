@@ -27,7 +27,7 @@ public class IconT : IBaseTable
             doc.LoadXml(str);
             XmlElement root = doc.DocumentElement;
             string title = root.GetAttribute("title");
-            foreach (XmlElement xe in root)
+            foreach (XmlElement xe in root.SelectNodes("*"))
             {
                 T id = Activator.CreateInstance<T>();
                 id.Initional(xe);

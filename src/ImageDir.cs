@@ -22,7 +22,7 @@ public class ImageDir : MonoBehaviour {
 
         if (Vector3.Dot(CAM.forward,vecnor)>=0)
         {
-            var vR = Mathf.Sin( Vector3.Angle(vecnor,CAM.forward));
+            var vR = Mathf.Sin( Vector3.Angle(vecnor,CAM.forward) * Mathf.Deg2Rad);
             m_transform.position =vR==0? CAM.forward * dis: (dis / vR)*vecnor;
         }
         //不可以直接赋值，看到方向与顶点弧度去计算大小

@@ -14,6 +14,8 @@ public class LStateBhv: BaseBhv
     protected override void InitSub(params object[] data)
     {
         pindex = 0;
+        PS = GetComponent<ParticleSystem>();
+        UIW = GetComponent<UIWidget>();
     }
 
     public override void UpdateInfo(params object[] data)

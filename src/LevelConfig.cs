@@ -42,7 +42,7 @@ public class LevelConfig
             string txt = (string)loaddir.loadsingleObj<LoadObjTxt>(_name,_name);
             StringReader sr = new StringReader(txt);
 			Debug.Log(txt);
-            XDocument xddata = XDocument.Load(_data);
+            XDocument xddata = XDocument.Load(sr);
 
             XElement xe = xddata.Root;
 

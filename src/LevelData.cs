@@ -35,8 +35,8 @@ public class XmlLevelData : BaseLevelData
         SerialNum = int.Parse(Name);
         ActiveGrade = int.Parse(_info.GetAttribute("activegrade"));
         DifficultyGrade = int.Parse(_info.GetAttribute("difficulty"));
-        mintimer = double.Parse(_info.GetAttribute("mintimer"));
-        maxtimer = double.Parse(_info.GetAttribute("maxtimer"));
+        mintimer = double.Parse(_info.GetAttribute("mintimer"), System.Globalization.CultureInfo.InvariantCulture);
+        maxtimer = double.Parse(_info.GetAttribute("maxtimer"), System.Globalization.CultureInfo.InvariantCulture);
     }
 
 }

@@ -122,8 +122,11 @@ public class LevelNGUI : MonoBehaviour
 
     void doubleClick(GameObject Button)
     {
-        FindSisterManager.Instance.levelindex = gradeIndex;
-        MainFacade.Instance.LoadScene("3-Game");
+        if (IsActive)
+        {
+            FindSisterManager.Instance.levelindex = gradeIndex;
+            MainFacade.Instance.LoadScene("3-Game");
+        }
     }
 
     public void Init(int gradeIndex, int difficultyLevel, int gradeActive, string Name)

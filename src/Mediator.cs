@@ -64,8 +64,7 @@ public class Mediator : ISystem
     /// <param name="methodname">方法名</param>
     public object CallMethod(string _name, string methodname)
     {
-        this.CallMethod(_name, methodname, new object[0]);
-        return null;
+        return this.CallMethod(_name, methodname, new object[0]);
     }
 
     public object CallMethod(string _name, string methodname, object[] data)

@@ -40,7 +40,7 @@ public class NoLimiteScrollView : ScrollRect
 						RectTransform recttwo =content.GetChild(content.childCount-2) as RectTransform;
 						float onePos=transform.InverseTransformPoint(recttwo.position).y;
 						float oneH=transform.InverseTransformPoint(rectone.position).y+rectone.sizeDelta.y/2;
-						if(oneH<viewport.sizeDelta.y/2-viewport.localPosition.y)
+						if(oneH<viewport.localPosition.y-viewport.sizeDelta.y/2)
 						{
 								content.anchoredPosition=new Vector2(content.anchoredPosition.x,onePos-recttwo.sizeDelta.y/2);
 								rectone.SetAsFirstSibling();

@@ -30,6 +30,7 @@ public class PromptMgr : MonoBehaviour {
         {
             labelHint.text = message;
             labelHint.gameObject.SetActive(true);
+            StopAllCoroutines();//新的提示不被旧的计时隐藏
             StartCoroutine(_showPrompt(showTime));
         }
     }

@@ -27,7 +27,7 @@ public class PropData:IData
         // Only the exact value "Y" sets the flag; "y", "N" or a missing attribute all give false.
         IsSingle = _infoin.GetAttribute("IsSingle")== "Y"? true:false;
         IsRemote = _infoin.GetAttribute("IsRemote")=="Y"?true:false;
-        ConfigValue = double.Parse(_infoin.GetAttribute("ConfigValue"));
+        ConfigValue = double.Parse(_infoin.GetAttribute("ConfigValue"), System.Globalization.CultureInfo.InvariantCulture);
         // Example: SerialNum 3 gives a path ending in "daoju_3".
         url = "ARka_20170815/daoju_" + SerialNum.ToString();
     }

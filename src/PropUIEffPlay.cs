@@ -33,8 +33,8 @@ public class PropUIEffPlay : MonoBehaviour
             {
                 anim.enabled = true;
             }
-            string animClip = anim.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-            anim.Play(animClip, 0, 0);
+            AnimatorClipInfo[] clips = anim.GetCurrentAnimatorClipInfo(0);
+            if (clips.Length > 0) anim.Play(clips[0].clip.name, 0, 0);//刚启用的动画还没有当前片段
         }
         for (int i = 0; i < ps.Count; i++)
         {

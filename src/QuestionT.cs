@@ -34,7 +34,7 @@ public class QuestionT : IBaseTable {
             // int.Parse throws on a missing or non-numeric id attribute, so one bad file stops the
             // rest of the load.
             int _index = int.Parse(root.GetAttribute("id"));
-            foreach (XmlElement element in root)
+            foreach (XmlElement element in root.SelectNodes("*"))
             {
                 T t = new T();
                 t.Initional(element);

@@ -11,9 +11,10 @@ public class QuestionTHandle : BaseTable<XmlQuestionData>
     protected override void KeySort()
     {
         keys.Sort(new Comparison<object>((x, y) => { 
-            return ((QuestionsData)x).indexed.CompareTo(((QuestionsData)y).indexed) &
-                ((QuestionsData)x).TitleIndex.CompareTo(((QuestionsData)y).TitleIndex)& 
-                ((QuestionsData)x).difficulty.CompareTo(((QuestionsData)y).difficulty); 
+            int c = ((QuestionsData)x).indexed.CompareTo(((QuestionsData)y).indexed);
+            if (c == 0) c = ((QuestionsData)x).TitleIndex.CompareTo(((QuestionsData)y).TitleIndex);
+            if (c == 0) c = ((QuestionsData)x).difficulty.CompareTo(((QuestionsData)y).difficulty);
+            return c;
         }));
     }
 

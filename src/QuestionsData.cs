@@ -30,7 +30,7 @@ public class XmlQuestionData : QuestionsData
         indexed = int.Parse(_infoin.GetAttribute("number"));
         ansCount = int.Parse(_infoin.GetAttribute("anscount"));
         timer = int.Parse(_infoin.GetAttribute("timer"));
-        repeatRate = double.Parse(_infoin.GetAttribute("repeatRate"));
+        repeatRate = double.Parse(_infoin.GetAttribute("repeatRate"), System.Globalization.CultureInfo.InvariantCulture);
         // Example: difficulty 2 and content "cat" give Name "2cat".
         Name = difficulty.ToString() + Content;
         // Answers are split on both the ASCII comma and the full-width comma, and empty pieces are

@@ -1,6 +1,6 @@
 /*
  * Keeps one persistent analytics manager across scenes. It opens a TalkingData session tagged with
- * the configured distribution channel and stops that session when the object is destroyed.
+ * the configured distribution channel and stops that session when the surviving object is destroyed.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -79,8 +79,8 @@ public class TalkingDataMgr : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Ends the session when the object is destroyed.
-        TalkingDataPlugin.SessionStoped();
+        // Ends the session when the surviving instance is destroyed, not when a duplicate is.
+        if (Instance == this) TalkingDataPlugin.SessionStoped();
     }
 }
 #endregion

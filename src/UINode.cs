@@ -20,11 +20,24 @@ public abstract class UINode {
             }
             else
             {
-                node = CallNode(id);
+                node = item.Value.FindNode(id);
+                if (node != null) break;
             }
         }
-        if (node == null) node = PNode.CallNode(id);
+        if (node == null && PNode != null) node = PNode.CallNode(id);
         return node;
+    }
+
+    //只在自己和子孙节点中查找
+    UINode FindNode(short id)
+    {
+        if (id == GETID()) return this;
+        foreach (var item in nodes.Values)
+        {
+            UINode node = item.FindNode(id);
+            if (node != null) return node;
+        }
+        return null;
     }
 
     public void UpdateInfo(short id, params object[]data) {

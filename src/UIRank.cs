@@ -132,7 +132,7 @@ public class UIRank : MonoBehaviour
     {
         currentSelectIndex = 0;
         curRewardStatus = 0;
-        btnGetReward.transform.localEulerAngles = Vector3.zero;
+        if (btnGetReward != null) btnGetReward.transform.localEulerAngles = Vector3.zero;
         isRewardIcon = false;
     }
 

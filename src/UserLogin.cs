@@ -26,6 +26,10 @@ public class UserLogin : MonoBehaviour {
 
     GameObject InputAccBtn;
 
+    //注册用的账号密码，注册之后用它登录
+    string registName = GameData.autoAccount;
+    string registPwd = GameData.autoPassword;
+
     void Awake()
     {
         instance = this;
@@ -64,13 +68,15 @@ public class UserLogin : MonoBehaviour {
 
     public void Regist(string userName,string pwd)
     {
+        registName = userName;
+        registPwd = pwd;
         BmobMgr.Instance.UserRegist(userName, pwd, RegistFailHandel, RegistSucessHandle);        
     }
 
     void RegistFailHandel()
     {
         Debug.Log(" RegisFail");
-        BmobMgr.Instance.UserLogin(GameData.autoAccount, GameData.autoPassword , LoginFailHandle, LoginSuccessHandle);
+        BmobMgr.Instance.UserLogin(registName, registPwd , LoginFailHandle, LoginSuccessHandle);
     }
 
     public void Login(string userName, string pwd, System.Action loginFail=null, System.Action loginSuccess=null)
@@ -88,7 +94,7 @@ public class UserLogin : MonoBehaviour {
     void RegistSucessHandle()
     {
         Debug.Log(" RegistSucess");
-        BmobMgr.Instance.UserLogin(GameData.autoAccount, GameData.autoPassword , LoginFailHandle, LoginSuccessHandle);
+        BmobMgr.Instance.UserLogin(registName, registPwd , LoginFailHandle, LoginSuccessHandle);
     }
 
     void LoginFailHandle()

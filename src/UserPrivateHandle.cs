@@ -195,7 +195,7 @@ public class UserPrivateHandle : IUserPrivateHandle
         double nextexp = nextgrade != null ? nextgrade.AllEmpirical:expvalue;
         double curwantexp = curgrade != null ? nextexp- curgrade.AllEmpirical : nextexp;
 
-            exppar =(float) ( 1-(nextexp - expvalue) / curwantexp);
+            exppar = curwantexp == 0 ? 1 : (float) ( 1-(nextexp - expvalue) / curwantexp);
         
         return exppar;
 

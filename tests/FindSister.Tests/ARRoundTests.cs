@@ -123,7 +123,12 @@ namespace FindSister.Tests
         {
             ARRound(Profile(coins: 50));
             Do("click Start/mContainer/startbtn");
-            Wait(32);
+            Wait(5);
+            int Flying() => Object.FindObjectsOfType<BoxCollider>().Count(c => c.name == "box" && c.enabled);
+            Assert.True(Flying() >= 2);
+            Object.FindObjectOfType<CubeMgr>().ClearICON(); // every flying cube goes back
+            Assert.Equal(0, Flying());
+            Wait(27);
             Assert.NotNull(Find("Failed/mContainer"));
             Do("click Failed/mContainer/continue");
             Assert.NotNull(Find("Failed/mContainer/Propmt"));

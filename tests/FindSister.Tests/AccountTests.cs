@@ -43,6 +43,7 @@ namespace FindSister.Tests
             Do("click PanelLogin/SignInBtn");
             Wait(0.2f);
             Assert.Equal("登录失败, 失败原因为：username or password incorrect.", Text("PromptMgr/labelHint"));
+            Assert.Equal(("network timeout", 0), (BmobMgr.Instance.getError("network timeout"), BmobMgr.Instance.getErrorCode("network timeout")));
             Assert.NotNull(Find("UserLogin/PanelLogin"));
             Do("type PanelLogin/bg/labelPwd/password 123456");
             Do("click PanelLogin/SignInBtn");
@@ -50,8 +51,9 @@ namespace FindSister.Tests
             Assert.Equal("登录成功", Text("PromptMgr/labelHint"));
             Assert.Null(Find("UserLogin/PanelLogin"));
             Assert.NotNull(Find(User));
-            Assert.Equal("123456", PlayerPrefs.GetString("localPwd"));
+            Assert.Equal("", PlayerPrefs.GetString("localPwd")); // the password is not stored
             Do("click InputAccBtn");
+            Assert.Equal("123456", Find("PanelLogin/bg/labelPwd/password").GetComponent<UIInput>().value);
             Do("click PanelLogin/ReturnBtn");
             Assert.NotNull(Find(User));
         }
@@ -83,6 +85,13 @@ namespace FindSister.Tests
             Assert.Null(Find("UserLogin/PanelSignUp"));
             Assert.Equal("0", Text(User + "/gradePanel/grade"));
             Assert.Equal("lily", BmobMgr.Instance.userData.username);
+            // UserLogin's own sign-up logs the new account in, and a taken one with the password given
+            UserLogin.Instance.Regist("mia", "abcd");
+            Wait(0.5f);
+            Assert.Equal("mia", BmobMgr.Instance.userData.username);
+            UserLogin.Instance.Regist("lily", "abcd");
+            Wait(0.5f);
+            Assert.Equal("lily", BmobMgr.Instance.userData.username);
         }
 
         [Fact]
@@ -113,6 +122,7 @@ namespace FindSister.Tests
             Assert.Equal("900", grid.GetChild(0).Find("Score").GetComponent<UILabel>().text);
             Assert.Equal("金币 ：", grid.GetChild(0).Find("ScoreName").GetComponent<UILabel>().text);
             Assert.Equal("我的排名：第1名", Text("Content/lblMyRank"));
+            Find("UIRank").GetComponent<UIRank>().ShowWindow();
             Do("click RankPanel/BtnClose");
             Assert.Null(Find("UIRank"));
             Application.internetReachability = NetworkReachability.NotReachable;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -98,6 +99,37 @@ namespace FindSister.Tests
         }
 
         [Fact]
+        public void OnePagePointAndAnEndlessListScrollWithinTheirEnds()
+        {
+            Engine.Reset();
+            var sp = Go("selectPoint", active: false);
+            var bar = sp.Child("scrollBar").Add<UIScrollBar>();
+            var next = sp.Button("next"); next.Add<UISprite>();
+            var prev = sp.Button("previous"); prev.Add<UISprite>();
+            var points = sp.Add<FindSisterSelectPoint>(f => { f.m_UIScrollBar = bar; f.previous = prev; f.next = next; });
+            sp.SetActive(true);
+            points.InitPoint(1, string.Empty);
+            Assert.True(UICamera.Tap(next));
+            Assert.Equal(0f, bar.value);
+            NoErrors();
+
+            var view = Go("View");
+            var viewport = view.Child("Viewport").Add<RectTransform>(r => r.sizeDelta = new Vector2(100, 300));
+            var content = view.Child("Content").Add<RectTransform>();
+            var rows = Enumerable.Range(0, 3).Select(i => content.gameObject.Child("row" + i).Add<RectTransform>(r =>
+            {
+                r.sizeDelta = new Vector2(100, 100);
+                r.localPosition = new Vector3(0, 100 - 100 * i, 0);
+            })).ToArray();
+            var list = view.Add<NoLimiteScrollView>(s => { s.content = content; s.viewport = viewport; });
+            Engine.Run(0.1f);
+            list.OnDrag(new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(0, -10) });
+            Assert.Same(rows[2], content.GetChild(2)); // its top is still inside the viewport
+            list.OnDrag(new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(0, -100) });
+            Assert.Same(rows[2], content.GetChild(0));
+        }
+
+        [Fact]
         public void ARCanvasPlacesIconImagesInSlotsAndClearsThem()
         {
             Round(Profile());
@@ -149,6 +181,7 @@ namespace FindSister.Tests
             cam.transform.rotation = Quaternion.Euler(0, 20, 0);
             Engine.Run(0.1f);
             Assert.True(Vector3.Angle(img.transform.forward, cam.transform.forward) < 0.1f);
+            Assert.Equal(5 / Mathf.Sin(20 * Mathf.Deg2Rad), img.transform.position.z, 2);
 
             var uiRoot = Go("UIRoot");
             uiRoot.Add<UIRoot>();
@@ -229,11 +262,25 @@ namespace FindSister.Tests
             var eff = Go("Eff");
             var anim = eff.Child("a").Add<Animator>(a => a.runtimeAnimatorController = Anim("glow", 1));
             var ps = eff.Child("p").Add<ParticleSystem>();
+            eff.Child("off").Add<Animator>(a => a.enabled = false); // no current clip yet
             var play = eff.Add<PropUIEffPlay>();
             Engine.Run(0.5f);
             play.Play();
             Assert.Equal(0f, anim.GetCurrentAnimatorStateInfo(0).normalizedTime);
             Assert.True(ps.isPlaying);
+
+            var st = Go("LState");
+            var stps = st.Add<ParticleSystem>();
+            var stw = st.Add<UISprite>(w => w.alpha = 0);
+            var lstate = st.Add<LStateBhv>();
+            lstate.Init();
+            lstate.UpdateInfo(new List<int> { 0 });
+            Assert.True(stps.isPlaying);
+            Assert.Equal(1f, stw.alpha);
+            lstate.UpdateInfo(new List<int> { 2 });
+            Assert.False(stps.isPlaying);
+            Assert.Equal(0f, stw.alpha);
+            Assert.Null(lstate.CallNode(9999)); // an id that no node owns, on a root
 
             var test = Go("Test").Add<Test>();
             test.Open();
@@ -288,6 +335,82 @@ namespace FindSister.Tests
             events.registerEventR("ask", d => "second");
             Assert.Equal("first", events.dispatchEventR("ask"));
             Assert.Null(events.dispatchEventR("unknown"));
+
+            var heard = new List<string>();
+            EventSystem.Callback once = null;
+            once = d => { heard.Add("once"); events.deleteEvent("Dispose", once); };
+            events.registerEvent("Dispose", once);
+            events.registerEvent("Dispose", (EventSystem.Callback)(d => heard.Add("next")));
+            events.dispatchEvent("Dispose", 1);
+            Assert.Equal(new[] { "once", "next" }, heard);
+
+            Assert.Single(GameTool.GetPropertyobjs(new Holder(), "BaseBhv"));
+            Assert.Null(new UserHandle(null).CallNode(9999));
+
+            var root = new Node(1); var a = new Node(2); var b = new Node(3); var c = new Node(4);
+            root.RegistorID(a); a.RegistorID(b); root.RegistorID(c);
+            b.UpdateInfo(4, "x");
+            Assert.Equal("x", c.got);
+            Assert.Null(b.GetInfo(99));
+            Assert.Null(new Node(9).GetInfo(99));
+
+            var dir = Path.Combine(Path.GetTempPath(), "findsister-tests", System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "text");
+            var loaddir = new LoadDir(dir);
+            Assert.Equal("text", loaddir.loadsingleObj<LoadObjTxt>("a.txt", "a.txt"));
+            loaddir.Dispose();
+        }
+
+        class Holder { IAddCoins Coins { get; set; } BaseBhv Bhv { get; set; } }
+
+        class Node : UINode
+        {
+            readonly short id;
+            public object got;
+            public Node(short id) { this.id = id; }
+            protected override void UpdateData(params object[] data) => got = data[0];
+            protected override object GetData(params object[] data) => id;
+            protected override short GETID() => id;
+        }
+
+        [Fact]
+        public void ConfigTablesReadDottedNumbersSkipCommentsAndSortQuestions()
+        {
+            Engine.Reset();
+            var questions = new QuestionTHandle("Config/Question");
+            questions.Init();
+            var rows = Enumerable.Range(0, questions.GetTableCount()).Select(i => (QuestionsData)questions.GetObjFromIndex(i)).ToArray();
+            Assert.All(rows.Zip(rows.Skip(1)), p => Assert.True(
+                (p.First.indexed, p.First.TitleIndex, p.First.difficulty).CompareTo((p.Second.indexed, p.Second.TitleIndex, p.Second.difficulty)) <= 0));
+
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            var root = Resources.Root;
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var doc = new System.Xml.XmlDocument();
+                doc.LoadXml("<prop SerialNum=\"1\" Name=\"加时\" ConfigValue=\"2.5\"/>");
+                var prop = new PropData();
+                prop.Initional(doc.DocumentElement);
+                Assert.Equal(2.5, prop.ConfigValue);
+
+                Resources.Root = Path.Combine(Path.GetTempPath(), "findsister-tests", System.Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(Path.Combine(Resources.Root, "Config/Q"));
+                File.WriteAllText(Path.Combine(Resources.Root, "Config/Q/sea.xml"), "<questions title=\"海洋\" id=\"4\"><!-- a note -->" +
+                    "<question name=\"找出鲸鱼\" questionaudio=\"a\" normalaudio=\"0\" difficulty=\"1\" number=\"1\" anscount=\"1\" timer=\"30\" repeatRate=\"1.5\" answers=\"鲸鱼\"/></questions>");
+                var table = new QuestionT();
+                table.Initional("Config/Q");
+                Assert.Equal(1, table.GetTableCount());
+                var handle = new QuestionTHandle("Config/Q");
+                handle.Init();
+                Assert.Equal((1, 1.5), (handle.GetTableCount(), ((XmlQuestionData)handle.GetObjFromIndex(0)).repeatRate));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+                Resources.Root = root;
+            }
         }
 
         [Fact]

@@ -87,6 +87,14 @@ namespace FindSister.Tests
             Wait(15);
             Assert.Null(Find("StartUI"));
             Assert.Equal(AnsState.Answering, GameFacade.Instance.gameState.GetState());
+
+            Round(Profile(qindex: 0)); // started by its button during the countdown, the next intro still waits 3 s
+            Wait(4);
+            Do("click startbtn");
+            Assert.NotNull(TapRight());
+            while (Find("StartUI") == null) Wait(0.1f);
+            Wait(2.5f);
+            Assert.Equal("00:10", Text("StartUI/timetxt"));
         }
     
         static string Count(string prop) => Text("Props/" + prop + "/num");

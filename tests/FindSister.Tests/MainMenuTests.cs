@@ -54,6 +54,9 @@ namespace FindSister.Tests
             Menu(Profile(grade: 0));
             Do("click LevelGrid/2");
             Assert.Equal(1, FindSisterManager.Instance.levelindex);
+            Do("double LevelGrid/2");
+            Wait(3);
+            Assert.Equal(("2-Main", 1), (Engine.ActiveScene.name, FindSisterManager.Instance.levelindex));
             Do("double LevelGrid/1");
             Wait(3);
             Assert.Equal("3-Game", Engine.ActiveScene.name);

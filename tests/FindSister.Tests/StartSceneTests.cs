@@ -26,6 +26,9 @@ namespace FindSister.Tests
             Wait(6);
             Assert.Equal("2-Main", Engine.ActiveScene.name);
             NoErrors();
+            Application.LoadLevel("0-Start"); // the scene's second analytics manager goes, the session stays
+            Wait(0.5f);
+            Assert.DoesNotContain("SessionStoped", TalkingDataPlugin.Calls);
         }
     
 
