@@ -37,7 +37,7 @@ namespace Player
         }
 
         // The level list with its page points, as LevelNGUIManager and LevelMgr look it up.
-        static FindSisterSelectPoint SelectPoint(GameObject parent)
+        public static FindSisterSelectPoint SelectPoint(GameObject parent)
         {
             var sp = parent.Child("selectPoint");
             var bar = sp.Child("scrollBar").Add<UIScrollBar>();

@@ -102,15 +102,12 @@ namespace FindSister.Tests
         public void OnePagePointAndAnEndlessListScrollWithinTheirEnds()
         {
             Engine.Reset();
-            var sp = Go("selectPoint", active: false);
-            var bar = sp.Child("scrollBar").Add<UIScrollBar>();
-            var next = sp.Button("next"); next.Add<UISprite>();
-            var prev = sp.Button("previous"); prev.Add<UISprite>();
-            var points = sp.Add<FindSisterSelectPoint>(f => { f.m_UIScrollBar = bar; f.previous = prev; f.next = next; });
-            sp.SetActive(true);
+            var levels = Go("LevelList", active: false); // wakes once the points are wired
+            var points = Player.Scenes.SelectPoint(levels);
+            levels.SetActive(true);
             points.InitPoint(1, string.Empty);
-            Assert.True(UICamera.Tap(next));
-            Assert.Equal(0f, bar.value);
+            Assert.True(UICamera.Tap(points.next));
+            Assert.Equal(0f, points.m_UIScrollBar.value);
             NoErrors();
 
             var view = Go("View");
