@@ -41,7 +41,7 @@ public class FindSisterManager: ISystem
         tableSystem = new TableSystem(); 
         tableSystem.Init();
 
-        PropFactory world = new PropFactory(tableSystem.propT);
+        new PropFactory(tableSystem.propT);
 
         userSystem = new UserSystem(tableSystem);
         userSystem.Init();

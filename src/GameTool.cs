@@ -26,9 +26,9 @@ public class GameTool
         return IsInBaseClass(obj.GetType(), name);
     }
 
-    public static bool InovkeMethod(object obj, string name, params object[] data)
+    public static bool InvokeMethod(object obj, string name, params object[] data)
     {
-        return InovkeMethod(obj, name, BindingFlags.IgnoreCase | BindingFlags.Public, data);
+        return InvokeMethod(obj, name, BindingFlags.IgnoreCase | BindingFlags.Public, data);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public class GameTool
     /// <param name="name"></param>
     /// <param name="t"></param>
     /// <param name="data"></param>
-    public static bool InovkeMethod(object obj, string name, BindingFlags t, params object[] data)
+    public static bool InvokeMethod(object obj, string name, BindingFlags t, params object[] data)
     {
         bool bo = false;
         if (obj != null)
@@ -85,7 +85,7 @@ public class GameTool
     /// <param name="data"></param>
     public static bool InvokeCallback(object obj, params object[] data)
     {
-        return InovkeMethod(obj, "Invoke", data);
+        return InvokeMethod(obj, "Invoke", data);
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public class GameTool
     public static bool IsEqualInterface(object obj, string _name)
     {
         Type i = obj.GetType().GetInterface(_name);
-        return i != null ? true : false;
+        return i != null;
     }
 
     /// <summary>

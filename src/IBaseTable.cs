@@ -20,9 +20,9 @@ public abstract class IBaseTable : BaseTableCtrl
     protected virtual void Initional<T>(object data) where T : IData, new()
     {
         string path = (string)data;
-        int tump = path.LastIndexOf("/");
-        string PathName = path.Substring(0, tump);
-        string ResName = path.Substring(tump + 1, path.Length - 1 - tump);
+        int index = path.LastIndexOf("/");
+        string PathName = path.Substring(0, index);
+        string ResName = path.Substring(index + 1, path.Length - 1 - index);
         loaddir = new LoadDirRes(PathName);
         loaddir.loadRes<LoadFileRes>(ResName);
         string str = loaddir.loadsingleObj<LoadObjTxt>(ResName, ResName).ToString();

@@ -30,9 +30,9 @@ public class JsonUserData : UserData
             Grades = int.Parse(jn["Grades"].ToString());
             EmpiricalValue = double.Parse(jn["EmpiricalValue"].ToString());
             Coins = int.Parse(jn["Coins"].ToString());
-            JsonData data2 = jn["Props"];
-            int num = data2.Count;
-            for (int n = 0; n < num; n++)
+            JsonData props = jn["Props"];
+            int propcount = props.Count;
+            for (int n = 0; n < propcount; n++)
             {
             }
             Debug.Log("Props" + this.Props.Count);

@@ -56,7 +56,7 @@ public class LevelActive : BaseBhv
         activel = (int)data[0];
         UnityEngine.Events.UnityAction<object> startcall = (UnityEngine.Events.UnityAction<object>)((object obj) =>
          {
-             GameTool.InovkeMethod(data[1], "Invoke", obj);
+             GameTool.InvokeMethod(data[1], "Invoke", obj);
          });
         StartCoroutine(InitActiveInfo(startcall));
     }

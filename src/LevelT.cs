@@ -21,9 +21,9 @@ public class LevelT : IBaseTable
     protected override void Initional<T>(object data)
     {
         string path = (string)data;
-        int tump = path.LastIndexOf("/");
-        string PathName = path.Substring(0, tump);
-        string ResName = path.Substring(tump + 1, path.Length - 1 - tump);
+        int index = path.LastIndexOf("/");
+        string PathName = path.Substring(0, index);
+        string ResName = path.Substring(index + 1, path.Length - 1 - index);
         loaddir = new LoadDirRes(PathName);
         loaddir.loadRes<LoadFileRes>(ResName);
         string str = loaddir.loadsingleObj<LoadObjTxt>(ResName, ResName).ToString();
@@ -33,7 +33,7 @@ public class LevelT : IBaseTable
         XmlElement root = doc.DocumentElement;
         foreach (XmlElement xe in root)
         {
-            IData id = (IData)Activator.CreateInstance<T>();
+            IData id = Activator.CreateInstance<T>();
             id.Initional(xe);
             string _key = (string)id.GetValue("Name");
             if (!items.ContainsKey(_key))

@@ -13,7 +13,7 @@ public class LoadFileRes : LoadFileB
         Object o = Resources.Load<Object>(path);
         LoadObjData loadobj = new LoadObjData();
         loadobj.Initional(Name);
-        loadobj.loadRes((object)o);
+        loadobj.loadRes(o);
         _loadObj[Name] = loadobj;
     }
 

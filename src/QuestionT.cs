@@ -26,9 +26,9 @@ public class QuestionT : IBaseTable {
         List<string> files = loaddir.files;
         for (int j = 0; j < files.Count; j++)
         {
-            string xmlpath = loaddir.loadsingleObj<LoadObjTxt>(files[j], files[j]).ToString();
+            string xmltext = loaddir.loadsingleObj<LoadObjTxt>(files[j], files[j]).ToString();
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xmlpath);
+            doc.LoadXml(xmltext);
             XmlElement root = doc.DocumentElement;
             string _title = root.GetAttribute("title");
             // int.Parse throws on a missing or non-numeric id attribute, so one bad file stops the

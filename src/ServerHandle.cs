@@ -6,8 +6,8 @@ public abstract class IServerHandle
 {
     protected UserData luserdata = null;
     public abstract void ConnectServer(); //自动登录
-    public abstract void UptateToLocal();  //更新到本地
-    public abstract void UptateToServe(); //更新到服务器
+    public abstract void UpdateToLocal();  //更新到本地
+    public abstract void UpdateToServer(); //更新到服务器
     public abstract bool EqualVersionToServer(); //服务器和本地版本比较
     public IServerHandle(UserData userdata)
     {
@@ -46,11 +46,11 @@ public class ServerHandle : IServerHandle
     {
         if (EqualVersionToServer())
         {
-            UptateToServe();
+            UpdateToServer();
         }
         else
         {
-            UptateToLocal();
+            UpdateToLocal();
         }
     }
     private void LoginFailed()
@@ -61,7 +61,7 @@ public class ServerHandle : IServerHandle
         }
     }
 
-    public override void UptateToLocal()
+    public override void UpdateToLocal()
     {
         
         if (bmobm != null)
@@ -101,7 +101,7 @@ public class ServerHandle : IServerHandle
         }
     }
 
-    public override void UptateToServe()
+    public override void UpdateToServer()
     {
      
         if (bmobm != null)
@@ -116,14 +116,14 @@ public class ServerHandle : IServerHandle
             StringBuilder stringb = new StringBuilder();
             foreach (KeyValuePair<int, int> item in luserdata.Propsdata)
             {
-                int keys = item.Key;
+                int pindex = item.Key;
 
-                if (keys < 0)
+                if (pindex < 0)
                 {
                     continue;
                 }
 
-                stringb.Append(keys.ToString());
+                stringb.Append(pindex.ToString());
                 stringb.Append("_");
                 stringb.Append(item.Value.ToString());
                 stringb.Append("-");

@@ -48,8 +48,7 @@ public abstract class UserData
         LevelAIndex = 1;
         Props = new List<Prop>();
         IsRegistor = false;
-        string tumpstr = GameData.lasName.Substring(GameData.lasName.Length - 6);
-        UserID = int.Parse(tumpstr);
+        UserID = int.Parse(GameData.lasName.Substring(GameData.lasName.Length - 6));
         EngineId = UserID;
         Propsdata = new Dictionary<int, int>();
         PropsState = new Dictionary<string, int>();

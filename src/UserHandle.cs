@@ -32,7 +32,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
             runCall.RunCallback((int)UserState.AddCoins, data);
             if (call != null)
             {
-                call((object)data);
+                call(data);
             }
         });
     }
@@ -46,7 +46,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
                 runCall.RunCallback((int)UserState.AddExp, data);
                 if (call != null)
                 {
-                    call((object)data);
+                    call(data);
                 }
             });
             runCall.RunCallback((int)UserState.AddGrade, userPhandle.AddGrade());
@@ -66,7 +66,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
             runCall.RunCallback((int)UserState.AddProp, data);
             if (call != null)
             {
-                call((object)data);
+                call(data);
             }
         });
         userPhandle.SAVE(false);
@@ -79,7 +79,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
             runCall.RunCallback((int)UserState.AddProp, data);
             if (call != null)
             {
-                call((object)data);
+                call(data);
             }
         });
         userPhandle.SAVE(false);
@@ -136,7 +136,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
             runCall.RunCallback((int)UserState.AddLA, data);
             if (call != null)
             {
-                call((object)data);
+                call(data);
             }
         });
         userPhandle.SAVE(false);

@@ -44,16 +44,16 @@ public class UserMgr : BaseMgr
         switch (type)
         {
             case "UGradeBhv":
-                userGrade = (BaseBhv)bhv;
+                userGrade = bhv;
                 break;
             case "UCoinsBhv":
-                userCoins = (BaseBhv)bhv;
+                userCoins = bhv;
                 break;
             case "UNameBhv":
-                userName = (BaseBhv)bhv;
+                userName = bhv;
                 break;
             case "EXPBhv":
-                userExp = (BaseBhv)bhv;
+                userExp = bhv;
                 break;
         }
     }

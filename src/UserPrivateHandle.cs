@@ -36,7 +36,7 @@ public class UserPrivateHandle : IUserPrivateHandle
       
         if (isUpdate)
         {
-            serverhandle.UptateToServe();
+            serverhandle.UpdateToServer();
         }
         userdata.SaveInfoToLocal();
     }
@@ -59,7 +59,7 @@ public class UserPrivateHandle : IUserPrivateHandle
                 back = expdata;
                 if (call != null)
                 {
-                    call((object)expdata);
+                    call(expdata);
                 }
                 
             }
@@ -86,11 +86,11 @@ public class UserPrivateHandle : IUserPrivateHandle
 
         if (serverhandle.EqualVersionToServer())
         {
-            serverhandle.UptateToServe();
+            serverhandle.UpdateToServer();
         }
         else
         {
-            serverhandle.UptateToLocal();
+            serverhandle.UpdateToLocal();
             SAVE(false);
         }
 
@@ -113,7 +113,7 @@ public class UserPrivateHandle : IUserPrivateHandle
         userdata.Coins+= _coins;
         if (call!=null)
         {
-            call((object)_coins);
+            call(_coins);
         }
     }
     #endregion
@@ -126,7 +126,7 @@ public class UserPrivateHandle : IUserPrivateHandle
 
         if (call != null)
         {
-            call((object)exp);
+            call(exp);
         }
 
         SAVE(true);
@@ -136,7 +136,7 @@ public class UserPrivateHandle : IUserPrivateHandle
     #region 加道具
     public override void addprop(int pindex, int num, UnityAction<object> call = null)
     {
-        object[] objdata = proptablekey.GETTableDatas("SerialNum",(object)pindex);
+        object[] objdata = proptablekey.GETTableDatas("SerialNum",pindex);
         if (objdata == null||objdata.Length==0)
         {
             return;
@@ -146,12 +146,12 @@ public class UserPrivateHandle : IUserPrivateHandle
         userdata.AddPropS(pindex, num);
         if (call != null)
         {
-            call((object)pindex);
+            call(pindex);
         }
     }
     public override void userprop(int pindex,  UnityAction<object> call = null)
     {
-        object[] objdata = proptablekey.GETTableDatas("SerialNum",(object)pindex);
+        object[] objdata = proptablekey.GETTableDatas("SerialNum",pindex);
         if (objdata == null || objdata.Length == 0)
         {
             return;
@@ -161,7 +161,7 @@ public class UserPrivateHandle : IUserPrivateHandle
         userdata.AddPropS(pindex, -1);
         if (call != null)
         {
-            call((object)pindex);
+            call(pindex);
         }
     }
 
@@ -231,7 +231,7 @@ public class UserPrivateHandle : IUserPrivateHandle
        userdata.LevelAIndex= _index;
         if (call!=null)
         {
-            call((object)_index);
+            call(_index);
         }
     }
     #endregion

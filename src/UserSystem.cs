@@ -171,8 +171,8 @@ public class UserSystem : ISystem,NewUserQIndex {
     {
         IData data = (IData)FindSisterManager.Instance.tableSystem.GETTableData(new object[] { "EmpiriticalT", userdata.Grades.ToString()});
         IData data2 = (IData)FindSisterManager.Instance.tableSystem.GETTableData(new object[] { "EmpiriticalT", (userdata.Grades + 1).ToString()});
-        double A = 0;
-        double B = 0.001f;
+        double curexp = 0;
+        double nextexp = 0.001f;
 
         float t = 0;
         if (userdata.Grades <= 0)
@@ -186,11 +186,11 @@ public class UserSystem : ISystem,NewUserQIndex {
          else
         {
             Debug.Log("等级是" + userdata.Grades);
-            A = (double) data.GetValue("AllEmpirical",System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            curexp = (double) data.GetValue("AllEmpirical",System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
 
-            B = (double)data2.GetValue("AllEmpirical", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            nextexp = (double)data2.GetValue("AllEmpirical", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
 
-            t = (float)((B - userdata.EmpiricalValue) / (B - A));
+            t = (float)((nextexp - userdata.EmpiricalValue) / (nextexp - curexp));
         }
         return (1 - t);
     }
@@ -212,10 +212,10 @@ public class UserSystem : ISystem,NewUserQIndex {
     //获取道具
     public string[] GetPropsName()
     {
-        if (userdata.PropsState.Count > 0 && userdata.PropsState.Count > 0)
+        if (userdata.PropsState.Count > 0)
         {
-            List<string> A = new List<string>(userdata.PropsState.Keys);
-            return A.ToArray();
+            List<string> names = new List<string>(userdata.PropsState.Keys);
+            return names.ToArray();
         }
         return null;
     }
@@ -237,19 +237,19 @@ public class UserSystem : ISystem,NewUserQIndex {
     }
     public void AddGrade(System.Object data)
     {
-        EmpData Data = (EmpData)GameFacade.Instance.GETTableData(new object[] { "EmpiriticalT"
+        EmpData expdata = (EmpData)GameFacade.Instance.GETTableData(new object[] { "EmpiriticalT"
                     , (userdata.Grades + 1).ToString() });
 
         ArrayList CallBackData = null;
-        if (Data != null)
+        if (expdata != null)
         {
-            double A = Data.AllEmpirical;
-            if (userdata.EmpiricalValue >= A)
+            double exp = expdata.AllEmpirical;
+            if (userdata.EmpiricalValue >= exp)
             {
                 userdata.Grades++;
-                int CoinsNum = Data.RewardCoins;
+                int CoinsNum = expdata.RewardCoins;
                 AddCoins(CoinsNum);
-                CallBackData = AddGradeReward(Data);
+                CallBackData = AddGradeReward(expdata);
             }
             Debug.Log("AddGrade");
         }
@@ -257,27 +257,27 @@ public class UserSystem : ISystem,NewUserQIndex {
     }
     protected ArrayList AddGradeReward(EmpData reward)
     {
-        int num = reward.RewardPropsNum;
+        int propcount = reward.RewardPropsNum;
         ArrayList list = new ArrayList();
         int seed = UnityEngine.Random.Range(1, 5);
         int seed2;
         while (true)
         {
-            int seed3 = UnityEngine.Random.Range(1, 5);
-            if (seed3 != seed)
+            int candidate = UnityEngine.Random.Range(1, 5);
+            if (candidate != seed)
             {
-                seed2 = seed3;
+                seed2 = candidate;
                 break;
             }
         }
-        int num2 = 0;
-        for (int i = 0; i < num; i++)
+        int propnum = 0;
+        for (int i = 0; i < propcount; i++)
         {
             string prop;
-            int seed4 = UnityEngine.Random.Range(1, 3);
-            if (num2 > 1)
+            int pick = UnityEngine.Random.Range(1, 3);
+            if (propnum > 1)
             {
-                if (seed4 == 1)
+                if (pick == 1)
                 {
                     prop = PropFactory.GetPropName(seed);
                     Debug.Log(seed + "oneprop" + prop);
@@ -290,15 +290,15 @@ public class UserSystem : ISystem,NewUserQIndex {
             }
             else
             {
-                if (num2 == 0)
+                if (propnum == 0)
                 {
-                    string text = (prop = PropFactory.GetPropName(seed));
+                    prop = PropFactory.GetPropName(seed);
                 }
                 else
                 {
-                    string text = (prop = PropFactory.GetPropName(seed2));
+                    prop = PropFactory.GetPropName(seed2);
                 }
-                num2++;
+                propnum++;
             }
             userdata.AddPropsState(prop);
             list.Add(prop);

@@ -59,12 +59,12 @@ public class XmlUserData : UserData
                                                            string.Empty);
                 int num = int.Parse(XmlTool.GetXmlNode(ref isw, xmlDocument, PropsData, "number",
                                      (0).ToString()).InnerText);
-                int index2 = int.Parse(XmlTool.GetXmlNode(ref isw, xmlDocument, PropsData, "INDEX",
+                int pindex = int.Parse(XmlTool.GetXmlNode(ref isw, xmlDocument, PropsData, "INDEX",
                                      key[i].ToString()).InnerText);
-                string name2 = XmlTool.GetXmlNode(ref isw, xmlDocument, PropsData, "NAME",
+                string pname = XmlTool.GetXmlNode(ref isw, xmlDocument, PropsData, "NAME",
                                                        Sprops[i]).InnerText;
-                PropsState[name2] = num;
-                Propsdata[index2] = num;
+                PropsState[pname] = num;
+                Propsdata[pindex] = num;
             }
             if (isw)
             {
