@@ -1,5 +1,5 @@
 using UnityEngine;
 public  interface IUseProp
 {
-    void userprop(int pindex,UnityEngine.Events.UnityAction<object> call=null);
+    void useprop(int pindex,UnityEngine.Events.UnityAction<object> call=null);
 }

@@ -11,7 +11,7 @@ public abstract class IUserPrivateHandle : IHandle, IUserGet, IGetCoins, IGetNam
     public abstract void addcoins(int _coins, UnityAction<object> call = null);
     public abstract void addexp(int exp, UnityAction<object> call = null);
     public abstract void addprop(int pindex, int num, UnityAction<object> call = null);
-    public abstract void userprop(int pindex, UnityAction<object> call = null);
+    public abstract void useprop(int pindex, UnityAction<object> call = null);
     public abstract int getactlindex();
     public abstract int getcoins();
     public abstract string getname();

@@ -25,8 +25,8 @@ public class PropData:IData
         Name = _infoin.GetAttribute("Name");
         content = _infoin.GetAttribute("content");
         // Only the exact value "Y" sets the flag; "y", "N" or a missing attribute all give false.
-        IsSingle = _infoin.GetAttribute("IsSingle")== "Y"? true:false;
-        IsRemote = _infoin.GetAttribute("IsRemote")=="Y"?true:false;
+        IsSingle = _infoin.GetAttribute("IsSingle") == "Y";
+        IsRemote = _infoin.GetAttribute("IsRemote") == "Y";
         ConfigValue = double.Parse(_infoin.GetAttribute("ConfigValue"), System.Globalization.CultureInfo.InvariantCulture);
         // Example: SerialNum 3 gives a path ending in "daoju_3".
         url = "ARka_20170815/daoju_" + SerialNum.ToString();

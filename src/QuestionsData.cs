@@ -38,11 +38,9 @@ public class XmlQuestionData : QuestionsData
         // this count.
         string[] infoans = _infoin.GetAttribute("answers").Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
         Anss = new ArrayList();
-        ArrayList tempalens = new ArrayList();
         for (int i = 0; i < infoans.Length; i++)
         {
             Anss.Add(infoans[i]);
-            tempalens.Add(Anss[i]);
         }
     }
 }
@@ -105,13 +103,11 @@ public class JsonQuestionsData : QuestionsData
         // copied.
         int answum = _infoin["答案"].Count;
         Anss = new ArrayList();
-        ArrayList tempalens = new ArrayList();
         for (int i = 0; i < answum; i++)
         {
             // Each element becomes text through ToString, so a numeric answer is stored as its
             // digits.
             Anss.Add(_infoin["答案"][i].ToString());
-            tempalens.Add(Anss[i]);
         }
     }
 }

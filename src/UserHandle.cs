@@ -72,9 +72,9 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
         userPhandle.SAVE(false);
     }
 
-    public void userprop(int pindex, UnityAction<object> call = null)
+    public void useprop(int pindex, UnityAction<object> call = null)
     {
-        userPhandle.userprop(pindex, (object data) =>
+        userPhandle.useprop(pindex, (object data) =>
         {
             runCall.RunCallback((int)UserState.AddProp, data);
             if (call != null)
@@ -221,7 +221,7 @@ public class UserHandle : NotUIBehavior ,IHandle,IUserGet,IGetCoins,IGetName,IGe
                 }
             case (short)UserCtrlEnum.UserProp:
                 {
-                    userprop((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
+                    useprop((int)data[0], data.Length > 1 ? (UnityAction<object>)data[1] : null);
                     break;
                 }
             case (short)UserCtrlEnum.GetProp:

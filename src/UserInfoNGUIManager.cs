@@ -23,10 +23,10 @@ public class UserInfoNGUIManager : UIBase
         }
         GSM.registerEvent("ShowNameInfo", ShowNameInfo);
         GSM.registerEvent("ShowCoinsInfo", ShowCoinsInfo);
-        GSM.registerEvent("ShowEmpiriticalInfo", ShoweEmpiricalInfo);
+        GSM.registerEvent("ShowEmpiriticalInfo", ShowEmpiricalInfo);
         GSM.registerEvent("ShoWGradeInfo", ShowGradeInfo);
         ShowNameInfo(GSM.GetName());
-		ShoweEmpiricalInfo(GSM.GetEmpirical());
+		ShowEmpiricalInfo(GSM.GetEmpirical());
 		ShowGradeInfo (GSM.GetGrade ());
         ShowCoinsInfo(GSM.GetCoins());
 
@@ -48,7 +48,7 @@ public class UserInfoNGUIManager : UIBase
 			gradestr = "0" + _grade.ToString ();
         grade.GetComponent<UILabel>().text = gradestr;
     }
-    protected virtual void ShoweEmpiricalInfo(object data)
+    protected virtual void ShowEmpiricalInfo(object data)
     {
         empirical.GetComponent<UISlider>().value = GSM.GetEmpirical();
     }

@@ -17,7 +17,7 @@ public class UserInfoUGUIManager : UserInfoNGUIManager
     {
         grade.GetComponent<Text>().text = data.ToString();
     }
-    protected override void ShoweEmpiricalInfo(object data)
+    protected override void ShowEmpiricalInfo(object data)
     {
 
         empirical.GetComponent<Slider>().value = GSM.GetEmpirical();

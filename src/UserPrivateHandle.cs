@@ -149,7 +149,7 @@ public class UserPrivateHandle : IUserPrivateHandle
             call(pindex);
         }
     }
-    public override void userprop(int pindex,  UnityAction<object> call = null)
+    public override void useprop(int pindex,  UnityAction<object> call = null)
     {
         object[] objdata = proptablekey.GETTableDatas("SerialNum",pindex);
         if (objdata == null || objdata.Length == 0)
