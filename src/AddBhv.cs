@@ -35,7 +35,7 @@ public class AddBhv : BaseBhv
         BtnEnter.GetComponent<UIButton>().onClick.Add(new EventDelegate(delegate()
         {
             Debug.Log("AddGrade");
-            CallBehavoirMethod(1301, null, 0);
+            CallBehavoirMethod((short)UserCtrlEnum.AddExp, null, 0);
         }));
     }
 
@@ -49,27 +49,27 @@ public class AddBhv : BaseBhv
         mContainer.SetActive(true);
 
         ArrayList rewardarray = (ArrayList)data[0];
-        IData o = null;
-        IData p = null;
+        IData firstProp = null;
+        IData secondProp = null;
         int count1 = 0;
         int count2 = 0;
 
         if (rewardarray.Count > 1)
         {
-            o = (IData)rewardarray[1];
+            firstProp = (IData)rewardarray[1];
             for (int i = 1; i < rewardarray.Count; i++)
             {
-                IData p_ = (IData)rewardarray[i];
-                Debug.Log(p_);
-                if (o == p_)
+                IData prop = (IData)rewardarray[i];
+                Debug.Log(prop);
+                if (firstProp == prop)
                 {
                     count1++;
                 }
                 else
                 {
-                    if (p == null)
+                    if (secondProp == null)
                     {
-                        p = p_;
+                        secondProp = prop;
                     }
                     count2++;
                 }
@@ -84,9 +84,9 @@ public class AddBhv : BaseBhv
         UILabel p1count = PropOne.transform.FindChild("Label").GetComponent<UILabel>();
         UISprite p2 = PropTwo.transform.FindChild("Prop").GetComponent<UISprite>();
         UILabel p2count = PropTwo.transform.FindChild("Label").GetComponent<UILabel>();
-        if (o != null)
+        if (firstProp != null)
         {
-            int sn = (int)o.GetValue("SerialNum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
+            int sn = (int)firstProp.GetValue("SerialNum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
             p1.spriteName = "daoju_" + sn.ToString();
             p1count.text = "+" + count1.ToString();
             p1.enabled = true;
@@ -97,9 +97,9 @@ public class AddBhv : BaseBhv
             p1.enabled = false;
             p1count.enabled = false;
         }
-        if (p != null)
+        if (secondProp != null)
         {
-            int sn = (int)p.GetValue("SerialNum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
+            int sn = (int)secondProp.GetValue("SerialNum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
             p2.spriteName = "daoju_" + sn.ToString();
             p2count.text = "+" + count2.ToString();
             p2.enabled = true;

@@ -18,43 +18,43 @@ public class AddGradeUIBeahavior : MonoBehaviour
     public void ShowInfo(System.Object data)
     {
         ArrayList d = (ArrayList)data;
-        string t = string.Empty;
-        string t2 = string.Empty;
+        string firstProp = string.Empty;
+        string secondProp = string.Empty;
         int count1 = 0;
         int count2 = 0;
         if (d.Count > 1)
         {
-            t = (string)d[1];
+            firstProp = (string)d[1];
             for (int i = 1; i < d.Count; i++)
             {
-                string Str = (string)d[i];
-                Debug.Log(Str);
-                if (t == Str)
+                string prop = (string)d[i];
+                Debug.Log(prop);
+                if (firstProp == prop)
                 {
                     count1++;
                 }
                 else
                 {
-                    if (string.IsNullOrEmpty(t2))
+                    if (string.IsNullOrEmpty(secondProp))
                     {
-                        t2 = Str;
+                        secondProp = prop;
                     }
                     count2++;
                 }
             }
         }
-        EmpData Data = (EmpData)d[0];
-        gradeTxt.GetComponent<UILabel>().text = Data.Grade.ToString();
-        coinsTxt.GetComponent<UILabel>().text = "+" + Data.RewardCoins.ToString();
+        EmpData expdata = (EmpData)d[0];
+        gradeTxt.GetComponent<UILabel>().text = expdata.Grade.ToString();
+        coinsTxt.GetComponent<UILabel>().text = "+" + expdata.RewardCoins.ToString();
 
         UISprite iconSprite1 = PropOne.transform.FindChild("Prop").GetComponent<UISprite>();
         UILabel labelTxt1 = PropOne.transform.FindChild("Label").GetComponent<UILabel>();
         UISprite iconSprite2 = PropTwo.transform.FindChild("Prop").GetComponent<UISprite>();
         UILabel labelTxt2 = PropTwo.transform.FindChild("Label").GetComponent<UILabel>();
-        if (!string.IsNullOrEmpty(t))
+        if (!string.IsNullOrEmpty(firstProp))
         {
-            int num1 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", t })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            iconSprite1.spriteName = "daoju_" + num1;
+            int sn1 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", firstProp })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            iconSprite1.spriteName = "daoju_" + sn1;
             labelTxt1.text = "+" + count1.ToString();
             iconSprite1.enabled = true;
             labelTxt1.enabled = true;
@@ -64,10 +64,10 @@ public class AddGradeUIBeahavior : MonoBehaviour
             iconSprite1.enabled = false;
             labelTxt1.enabled = false;
         }
-        if (!string.IsNullOrEmpty(t2))
+        if (!string.IsNullOrEmpty(secondProp))
         {
-            int num2 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", t2 })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            iconSprite2.spriteName = "daoju_" + num2;
+            int sn2 = (int)((IData)GameFacade.Instance.GETTableData(new object[] { "PropT", secondProp })).GetValue("SerialNum", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            iconSprite2.spriteName = "daoju_" + sn2;
             labelTxt2.text = "+" + count2.ToString();
             iconSprite2.enabled = true;
             labelTxt2.enabled = true;

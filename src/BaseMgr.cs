@@ -24,17 +24,17 @@ public abstract class BaseMgr : BaseBhv
     protected virtual void OnInit()
     {
         if (isInit) return;
-        object[] ob = GameTool.GetPropertyobjs(this, "BaseBhv", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        bool isInitnull = true;
-        if (ob != null && ob.Length > 0)
+        object[] bhvs = GameTool.GetPropertyobjs(this, "BaseBhv", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        bool allRegistered = true;
+        if (bhvs != null && bhvs.Length > 0)
         {
-            for (int i = 0; i < ob.Length; i++)
+            for (int i = 0; i < bhvs.Length; i++)
             {
-                if (ob[i] == null) isInitnull = false;
+                if (bhvs[i] == null) allRegistered = false;
             }
         }
 
-        if (isInitnull && IsCanInit)
+        if (allRegistered && IsCanInit)
         {
             isInit = true;
             if (data == null) data = new object[] { };

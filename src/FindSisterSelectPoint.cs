@@ -6,7 +6,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
 	public UIScrollBar m_UIScrollBar;//引擎组件，获取滑动条值
 	private float offset;//每个点的平均偏移量
 	private UIToggle[] m_UIToggle;
-	private float oldScorllValue;//用于记录滑动条刚开始的位置变化
+	private float oldScrollValue;//用于记录滑动条刚开始的位置变化
 	private float moveOffset;//判断每个点开始偏移值
 	public static FindSisterSelectPoint instance;
     public GameObject previous;
@@ -29,7 +29,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
         firstPoint_x = (point.Length - 1) * -22.5f ;
         offset = point.Length > 1 ? 1f / (point.Length - 1) : 0;
         moveOffset = 1f / (point.Length);
-        oldScorllValue = m_UIScrollBar.value;
+        oldScrollValue = m_UIScrollBar.value;
         UIEventListener.Get(previous).onClick = ClickPrevious;
         UIEventListener.Get(next).onClick = ClickNext;
         if (pointNum > 1)
@@ -38,8 +38,8 @@ public class FindSisterSelectPoint : MonoBehaviour {
             InvokeRepeating("ChangePointValue", 2, 0.5f);
         }
         m_UIScrollBar.value = 0.001f;
-        SetbnState();
-        m_UIScrollBar.onChange.Add(new EventDelegate(SetbnState));
+        SetBtnState();
+        m_UIScrollBar.onChange.Add(new EventDelegate(SetBtnState));
         m_UIScrollBar.value = 0;
         m_UIScrollBar.ForceUpdate();
     }
@@ -49,7 +49,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
     /// </summary>
     public void ChangePointValue()
     {
-		if (oldScorllValue != m_UIScrollBar.value) 
+		if (oldScrollValue != m_UIScrollBar.value) 
 		{
 			for (int i = 0; i < point.Length; i++) 
 			{
@@ -59,7 +59,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
                     num = i;
 				}
 			}
-			oldScorllValue = m_UIScrollBar.value;
+			oldScrollValue = m_UIScrollBar.value;
 		}
     }
 
@@ -89,7 +89,7 @@ public class FindSisterSelectPoint : MonoBehaviour {
         }
         if (m_UIToggle[num] != null) m_UIToggle[num].value = true;//只有一个点时没有加载圆点
         m_UIScrollBar.value = num * offset;
-        oldScorllValue = m_UIScrollBar.value;
+        oldScrollValue = m_UIScrollBar.value;
     }
 
     /// <summary>
@@ -108,14 +108,14 @@ public class FindSisterSelectPoint : MonoBehaviour {
         }
         if (m_UIToggle[num] != null) m_UIToggle[num].value = true;//只有一个点时没有加载圆点
         m_UIScrollBar.value = num * offset;
-        oldScorllValue = m_UIScrollBar.value;
+        oldScrollValue = m_UIScrollBar.value;
     }
 
 
     /// <summary>
     ////设置左右按钮开启状态
     /// </summary>
-    private void SetbnState()
+    private void SetBtnState()
     {
         if (m_UIScrollBar.value >= 0.95f)
         {

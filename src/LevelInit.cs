@@ -10,7 +10,7 @@ public class LevelInit : BaseBhv
     int userGrade = -1;
     public LevelInit() { }
 
-    IEnumerator InitLeveI(UnityEngine.Events.UnityAction<object> call = null)
+    IEnumerator InitLevel(UnityEngine.Events.UnityAction<object> call = null)
     {
         int lcount = levelTable.GetTableCount();
         for (int i = 0; i < lcount; i++)
@@ -79,7 +79,7 @@ public class LevelInit : BaseBhv
             }
         }
 
-        StartCoroutine(InitLeveI(call));
+        StartCoroutine(InitLevel(call));
     }
 
     IEnumerator InitSelectPoint(float cellWidth, float pwidth, int count, UnityEngine.Events.UnityAction callback = null)

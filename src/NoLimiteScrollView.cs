@@ -38,11 +38,11 @@ public class NoLimiteScrollView : ScrollRect
 				{
 						RectTransform rectone =content.GetChild(content.childCount-1) as RectTransform;
 						RectTransform recttwo =content.GetChild(content.childCount-2) as RectTransform;
-						float onePos=transform.InverseTransformPoint(recttwo.position).y;
+						float twoPos=transform.InverseTransformPoint(recttwo.position).y;
 						float oneH=transform.InverseTransformPoint(rectone.position).y+rectone.sizeDelta.y/2;
 						if(oneH<viewport.localPosition.y-viewport.sizeDelta.y/2)
 						{
-								content.anchoredPosition=new Vector2(content.anchoredPosition.x,onePos-recttwo.sizeDelta.y/2);
+								content.anchoredPosition=new Vector2(content.anchoredPosition.x,twoPos-recttwo.sizeDelta.y/2);
 								rectone.SetAsFirstSibling();
 						}
 				}

@@ -8,11 +8,11 @@ public class SortUIBehavior : MonoBehaviour
 
     void Start()
     {
-       gameObject.GetComponent<Toggle>().onValueChanged.AddListener(ToggerValueChnage);
-        ToggerValueChnage(GetComponent<Toggle>().isOn);
+       gameObject.GetComponent<Toggle>().onValueChanged.AddListener(ToggleValueChange);
+        ToggleValueChange(GetComponent<Toggle>().isOn);
     }
 
-    void ToggerValueChnage(bool ison)
+    void ToggleValueChange(bool ison)
     {
         if (ison)
         {

@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class UCoinsBhv : BaseBhv
 {
-    UILabel uname;
+    UILabel coins;
     public UCoinsBhv() { }
 
     protected override void InitSub(params object[] data)
     {
-        uname = GetComponent<UILabel>();
+        coins = GetComponent<UILabel>();
     }
 
     public override void UpdateInfo(params object[] data)
     {
-        uname.text = (string)data[0];
+        coins.text = (string)data[0];
     }
 }

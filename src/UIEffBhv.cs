@@ -16,7 +16,7 @@ public class UIEffBhv : BaseBhv
     {
         CallBehavoirMethod((short)UCommand.PlayRightAddCoins, null, new UnityEngine.Events.UnityAction<object>((obj) =>
         {
-            CallBehavoirMethod((int)UCommand.AddCoins, null, obj);
+            CallBehavoirMethod((short)UCommand.AddCoins, null, obj);
         }));
 
         jinbieff = new AnsEffect(Resources.Load<GameObject>(@"AnsEffect/eff_shan"), transform.root);
@@ -66,7 +66,7 @@ public class UIEffBhv : BaseBhv
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
-        object str = null;
+        object backd = null;
         switch (id)
         {
             case (short)UCommand.AddProp00:
@@ -85,16 +85,16 @@ public class UIEffBhv : BaseBhv
                 }
                 break;
             case (short)UCommand.PlayKuaiEff:
-                float deta = Time.time - timer;
-                if (deta <= 0.5f)
+                float delta = Time.time - timer;
+                if (delta <= 0.5f)
                 {
                     guangeffect.Play(transform, transform);
                 }
-                else if (deta <= 1)
+                else if (delta <= 1)
                 {
                     sheneffect.Play(transform, transform);
                 }
-                else if (deta <= 1.5f)
+                else if (delta <= 1.5f)
                 {
                     kuaieffect.Play(transform, transform);
                 }
@@ -108,7 +108,7 @@ public class UIEffBhv : BaseBhv
         }
         if (BS != null)
         {
-            BS.BehaviorData = str;
+            BS.BehaviorData = backd;
         }
     }
 }

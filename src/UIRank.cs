@@ -329,10 +329,10 @@ public struct QuerryType
     public int type;
     public string column;
 
-    public QuerryType(int typeName, string culumnName)
+    public QuerryType(int typeName, string columnName)
     {
         type = typeName;
-        column = culumnName;
+        column = columnName;
     }
 }
 #region 排行榜单元

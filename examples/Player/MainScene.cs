@@ -9,7 +9,7 @@ namespace Player
     {
         static void RegisterMain()
         {
-            Engine.RegisterScene("2-Main", Main);
+            Engine.RegisterScene("2-Main", MainMenu);
             Engine.RegisterScene("2-Main-AR", MainAR);
             Engine.RegisterPrefab("levelNGUI", go =>
             {
@@ -68,7 +68,7 @@ namespace Player
             return user;
         }
 
-        static void Main()
+        static void MainMenu()
         {
             var ui = Go("MainUI");
             var info = UserInfo(ui);
