@@ -25,9 +25,9 @@ public class ARMgr : BaseMgr
     }
     private void Start()
     {
-        GameMgr.Instacne.Init(() =>
+        GameMgr.Instance.Init(() =>
         {
-            UserH = new UserHandle(GameMgr.Instacne.userhandle);
+            UserH = new UserHandle(GameMgr.Instance.userhandle);
             UserH.Init();
             RegistorChild((Behavior)UserH);
             ((Behavior)UserH).RegistorParent(this);
@@ -39,31 +39,31 @@ public class ARMgr : BaseMgr
     protected override void InitSub(params object[] data)
     {
         ARState = new ARGameState();
-        ansSys = new AnsSysHandle(new AnsSys(GameMgr.Instacne.tableSys), ARState);
+        ansSys = new AnsSysHandle(new AnsSys(GameMgr.Instance.tableSys), ARState);
         facade = new ARFacade();
         ansMgr.InitCallBack = () =>
          {
-             propMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+             propMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
          };
         propMgr.InitCallBack = () =>
         {
-            cubeMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+            cubeMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
         };
         cubeMgr.InitCallBack = () =>
         {
-            eFFMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+            eFFMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
         };
         eFFMgr.InitCallBack = () =>
         {
-            touchMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+            touchMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
         };
 
 
         userMgr.InitCallBack = () =>
          {
-             ansMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+             ansMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
          };
-        userMgr.Init(GameMgr.Instacne.tableSys, facade, ARState, ansSys, UserH);
+        userMgr.Init(GameMgr.Instance.tableSys, facade, ARState, ansSys, UserH);
 
         UserH.AddCallback(UserState.AddExp, (obj) =>
         {

@@ -26,15 +26,15 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
 
         ansSys.AddCallback(AnsStaus.Rightqd, delegate(object obj)
        {
-           CallBehavoirMethod(1101, null, Mathf.RoundToInt(AnsConfig.ansConfig.CoinsPercent * AnsConfig.ansConfig.RewardCoins), rightAddCoins);
+           CallBehavoirMethod((short)UserCtrlEnum.AddCois, null, Mathf.RoundToInt(AnsConfig.ansConfig.CoinsPercent * AnsConfig.ansConfig.RewardCoins), rightAddCoins);
        });
         ansSys.AddCallback(AnsStaus.Endthisqd, delegate(object obj)
         {
-            CallBehavoirMethod(1606, null, true);
+            CallBehavoirMethod((short)UserCtrlEnum.SaveUserData, null, true);
         });
         ansSys.AddCallback(AnsStaus.EndAllqd, delegate(object obj)
         {
-            CallBehavoirMethod(1606, null, true);
+            CallBehavoirMethod((short)UserCtrlEnum.SaveUserData, null, true);
         });
         #endregion
         foreach (BaseBhv bhv in bhvs)
@@ -59,10 +59,10 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
     public void AnsInit(int grade, UnityAction<object> data = null)
     {
         BehaviorState bs = new BehaviorState();
-        CallBehavoirMethod(1202, bs, new object[] { });
+        CallBehavoirMethod((short)UserCtrlEnum.GetGrade, bs, new object[] { });
         if (data != null)
         {
-            data((object)bs.BehaviorData);
+            data(bs.BehaviorData);
         }
 
         this.ansSys.AnsInit((int)bs.BehaviorData);
@@ -80,10 +80,10 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
             data(coins);
         }
         BehaviorState bs = new BehaviorState();
-        CallBehavoirMethod(1102, bs, new object[] { });
+        CallBehavoirMethod((short)UserCtrlEnum.GetCoins, bs, new object[] { });
         if ((int)bs.BehaviorData > coins)
         {
-            CallBehavoirMethod(1101, null, -coins);
+            CallBehavoirMethod((short)UserCtrlEnum.AddCois, null, -coins);
             ansSys.AnsContinue(0);
             return true;
         }

@@ -3,25 +3,25 @@ using UnityEngine.Events;
 
 public class GameMgr : IHandle
 {
-    private static GameMgr _Instacne;
+    private static GameMgr _instance;
     private TableSys _tableSys;
     private IUserHandle _userhandle;
     public int selectlevel;
     private GameMgr()
     {
-        _Instacne = this;
+        _instance = this;
         _tableSys = new TableSys();
     }
 
-    public static GameMgr Instacne
+    public static GameMgr Instance
     {
         get
         {
-            if (_Instacne == null)
+            if (_instance == null)
             {
                 new GameMgr();
             }
-            return _Instacne;
+            return _instance;
         }
     }
     public TableSys tableSys

@@ -13,14 +13,14 @@ public class MainMgr : BaseMgr
     public MainMgr() { }
     IEnumerator Start()
     {
-        GameMgr.Instacne.Init(null);
-        userh = new UserHandle(GameMgr.Instacne.userhandle);
+        GameMgr.Instance.Init(null);
+        userh = new UserHandle(GameMgr.Instance.userhandle);
         userh.Init();
         RegistorChild((Behavior)userh);
         ((Behavior)userh).RegistorParent(this);
 
         yield return new WaitForSeconds(1);
-        this.Init(userh, GameMgr.Instacne.tableSys);
+        this.Init(userh, GameMgr.Instance.tableSys);
     }
 
     protected override void RegistBhv(string type, BaseBhv bhv)

@@ -48,20 +48,20 @@ public abstract class PropBhv : BaseBtn
         {
             prop.Start += PropUS.Play;
             this.enabled = true;
-            IDs.Add((short)(3300 + prop.PIndex));
-            IDs.Add((short)(3400 + prop.PIndex));
+            IDs.Add((short)(PropManagerEnum.AnsGetPropEff + prop.PIndex));
+            IDs.Add((short)(PropManagerEnum.AnsGetPropFLEff + prop.PIndex));
         }
     }
 
     private void onclick()
     {
-        CallBehavoirMethod(1503, BS, prop.PIndex);
+        CallBehavoirMethod((short)UserCtrlEnum.GetProp, BS, prop.PIndex);
         int maxnum = (int)BS.BehaviorData;
         if (maxnum > 0)
         {
             PropEffect();
             prop.Init();
-            CallBehavoirMethod(1502, null, prop.PIndex);
+            CallBehavoirMethod((short)UserCtrlEnum.UserProp, null, prop.PIndex);
         }
     }
 
@@ -72,7 +72,7 @@ public abstract class PropBhv : BaseBtn
 
     public override void UpdateInfo(params object[] data)
     {
-        CallBehavoirMethod(1503, BS, prop.PIndex);
+        CallBehavoirMethod((short)UserCtrlEnum.GetProp, BS, prop.PIndex);
         int pnums = (int)BS.BehaviorData;
         pnum.text = pnums.ToString();
         if (pnums > 0)
@@ -88,17 +88,17 @@ public abstract class PropBhv : BaseBtn
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
         object backd = null;
-        if (id == (short)(3300 + prop.PIndex))
+        if (id == (short)(PropManagerEnum.AnsGetPropEff + prop.PIndex))
         {
             PropGS.Play();
         }
-        else if (id == (short)(3400 + prop.PIndex))
+        else if (id == (short)(PropManagerEnum.AnsGetPropFLEff + prop.PIndex))
         {
             Transform pos = (Transform)data[0];
 
             clickPropEff.Play(Camera.main.transform, pos);
         }
-        else if (id == (short)(3500 + prop.PIndex))
+        else if (id == (short)(PropManagerEnum.AnsCreatePropFLEff + prop.PIndex))
         {
             Transform pos = (Transform)data[0];
             createPropFLEff.Play(pos, pos);

@@ -49,8 +49,8 @@ public class PropMgr : BaseMgr
         
         ////以事件派发的处理方式处理
         ////道具处理
-        CallBehavoirMethod(1607, null, UserState.AddProp, new UnityEngine.Events.UnityAction<object>(RefrashProps));
-        CallBehavoirMethod(1607, null, UserState.AddGrade, new UnityEngine.Events.UnityAction<object>(RewardProp));
+        CallBehavoirMethod((short)UserCtrlEnum.AddCall, null, UserState.AddProp, new UnityEngine.Events.UnityAction<object>(RefrashProps));
+        CallBehavoirMethod((short)UserCtrlEnum.AddCall, null, UserState.AddGrade, new UnityEngine.Events.UnityAction<object>(RewardProp));
         RefrashProps(null);
     }
 
@@ -122,7 +122,7 @@ public class PropMgr : BaseMgr
                     propnum++;
                 }
 
-                CallBehavoirMethod(1501, null, sn, 1, new UnityEngine.Events.UnityAction<object>(RefrashProps));//奖励一个道具
+                CallBehavoirMethod((short)UserCtrlEnum.AddProp, null, sn, 1, new UnityEngine.Events.UnityAction<object>(RefrashProps));//奖励一个道具
                 rprop.Add(sn == pdt1.SerialNum ? pdt1 : pdt2);//AddBhv 读取道具数据
             }
 
@@ -168,7 +168,7 @@ public class PropMgr : BaseMgr
         object backd = null;
         switch (id)
         {
-            case 3100:
+            case (short)PropManagerEnum.RefrashUIProp:
                 this.RefrashProps(data[0]);
                 break;
         }

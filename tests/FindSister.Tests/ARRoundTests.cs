@@ -24,7 +24,7 @@ namespace FindSister.Tests
                 var icon = TapCube(i => ARAnswers().Contains(i), () =>
                 {
                     t = Time();
-                    difficulty = ((QuestionsData)GameMgr.Instacne.tableSys.GetTable("QuestionT").GETTableDatas("Content", Text("AnsMgr/Barbette/content").TrimEnd())[0]).difficulty;
+                    difficulty = ((QuestionsData)GameMgr.Instance.tableSys.GetTable("QuestionT").GETTableDatas("Content", Text("AnsMgr/Barbette/content").TrimEnd())[0]).difficulty;
                 });
                 Assert.NotNull(icon);
                 taps++;

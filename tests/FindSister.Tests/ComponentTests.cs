@@ -424,7 +424,7 @@ namespace FindSister.Tests
             Assert.Equal(1, answers.AnsRight(q));
             Assert.Equal(2, answers.AnsRight("not a question"));
 
-            var data = new AnsData((IGetTableITemFromKey)GameMgr.Instacne.tableSys.GetTable("QuestionT"));
+            var data = new AnsData((IGetTableITemFromKey)GameMgr.Instance.tableSys.GetTable("QuestionT"));
             var handle = new AnsDataHandle(data);
             handle.SetQuestion(0);
             Assert.NotEmpty(data.QAnsCount);

@@ -128,7 +128,7 @@ namespace FindSister.Tests
         public static string[] ARAnswers()
         {
             var content = Text("AnsMgr/Barbette/content").TrimEnd();
-            var rows = GameMgr.Instacne.tableSys.GetTable("QuestionT").GETTableDatas("Content", content);
+            var rows = GameMgr.Instance.tableSys.GetTable("QuestionT").GETTableDatas("Content", content);
             return ((QuestionsData)rows[0]).Anss.Cast<string>().ToArray();
         }
 
