@@ -18,8 +18,8 @@ public class AnStBhv : BaseBhv
     public GameObject mContainer;
 
     public GameObject RePlaybtn;
-    int _timer = 10;
-	float timer_ = 10;
+    int leftSeconds = 10;
+	float nextTickTime = 10;
 
 	bool Starttiming = false;
 	bool ansOver = false;
@@ -85,24 +85,24 @@ public class AnStBhv : BaseBhv
         startbtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(StartAns));
         ///等待分配答案验证器
         this.enabled = false;
-        this.SetTime(_timer);
+        this.SetTime(leftSeconds);
     }
 
     void Update()
     {
-        if (Starttiming && Time.time >= this.timer_)
+        if (Starttiming && Time.time >= this.nextTickTime)
         {
-            this.timer_ = Time.time + 1;
-            this._timer--;
-            SetTime(_timer);
-            if (_timer <= 0f)
+            this.nextTickTime = Time.time + 1;
+            this.leftSeconds--;
+            SetTime(leftSeconds);
+            if (leftSeconds <= 0f)
             {
                 this.enabled = false;
                 Starttiming = false;
                 this.Invoke("StartAns", 0.4f);
                 return;
             }
-            else if (_timer <= 1)
+            else if (leftSeconds <= 1)
             {
                 taudio.clip = endclip;
             }
@@ -145,8 +145,8 @@ public class AnStBhv : BaseBhv
 
       
 
-        timer_ = Time.time + 1;
-        _timer = (int)timer;
+        nextTickTime = Time.time + 1;
+        leftSeconds = (int)timer;
 
         SetqindexState(qcount, qindex);
         index.transform.parent = title.transform.GetChild(qindex - 1);
@@ -156,7 +156,7 @@ public class AnStBhv : BaseBhv
         mContainer.SetActive(true);
         yield return new WaitForSeconds(1f);
         StartCoroutine(PlayAudio());
-        SetTime(_timer);
+        SetTime(leftSeconds);
         ///生成答案
         CallBehavoirMethod(2700, null, new ArrayList() { info, acount, acount });
         Resources.UnloadUnusedAssets();
@@ -218,15 +218,15 @@ public class AnStBhv : BaseBhv
     }
 
 
-    void SetTime(int timerr)
+    void SetTime(int seconds)
     {
-        int min = timerr / 60;
-        int min_ = min == 0 ? (timerr % 60) : (timerr - min * 60);
-        int min_1 = min / 10;
-        int min_10 = min_1 > 0 ? min % 10 : min;
-        int min_2 = min_ / 10;
-        int min_20 = min_2 > 0 ? min_ % 10 : min_;
-        this.timetxt.GetComponent<UILabel>().text = (min_1).ToString() + (min_10) + ":" + (min_2).ToString() + (min_20);
+        int min = seconds / 60;
+        int sec = min == 0 ? (seconds % 60) : (seconds - min * 60);
+        int minTens = min / 10;
+        int minOnes = minTens > 0 ? min % 10 : min;
+        int secTens = sec / 10;
+        int secOnes = secTens > 0 ? sec % 10 : sec;
+        this.timetxt.GetComponent<UILabel>().text = (minTens).ToString() + (minOnes) + ":" + (secTens).ToString() + (secOnes);
 
     }
 

@@ -55,10 +55,10 @@ public class AnsArrayBehavior : UIBase
     {
         lock (canvas)
         {
-            int Temp = (int)data;
-            if (Temp < canvas.Count)
+            int index = (int)data;
+            if (index < canvas.Count)
             {
-                canvas.RemoveAt(Temp);
+                canvas.RemoveAt(index);
             }
         }
     }

@@ -28,11 +28,11 @@ public class AnsDataHandle
         for (int i = 0; i < QuestionCount;)
         {
             //设定题目难度
-            int Diffiulty = Formula.QuestionDiffiulty(grade);
+            int difficulty = Formula.QuestionDiffiulty(grade);
             //随机一个题目种类
             int TitleIndex = Random.Range(1, 11);
 
-            object[] tableDatas = GameFacade.Instance.GetQIDiffitulty(TitleIndex, Diffiulty);
+            object[] tableDatas = GameFacade.Instance.GetQIDiffitulty(TitleIndex, difficulty);
             if (tableDatas.Length == 0)
                 continue;
             QuestionsData QI = (QuestionsData)tableDatas[Random.Range(0, tableDatas.Length)];

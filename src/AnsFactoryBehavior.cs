@@ -104,15 +104,15 @@ public class AnsFactoryBehavior : UIBase
         LeftStartPoses = new List<Transform>();
         LeftEndPoses = new List<Transform>();
         var leftStart = Point.Find("11").transform.FindChild("fashe");
-        var leftEnd1 = Point.Find("11").transform.FindChild("zhongdian");
+        var leftEnd = Point.Find("11").transform.FindChild("zhongdian");
         for (int i = 0; i < leftStart.childCount; i++)
         {
             LeftStartPoses.Add(leftStart.GetChild(i));
         }
 
-        for (int i = 0; i < leftEnd1.childCount; i++)
+        for (int i = 0; i < leftEnd.childCount; i++)
         {
-            LeftEndPoses.Add(leftEnd1.GetChild(i));
+            LeftEndPoses.Add(leftEnd.GetChild(i));
         }
 
         RightStartPoses = new List<Transform>();

@@ -20,8 +20,8 @@ public class AnsStartUIBehavior : MonoBehaviour
 
     public AudioClip endclip;
 
-    private int _timer = 10;
-    private float timer_ = 10;
+    private int leftSeconds = 10;
+    private float nextTickTime = 10;
 
     private bool Starttiming;
 
@@ -32,7 +32,7 @@ public class AnsStartUIBehavior : MonoBehaviour
         taudio = transform.FindChild("TimmingAudio").GetComponent<AudioSource>();
         startbtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(StartAns));
         enabled = false;
-        SetTime(_timer);
+        SetTime(leftSeconds);
         Invoke("Init", 1f);
     }
 
@@ -43,18 +43,18 @@ public class AnsStartUIBehavior : MonoBehaviour
 
     private void Update()
     {
-        if (Starttiming && Time.time >= timer_)
+        if (Starttiming && Time.time >= nextTickTime)
         {
-            timer_ = Time.time + 1;
-            _timer--;
-            SetTime(_timer);
-            if (_timer <= 0)
+            nextTickTime = Time.time + 1;
+            leftSeconds--;
+            SetTime(leftSeconds);
+            if (leftSeconds <= 0)
             {
                 Starttiming = false;
                 Invoke("StartAns", 0.4f);
                 return;
             }
-            else if (_timer <= 1)
+            else if (leftSeconds <= 1)
             {
                 taudio.clip = endclip;
             }
@@ -79,14 +79,14 @@ public class AnsStartUIBehavior : MonoBehaviour
         int qindex = (int) array[1];
         string info = (string) array[2];
         int acount = (int) array[3];
-        timer_ = Time.time + 1;
-        _timer = (int) timer;
+        nextTickTime = Time.time + 1;
+        leftSeconds = (int) timer;
         SetqindexState(qcount, qindex);
         index.transform.parent = title.transform.GetChild(qindex - 1);
         content.GetComponent<UILabel>().text = info + " ";
         anscount.GetComponent<UILabel>().text = "X" + acount.ToString();
 
-        SetTime(_timer);
+        SetTime(leftSeconds);
         GameFacade.Instance.dispatchEvent("ShowQuestionInfo", new object[] {new ArrayList() {info, acount, acount}});
         Resources.UnloadUnusedAssets();
         yield return new WaitForSeconds(3);
@@ -146,14 +146,14 @@ public class AnsStartUIBehavior : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    private void SetTime(int timerr)
+    private void SetTime(int seconds)
     {
-        int m = (timerr) / 60;
-        int s = m == 0 ? timerr : timerr % 60;
-        int m_ = m / 10;
-        int ms_ = m_ > 0 ? m % 10 : m;
-        int s_ = s / 10;
-        int ss_ = s_ > 0 ? s % 10 : s;
-        timetxt.GetComponent<UILabel>().text = m_ + "" + ms_ + ":" + s_ + "" + ss_;
+        int min = (seconds) / 60;
+        int sec = min == 0 ? seconds : seconds % 60;
+        int minTens = min / 10;
+        int minOnes = minTens > 0 ? min % 10 : min;
+        int secTens = sec / 10;
+        int secOnes = secTens > 0 ? sec % 10 : sec;
+        timetxt.GetComponent<UILabel>().text = minTens + "" + minOnes + ":" + secTens + "" + secOnes;
     }
 }

@@ -17,18 +17,18 @@ public class AnsSys : IAnsSys,
 
 	public AnsSys(TableSys ts)
 	{
-		var IcomTable = ts.GetTable("IconT");
+		var IconTable = ts.GetTable("IconT");
 		var PropTable = ts.GetTable("PropT");
 		var QdTable = ts.GetTable("QuestionT");
-		var ASInit = new AnInit(IcomTable, QdTable, QdTable, PropTable);
+		var ASInit = new AnInit(IconTable, QdTable, QdTable, PropTable);
 		var UpTime = new AnsUpdateTime();
 		var AnRight = new AnsRight();
-		var NectQd = new AnsNextqd();
-		var FaGo = new FasheICON(IcomTable, IcomTable, IcomTable, PropTable);
+		var NextQd = new AnsNextqd();
+		var FaGo = new FasheICON(IconTable, IconTable, IconTable, PropTable);
 
 		ASInit.Init(UpTime.Init);
 		ASInit.Init(AnRight.Init);
-		ASInit.Init(NectQd.Init);
+		ASInit.Init(NextQd.Init);
 		ASInit.Init(FaGo.Init);
 
 		this.aeh = UpTime;
@@ -37,7 +37,7 @@ public class AnsSys : IAnsSys,
 		this.ach = this.UpdateTime;
 		this.gai = ASInit;
 		this.anright = AnRight;
-		this.nextqd = NectQd;
+		this.nextqd = NextQd;
 		this.FaICON = FaGo;
 	}
 
@@ -117,11 +117,11 @@ public class AnsSys : IAnsSys,
 
 	public bool nectqd(UnityAction<object> data = null)
 	{
-		bool flag = this.nextqd.nectqd(data);
-		if (flag)
+		bool hasNext = this.nextqd.nectqd(data);
+		if (hasNext)
 		{
 			this.FaICON.Init();
 		}
-		return flag;
+		return hasNext;
 	}
 }

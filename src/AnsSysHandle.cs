@@ -26,8 +26,8 @@ public class AnsSysHandle : IAnsSys
 			this.ansSys.nectqd(delegate(object data)
 			{
 				Debug.Log("dadadaadadadadadadaa");
-				this.runCall.RunCallback(2, data);
-				this.runCall.RunCallback(8, this.GetTimer());
+				this.runCall.RunCallback((int)AnsStaus.Nextqd, data);
+				this.runCall.RunCallback((int)AnsStaus.UpTimeqd, this.GetTimer());
 			});
 		});
 	}
@@ -35,7 +35,7 @@ public class AnsSysHandle : IAnsSys
 	public override void AnsStart(UnityAction<object> call = null)
 	{
 		this.gstate.SetAnsState(AnsState.Answering);
-		this.runCall.RunCallback(1, true);
+		this.runCall.RunCallback((int)AnsStaus.Startqd, true);
 		this.ansSys.AnsStart(call);
 	}
 
@@ -44,13 +44,13 @@ public class AnsSysHandle : IAnsSys
 		this.gstate.SetAnsState(AnsState.Answering);
 		this.ansSys.AnsContinue(0, delegate(object data)
 		{
-			this.runCall.RunCallback(8, data);
+			this.runCall.RunCallback((int)AnsStaus.UpTimeqd, data);
 			if (call != null)
 			{
 				call(data);
 			}
 		});
-		this.runCall.RunCallback(4, true);
+		this.runCall.RunCallback((int)AnsStaus.Continueqd, true);
 		return true;
 	}
 
@@ -68,11 +68,11 @@ public class AnsSysHandle : IAnsSys
 		{
 			this.ansSys.UpdateTimer(delegate(object obj)
 			{
-				this.runCall.RunCallback(8, obj);
+				this.runCall.RunCallback((int)AnsStaus.UpTimeqd, obj);
 			});
 			this.ansSys.FaSheICON(delegate(object obj)
 			{
-				this.runCall.RunCallback(10, obj);
+				this.runCall.RunCallback((int)AnsStaus.FaSheICON, obj);
 			});
 		}
 		else
@@ -80,7 +80,7 @@ public class AnsSysHandle : IAnsSys
 			this.gstate.SetAnsState(AnsState.Finish);
 			this.ansSys.AnsEnd(false, delegate
 			{
-				this.runCall.RunCallback(7, null);
+				this.runCall.RunCallback((int)AnsStaus.Failedqd, null);
 			});
 		}
 	}
@@ -89,7 +89,7 @@ public class AnsSysHandle : IAnsSys
 	{
 		this.ansSys.AddTimer(timer, delegate(object data)
 		{
-			this.runCall.RunCallback(8, data);
+			this.runCall.RunCallback((int)AnsStaus.UpTimeqd, data);
 			if (call != null)
 			{
 				call(data);
@@ -108,15 +108,15 @@ public class AnsSysHandle : IAnsSys
 		{
 			return 2;
 		}
-		int num = this.ansSys.AnRight(_name, delegate(object obj)
+		int result = this.ansSys.AnRight(_name, delegate(object obj)
 		{
-			this.runCall.RunCallback(3, obj);
+			this.runCall.RunCallback((int)AnsStaus.Rightqd, obj);
 			if (success != null)
 			{
 				success(_name);
 			}
 		}, null);
-		switch (num)
+		switch (result)
 		{
 		case 0:
 			break;
@@ -124,18 +124,18 @@ public class AnsSysHandle : IAnsSys
 			this.gstate.SetAnsState(AnsState.Waiting);
 			if (!this.ansSys.nectqd(delegate(object obj)
 			{
-				this.runCall.RunCallback(2, obj);
-				this.runCall.RunCallback(8, this.GetTimer());
+				this.runCall.RunCallback((int)AnsStaus.Nextqd, obj);
+				this.runCall.RunCallback((int)AnsStaus.UpTimeqd, this.GetTimer());
 			}))
 			{
 				this.ansSys.AnsEnd(true, delegate(object obj)
 				{
-					this.runCall.RunCallback(6, obj);
+					this.runCall.RunCallback((int)AnsStaus.EndAllqd, obj);
 				});
 			}
 			else
 			{
-				this.runCall.RunCallback(5, _name);
+				this.runCall.RunCallback((int)AnsStaus.Endthisqd, _name);
 			}
 			break;
 		case 2:
@@ -145,7 +145,7 @@ public class AnsSysHandle : IAnsSys
 			}
 			break;
 		}
-		return num;
+		return result;
 	}
 
 	public override ArrayList GetQds()
