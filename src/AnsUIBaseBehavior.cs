@@ -18,14 +18,14 @@ public class AnsUIBaseBehavior : UIBase
     public virtual int OnClickListener()
     {
         if (ansUIData == null) return 2;
-        int idata = 2;
+        int result = 2;
         for (int i = 0; i < ansUIData.QISysid.Count; i++)
         {
             if (GameFacade.Instance.AnsRight(ansUIData.QISysid[i]))
-                idata = 0;
+                result = 0;
         }
 
-        return idata;
+        return result;
     }
 
     public override void m_Start()

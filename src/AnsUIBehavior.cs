@@ -22,8 +22,8 @@ public class AnsUIBehavior : AnsUIBaseBehavior
         float y = -(height / 2 + ylen - 1);
         transform.localPosition = new Vector3(x - 1.5f, y + 1.5f);
         string url = (string) data.Icon.GetValue("url");
-        int _i = url.LastIndexOf("/");
-        string kaid = url.Substring(_i + 1, url.Length - 1 - _i);
+        int index = url.LastIndexOf("/");
+        string kaid = url.Substring(index + 1, url.Length - 1 - index);
         string icon = "ARka_20170815/ARka_" + kaid + "/ARka_" + kaid + "_" + name + "_" + (int) width + "X" + (int) height;
         gameObject.name = icon;
         Sprite sprite = Resources.Load<Sprite>(icon);

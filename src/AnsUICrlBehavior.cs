@@ -62,10 +62,10 @@ public class AnsUICrlBehavior : UIBase
         {
             var array = (ArrayList) data;
             AddGradeUIObj.SetActive(true);
-            var dataa = (EmpData) array[0];
+            var expdata = (EmpData) array[0];
             AddGradeUIObj.GetComponent<AddGradeUIBeahavior>().ShowInfo(array);
             Debug.Log("data != null");
-            GSM.dispatchEvent("ShoWGradeInfo", new object[] {dataa.Grade});
+            GSM.dispatchEvent("ShoWGradeInfo", new object[] {expdata.Grade});
         }
         else
         {

@@ -20,22 +20,22 @@ public class AnsUIQBehaviorA : UIBase
             QuestionTxts[0].GetComponent<UILabel>().text = progress[0] + " " + ((int) progress[2] - (int) progress[1]) + "/" + progress[2];
             return;
         }
-        Hashtable qhastable = (Hashtable) data;
-        if (qhastable == null)
+        Hashtable qhashtable = (Hashtable) data;
+        if (qhashtable == null)
         {
             return;
         }
 
-        if (data != null && qhastable.Count > 0)
+        if (data != null && qhashtable.Count > 0)
         {
             int i = 0;
-            foreach (var sysid in qhastable.Keys)
+            foreach (var sysid in qhashtable.Keys)
             {
                 if (i < QuestionTxts.Length)
                 {
                     string name = (string) sysid;
                     string des = name.Substring(1, name.Length - 1);
-                    QuestionTxts[i].GetComponent<UILabel>().text = (string) sysid + "X" + ((int) qhastable[sysid]).ToString();
+                    QuestionTxts[i].GetComponent<UILabel>().text = (string) sysid + "X" + ((int) qhashtable[sysid]).ToString();
                     i++;
                 }
             }

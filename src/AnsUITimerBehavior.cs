@@ -20,13 +20,13 @@ public class AnsUITimerBehavior : UIBase
     void ShowTimeInfo(object data)
     {
         int time = (int) data;
-        int m = (time) / 60;
-        int s = m == 0 ? time : time % 60;
-        int m_ = m / 10;
-        int ms_ = m_ > 0 ? m % 10 : m;
-        int s_ = s / 10;
-        int ss_ = s_ > 0 ? s % 10 : s;
-        TimerTxt.text = m_ + "" + ms_ + ":" + s_ + "" + ss_;
+        int min = (time) / 60;
+        int sec = min == 0 ? time : time % 60;
+        int minTens = min / 10;
+        int minOnes = minTens > 0 ? min % 10 : min;
+        int secTens = sec / 10;
+        int secOnes = secTens > 0 ? sec % 10 : sec;
+        TimerTxt.text = minTens + "" + minOnes + ":" + secTens + "" + secOnes;
     }
 
     void StartTimeWarn()

@@ -3,7 +3,7 @@ using UnityEngine.Events;
 
 public class AnsUpdateTime : IAnsHandle, IAddTimeqdHandle, IAnsStartHandle, IAnsContinueHandle, IAnsEndHandle
 {
-	private float _timer = Time.time + 1f;
+	private float nextTickTime = Time.time + 1f;
 
 	public void Dispose()
 	{
@@ -22,9 +22,9 @@ public class AnsUpdateTime : IAnsHandle, IAddTimeqdHandle, IAnsStartHandle, IAns
 
 	public void Update(UnityAction<object> call = null)
 	{
-		if (Time.time > this._timer)
+		if (Time.time > this.nextTickTime)
 		{
-			this._timer = Time.time + 1f;
+			this.nextTickTime = Time.time + 1f;
 			base.ansData.timer--;
 			if (call != null)
 			{
@@ -48,9 +48,9 @@ public class AnsUpdateTime : IAnsHandle, IAddTimeqdHandle, IAnsStartHandle, IAns
 		}
 	}
 
-	public void AddTimer(int _timer, UnityAction<object> call = null)
+	public void AddTimer(int seconds, UnityAction<object> call = null)
 	{
-		base.ansData.timer += _timer;
+		base.ansData.timer += seconds;
 		if (call != null)
 		{
 			call(base.ansData.timer);
@@ -64,6 +64,6 @@ public class AnsUpdateTime : IAnsHandle, IAddTimeqdHandle, IAnsStartHandle, IAns
 
 	public void AnsStart(UnityAction<object> data = null)
 	{
-		this._timer = Time.time + 1f;
+		this.nextTickTime = Time.time + 1f;
 	}
 }

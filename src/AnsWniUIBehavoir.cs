@@ -54,11 +54,11 @@ public class AnsWniUIBehavoir : MonoBehaviour
 
     public void ShowWinInfo(int emp, int star, int _time, int _count)
     {
-        int m = (_time) / 60;
-        int s = m == 0 ? _time : _time % 60;
-        string m_ = m >= 10 ? m.ToString() : "0" + m.ToString();
-        string s_ = s >= 10 ? s.ToString() : "0" + s.ToString();
-        timertxt.GetComponent<UILabel>().text = "使用时间：" + m_ + ":" + s_;
+        int min = (_time) / 60;
+        int sec = min == 0 ? _time : _time % 60;
+        string minText = min >= 10 ? min.ToString() : "0" + min.ToString();
+        string secText = sec >= 10 ? sec.ToString() : "0" + sec.ToString();
+        timertxt.GetComponent<UILabel>().text = "使用时间：" + minText + ":" + secText;
         EMPReward.GetComponent<UILabel>().text = "经验值+" + emp.ToString() + "点";
         if (star <= StarReward.Length)
         {
@@ -116,11 +116,11 @@ public class AnsWniUIBehavoir : MonoBehaviour
         nextbtn.GetComponent<BoxCollider>().enabled = false;
         GetComponentInChildren<Animator>().speed = 1;
         transform.FindChild("eff_jingyan").gameObject.SetActive(true);
-        StartCoroutine(nextquetion());
+        StartCoroutine(nextquestion());
         return;
     }
 
-    IEnumerator nextquetion()
+    IEnumerator nextquestion()
     {
         yield return new WaitForSeconds(3.4f);
         SetStarZero();

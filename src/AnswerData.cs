@@ -39,13 +39,13 @@ public class AnswerData
         while (i < Count)
         {
             int diff = Formula.QuestionDiffiulty(grade);
-            int eductype = Random.Range(1, 11);
-            var diffi = GameFacade.Instance.GetQIDiffitulty(eductype, diff);
-            if (diffi.Length == 0)
+            int titleIndex = Random.Range(1, 11);
+            var questions = GameFacade.Instance.GetQIDiffitulty(titleIndex, diff);
+            if (questions.Length == 0)
             {
                 continue;
             }
-            QuestionsData QI = (QuestionsData)diffi[Random.Range(0,diffi.Length)];
+            QuestionsData QI = (QuestionsData)questions[Random.Range(0,questions.Length)];
 
             if (!this.QAnsCount.ContainsKey(QI.Name))
             {
