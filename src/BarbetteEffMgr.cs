@@ -84,7 +84,7 @@ public class BarbetteEffMgr : BaseMgr
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
-        object str = null;
+        object backd = null;
         switch (id)
         {
             case (short)UCommand.StartClickEff:
@@ -102,7 +102,7 @@ public class BarbetteEffMgr : BaseMgr
         }
         if (BS != null)
         {
-            BS.BehaviorData = str;
+            BS.BehaviorData = backd;
         }
     }
 

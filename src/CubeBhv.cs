@@ -16,7 +16,7 @@ public class CubeBhv : BaseBhv
     #region ansbhvData
     ARFacade effmgr;
     IAddProp addprop;
-    IAnsFactory ansFacory;
+    IAnsFactory ansFactory;
     IAnsRightHandle ansRight;
     IAddTimeqdHandle addtimer;
     #endregion
@@ -56,7 +56,7 @@ public class CubeBhv : BaseBhv
                         break;
                 }
 
-                if (effmgr == null || addprop == null || ansFacory == null || ansRight == null || addtimer == null)
+                if (effmgr == null || addprop == null || ansFactory == null || ansRight == null || addtimer == null)
                 {
                     if (data[i].IsEqualClass("ARFacade"))
                     {
@@ -68,7 +68,7 @@ public class CubeBhv : BaseBhv
                     }
                     else if (data[i].IsEqualInterface("IAnsFactory"))
                     {
-                        ansFacory = (IAnsFactory)data[i];
+                        ansFactory = (IAnsFactory)data[i];
                     }
                     else
                     {
@@ -141,15 +141,15 @@ public class CubeBhv : BaseBhv
     }
     public override void UpdateInfo(params object[] data)
     {
-        EffState Efsta;
-        object o;
+        EffState effstate;
+        object effdata;
         if (ansUIData.IsPropIcon)
         {
             PropData data_ = (PropData)ansUIData.Icon;
             addprop.addprop(data_.SerialNum, 1);
 
-            Efsta = EffState.ClikProp;
-            o = ansUIData;
+            effstate = EffState.ClikProp;
+            effdata = ansUIData;
             NoActive();
 
             Invoke("Release", 0.5f);
@@ -157,29 +157,29 @@ public class CubeBhv : BaseBhv
         else
         {
             BaseIconData data_ = (BaseIconData)ansUIData.Icon;
-            int temp = ansRight.AnRight(data_.Name);
-            if (temp != 2)
+            int result = ansRight.AnRight(data_.Name);
+            if (result != 2)
             {
-                Efsta = EffState.ClickRight;
+                effstate = EffState.ClickRight;
                 addtimer.AddTimer(2);
                 NoActive();
                 Invoke("Release", 0.5f);
             }
             else
             {
-                Efsta = EffState.ClickWrong;
+                effstate = EffState.ClickWrong;
                 addtimer.AddTimer(-1);
             }
-            o = box.transform;
+            effdata = box.transform;
         }
 
-        effmgr.PlayAnsEff(Efsta, o);
+        effmgr.PlayAnsEff(effstate, effdata);
 
 
     }
     void Release()
     {
-        ansFacory.ResCube(gameObject);
+        ansFactory.ResCube(gameObject);
     }
     void NoActive()
     {

@@ -42,8 +42,8 @@ public class CubeEffBhv : BaseBhv
         switch (result)
         {
             case EffState.ClickWrong:
-                Transform wrontT = (Transform)data[1];
-                wrongeff.Play(wrontT, wrontT);
+                Transform wrongT = (Transform)data[1];
+                wrongeff.Play(wrongT, wrongT);
                 break;
             case EffState.ClickRight:
             case EffState.ClikProp:
@@ -80,7 +80,7 @@ public class CubeEffBhv : BaseBhv
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
-        object str = null;
+        object backd = null;
         switch (id)
         {
             case (short)UCommand.PlayRightEff:
@@ -114,7 +114,7 @@ public class CubeEffBhv : BaseBhv
         }
         if (BS != null)
         {
-            BS.BehaviorData = str;
+            BS.BehaviorData = backd;
         }
     }
 }

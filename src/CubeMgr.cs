@@ -41,43 +41,43 @@ public class CubeMgr : BaseMgr, IAnsFactory
     {
         LeftStartPoses = new List<Transform>();
         LeftEndPoses = new List<Transform>();
-        Transform Ltmpt1 = transform.FindChild("11").transform.FindChild("fashe");
-        Transform Ltmpt2 = transform.FindChild("11").transform.FindChild("zhongdian");
-        for (int i = 0; i < Ltmpt1.childCount; i++)
+        Transform leftStart = transform.FindChild("11").transform.FindChild("fashe");
+        Transform leftEnd = transform.FindChild("11").transform.FindChild("zhongdian");
+        for (int i = 0; i < leftStart.childCount; i++)
         {
-            LeftStartPoses.Add(Ltmpt1.GetChild(i));
-            for (int j = 0; j < Ltmpt1.GetChild(i).childCount; j++)
+            LeftStartPoses.Add(leftStart.GetChild(i));
+            for (int j = 0; j < leftStart.GetChild(i).childCount; j++)
             {
-                LeftStartPoses.Add(Ltmpt1.GetChild(i).GetChild(j));
+                LeftStartPoses.Add(leftStart.GetChild(i).GetChild(j));
             }
         }
-        for (int i = 0; i < Ltmpt2.childCount; i++)
+        for (int i = 0; i < leftEnd.childCount; i++)
         {
-            LeftEndPoses.Add(Ltmpt2.GetChild(i));
-            for (int j = 0; j < Ltmpt2.GetChild(i).childCount; j++)
+            LeftEndPoses.Add(leftEnd.GetChild(i));
+            for (int j = 0; j < leftEnd.GetChild(i).childCount; j++)
             {
-                LeftEndPoses.Add(Ltmpt2.GetChild(i).GetChild(j));
+                LeftEndPoses.Add(leftEnd.GetChild(i).GetChild(j));
             }
         }
 
         RightStartPoses = new List<Transform>();
         RightEndPoses = new List<Transform>();
-        Transform Rtmpt1 = transform.FindChild("12").transform.FindChild("fashe");
-        Transform Rtmpt2 = transform.FindChild("12").transform.FindChild("zhongdian");
-        for (int i = 0; i < Rtmpt1.childCount; i++)
+        Transform rightStart = transform.FindChild("12").transform.FindChild("fashe");
+        Transform rightEnd = transform.FindChild("12").transform.FindChild("zhongdian");
+        for (int i = 0; i < rightStart.childCount; i++)
         {
-            RightStartPoses.Add(Rtmpt1.GetChild(i));
-            for (int j = 0; j < Rtmpt1.GetChild(i).childCount; j++)
+            RightStartPoses.Add(rightStart.GetChild(i));
+            for (int j = 0; j < rightStart.GetChild(i).childCount; j++)
             {
-                RightStartPoses.Add(Rtmpt1.GetChild(i).GetChild(j));
+                RightStartPoses.Add(rightStart.GetChild(i).GetChild(j));
             }
         }
-        for (int i = 0; i < Rtmpt2.childCount; i++)
+        for (int i = 0; i < rightEnd.childCount; i++)
         {
-            RightEndPoses.Add(Rtmpt2.GetChild(i));
-            for (int j = 0; j < Rtmpt2.GetChild(i).childCount; j++)
+            RightEndPoses.Add(rightEnd.GetChild(i));
+            for (int j = 0; j < rightEnd.GetChild(i).childCount; j++)
             {
-                RightEndPoses.Add(Rtmpt2.GetChild(i).GetChild(j));
+                RightEndPoses.Add(rightEnd.GetChild(i).GetChild(j));
             }
         }
 
@@ -209,9 +209,8 @@ public class CubeMgr : BaseMgr, IAnsFactory
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
-        object str = null;
-        short tmp = id;
-        switch (tmp)
+        object backd = null;
+        switch (id)
         {
             case (short)UCommand.ClearICON:
                 ClearICON();
@@ -219,7 +218,7 @@ public class CubeMgr : BaseMgr, IAnsFactory
         }
         if (BS != null)
         {
-            BS.BehaviorData = str;
+            BS.BehaviorData = backd;
         }
     }
     void PlayAutoEFF()
