@@ -21,7 +21,7 @@ public class AnsMgr : BaseMgr, IAnsInitHandle, IAnsStartHandle, IAnsContinueHand
                 }
             }
         }
-        AnsConfig temp = new AnsConfig();
+        new AnsConfig();
         #region 回掉添加
 
         ansSys.AddCallback(AnsStaus.Rightqd, delegate(object obj)

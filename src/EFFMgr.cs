@@ -61,7 +61,7 @@ public class EFFMgr : BaseMgr
 
     protected override void CallMethod(short id, BehaviorState BS, params object[] data)
     {
-        object str = null;
+        object backd = null;
         switch (id)
         {
             case (short)UCommand.UseProp001:
@@ -73,7 +73,7 @@ public class EFFMgr : BaseMgr
         }
         if (BS != null)
         {
-            BS.BehaviorData = str;
+            BS.BehaviorData = backd;
         }
     }
 }

@@ -72,7 +72,7 @@ public class EffectUIManager : BaseUIManager
 
         int state = GameFacade.Instance.PropState; //对应的状态值
         Vector3 Pos = data == null ? Vector3.zero : (Vector3)data;
-        bool isLoop = data == null ? true : false;
+        bool isLoop = data == null;
         // 循环播放的 或者说咱们理解的一直处于该状态下播放的特效
         //状态改变特效  data有值 否则没值
         if (EffectUI.ContainsKey(state))

@@ -29,7 +29,7 @@ public class FailedBhv : BaseBhv
             }
         }
        
-        continueobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(contunueans));
+        continueobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(continueans));
 
         resetobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(resetans));
         CallBehavoirMethod(2100, null, AnsStaus.Failedqd, new UnityAction<object>((object obj) => { UpdateInfo(); }));
@@ -40,7 +40,7 @@ public class FailedBhv : BaseBhv
         mContainer.SetActive(true);
     }
 
-    void contunueans()
+    void continueans()
     {
         if (ACH.AnsContinue(100))
         {

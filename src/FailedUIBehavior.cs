@@ -13,7 +13,7 @@ public class FailedUIBehavior : MonoBehaviour
     void Start()
     {
         back.GetComponent<UIButton>().onClick.Add(new EventDelegate(REback));
-        continueobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(contunueans));
+        continueobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(continueans));
         resetobj.GetComponent<UIButton>().onClick.Add(new EventDelegate(resetans));
     }
 
@@ -22,7 +22,7 @@ public class FailedUIBehavior : MonoBehaviour
         GameFacade.Instance.LoadLastScene();
     }
 
-    void contunueans()
+    void continueans()
     {
         if (GameFacade.Instance.AnsContinue(100, 100))
         {

@@ -20,38 +20,38 @@ public class FasheICON : IAnsHandle
         iconarray = new IconsArray();
     }
 
-    private void FasheICONS(int AnsState, UnityAction<object> call)
+    private void FasheICONS(int iconType, UnityAction<object> call)
     {
-        IData IcondataTable = null;
+        IData icondata = null;
         AnsUIbaseData ansdata;
 
-        if (AnsState == 0)
+        if (iconType == 0)
         {
-           FasheAns(out IcondataTable, out ansdata);
+           FasheAns(out icondata, out ansdata);
         }
-        else if (AnsState == 1)
+        else if (iconType == 1)
         {
             if (ansData.Props[ansData.qd.Name].Count > 0)
             {
-               FasheProp(out IcondataTable, out ansdata);
+               FasheProp(out icondata, out ansdata);
             }
             else
             {
-                FasheAns(out IcondataTable, out ansdata);
+                FasheAns(out icondata, out ansdata);
             }
         }
         else
         {
-           FasheNotAP(out IcondataTable, out ansdata);
+           FasheNotAP(out icondata, out ansdata);
         }
 
-        if (IcondataTable == null)
+        if (icondata == null)
         {
             Debug.LogError("获取图标出现了错误！");
             return;
         }
 
-        ansdata.Icon = IcondataTable; 
+        ansdata.Icon = icondata; 
         if (call!=null)
         {
             call(ansdata); 

@@ -20,7 +20,7 @@ public class GameFacade : Facade
     public GameFacade(UserSystem _userSystem,TableSystem _tableSystem)
     {
         NAME = "GameFacade";
-        AnsConfig cfgans = new AnsConfig();
+        new AnsConfig();
         userSystem = _userSystem;
         tableSystem = _tableSystem;
         gameState = new GameState();
@@ -93,14 +93,14 @@ public class GameFacade : Facade
 
     public bool AnsContinue(int timer, int _coins = 100)
     {
-        bool a = userSystem.GetCoins() >= _coins;
-        if (a)
+        bool canPay = userSystem.GetCoins() >= _coins;
+        if (canPay)
         {
             AddCoins(-_coins);
             ansSystem.AnsContinue(0);
         }
 
-        return a;
+        return canPay;
     }
     public void AddTimer(int _timer)
     {

@@ -4,13 +4,13 @@ public class GameSUIManager : BaseUIManager
 {
     public GameObject back;
     public GameObject level;
-    void ReturBack()
+    void ReturnBack()
     {
         GameFacade.Instance.LoadLastScene();
     }
     public override void m_Start()
     {
-        back.GetComponent<UIButton>().onClick.Add(new EventDelegate(ReturBack));
+        back.GetComponent<UIButton>().onClick.Add(new EventDelegate(ReturnBack));
         XmlLevelData data = (XmlLevelData)GameFacade.Instance.GETTableData("LevelT", FindSisterManager.Instance.levelindex.ToString());
         level.GetComponent<UILabel>().text = data.Title;
         if (UIManagers != null)
