@@ -67,10 +67,10 @@ public class IconFArray : IconArrayHandle
     {
         List<int> allarray = AllFasheArray();
         fasheTime = allarray;
-        int AnCoun = Formula.GetAnIconCount(ansCount, difficulty);
-        int faCount = AnCoun + pCount;//这是所有的图标的个数
+        int ansIconCount = Formula.GetAnIconCount(ansCount, difficulty);
+        int faCount = ansIconCount + pCount;//这是所有的图标的个数
         APFasheArray(faCount, allarray);
-        PFasheArray(AnCoun);
+        PFasheArray(ansIconCount);
         
         fasheindex = 0;
     }
@@ -134,8 +134,8 @@ public class IconFArray : IconArrayHandle
         });
         Debug.Log("答案数量：" + qcount + "---道具数量：" + pCount + "---发射间隔：" + repeaRate);
         //得到所有的发射的发射标记数
-        int tumpcount = fasheTimerarry.Count - qcount;
-        if (tumpcount <= 0) return;
+        int propIconCount = fasheTimerarry.Count - qcount;
+        if (propIconCount <= 0) return;
         for (int i = 0; i < Mathf.Min(fasheTimerarry.Count - qcount,fasheTimerarry.Count); i++)
         {
             int j = Mathf.Min(UnityEngine.Random.Range(0, keys.Count),keys.Count - 1);

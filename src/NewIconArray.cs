@@ -20,10 +20,10 @@ public class NewIconArray : IconFArray
     {
         List<int> allarray = AllFasheArray();
         fasheTime = allarray;
-        int AnCoun = nuqi.GetQIndex() < nuqi.NewUserAnsNum ? ansCount : Formula.GetAnIconCount(ansCount, difficulty);
-        int faCount = AnCoun + pCount;//这是所有的图标的个数
+        int ansIconCount = nuqi.GetQIndex() < nuqi.NewUserAnsNum ? ansCount : Formula.GetAnIconCount(ansCount, difficulty);
+        int faCount = ansIconCount + pCount;//这是所有的图标的个数
         APFasheArray(faCount, allarray);
-        PFasheArray(AnCoun);
+        PFasheArray(ansIconCount);
         
         fasheindex = 0;
     }

@@ -24,9 +24,9 @@ public class NewUserSys : otherAnsSys
             base.UpdateQD(_name);
     }
     bool IsInitFirst = false;
-    protected override bool nextquetion(bool isautoans = false)
+    protected override bool nextquestion(bool isautoans = false)
     {
-        bool ans = base.nextquetion(isautoans);
+        bool ans = base.nextquestion(isautoans);
         if (IsInitFirst && nuqi.GetQIndex() < nuqi.NewUserAnsNum)
         {
             nuqi.SetQIndex(nuqi.GetQIndex() + 1);

@@ -135,10 +135,10 @@ public class WinBhv : BaseBhv
         nextbtn.GetComponent<BoxCollider>().enabled=false;
         mContainer.GetComponentInChildren<Animator>().speed=1;
         mContainer.transform.FindChild("eff_jingyan").gameObject.SetActive(true);
-        StartCoroutine(nextquetion());
+        StartCoroutine(nextquestion());
     }
 
-    IEnumerator nextquetion()
+    IEnumerator nextquestion()
     {
         yield return new WaitForSeconds(3.4f);
         SetStarZero();

@@ -9,7 +9,7 @@ public class otherAnsSys : BaseAnsSystem
     float totaltime;
     protected XmlQuestionData qd;
     protected IconArrayHandle iahandle;
-    float _timer = 1f;
+    float tickTimer = 1f;
     public otherAnsSys()
         : base()
     {
@@ -33,7 +33,7 @@ public class otherAnsSys : BaseAnsSystem
         Debug.Log("题目生成");
         answerData.SetQuestion(GameFacade.Instance.GetGrade());
 
-        if (!nextquetion())
+        if (!nextquestion())
         {
             return;
         }
@@ -61,7 +61,7 @@ public class otherAnsSys : BaseAnsSystem
             {
                 timerWarn(false);
                 rdata.Timer += timer;//计数反馈时间                
-                if (!nextquetion(isauto))
+                if (!nextquestion(isauto))
                 {
                     Debug.Log("胜利了");
                     AnsEnd(true);
@@ -117,10 +117,10 @@ public class otherAnsSys : BaseAnsSystem
     public override void Update()
     {
         if (state.GetState() != AnsState.Answering) return;
-        _timer -= Time.deltaTime * ansConfig.Speed;//转换为秒
-        if (_timer < 0)
+        tickTimer -= Time.deltaTime * ansConfig.Speed;//转换为秒
+        if (tickTimer < 0)
         {
-            _timer = 1;//间隔一秒
+            tickTimer = 1;//间隔一秒
             timer--;
             if (timer <= 10 && timer > 1)
             {
@@ -168,16 +168,16 @@ public class otherAnsSys : BaseAnsSystem
     /// <summary>
     /// 发射图标的回调
     /// </summary>
-    /// <param name="AnsState">0答案图标，1道具图标，2其他图表</param>
-    void FasheIcon(int AnsState)
+    /// <param name="iconType">0答案图标，1道具图标，2其他图表</param>
+    void FasheIcon(int iconType)
     {
         IData id =null;
         AnsUIbaseData ansdata;
-        if (AnsState == 0)
+        if (iconType == 0)
         {
             FasheAns(out id, out ansdata);
         }
-        else if (AnsState == 1)
+        else if (iconType == 1)
         {
             if (answerData.Props[qd.Name].Count > 0)
                 FasheProp(out id, out ansdata);
@@ -234,7 +234,7 @@ public class otherAnsSys : BaseAnsSystem
     /// <summary>
     /// 切换到下一题
     /// </summary>
-    protected virtual bool nextquetion(bool isautoans = false)
+    protected virtual bool nextquestion(bool isautoans = false)
     {
         bool ans = false;
         foreach (string key in answerData.QAnsCount.Keys)
