@@ -28,8 +28,7 @@ public class IPropFactory
 
     IProp createProp<T>() where T : IProp, new()
     {
-        IProp prop = null;
-        prop = new T();
+        IProp prop = new T();
         prop.InitBase(data);
 
         return prop;

@@ -34,12 +34,11 @@ public abstract class IPropHandle:ISystem {
     public IPropHandle(ARGameState state,PropData data)
 		{
 				this.state=state;
-				PropData pdd=data;
-				PName=pdd.Name;
-				PIndex=pdd.SerialNum;
-				PValue=pdd.ConfigValue;
-				IsSingle=pdd.IsSingle;
-				IsRemote=pdd.IsRemote;
+				PName=data.Name;
+				PIndex=data.SerialNum;
+				PValue=data.ConfigValue;
+				IsSingle=data.IsSingle;
+				IsRemote=data.IsRemote;
 				endcall=new UnityAction(EndUse);
 		}
     public void InitBase(params object[] data)
@@ -52,25 +51,25 @@ public abstract class IPropHandle:ISystem {
 				Timer=MaxTimer;
 				lock(PRelease)
 				{
-						Dictionary<int,UnityAction> _pordic;
+						Dictionary<int,UnityAction> propdic;
 						if(PRelease.ContainsKey(PType))
 						{
-								_pordic=PRelease[PType];
+								propdic=PRelease[PType];
 						}else
 						{
-								_pordic=new Dictionary<int, UnityAction>();
+								propdic=new Dictionary<int, UnityAction>();
 						}
 						// With PerCoins, say five coins (2) is active and double coins (4) is
 						// used: nothing is removed and maxkey is 2, so entry 2 now holds double's
 						// UseProp and double starts when five ends. In the reverse order, entry 4
 						// is removed, maxkey stays unmatched, and five starts at once.
-						List<int> keys=new List<int>(_pordic.Keys);
+						List<int> keys=new List<int>(propdic.Keys);
 						int maxkey=-100000;
 						for(int i=0;i<keys.Count;i++)
 						{
 								if(PIndex<=keys[i])
 								{
-										_pordic.Remove(keys[i]);
+										propdic.Remove(keys[i]);
 								}else 
 								{
 										if(maxkey<keys[i])
@@ -79,15 +78,15 @@ public abstract class IPropHandle:ISystem {
 										}
 								}
 						}
-						if(_pordic.ContainsKey(maxkey))
+						if(propdic.ContainsKey(maxkey))
 						{
-								_pordic[maxkey]=new UnityAction(UseProp);
+								propdic[maxkey]=new UnityAction(UseProp);
 						}else
 						{
-								_pordic[PIndex]=null;
+								propdic[PIndex]=null;
 								UseProp();
 						}
-						PRelease[PType]=_pordic;
+						PRelease[PType]=propdic;
 				}
     }
     public override void Update()
@@ -110,23 +109,23 @@ public abstract class IPropHandle:ISystem {
 				{
 						if(PRelease.ContainsKey(PType))
 						{
-								Dictionary<int,UnityAction> _pordic=PRelease[PType];
-								if(_pordic.ContainsKey(PIndex))
+								Dictionary<int,UnityAction> propdic=PRelease[PType];
+								if(propdic.ContainsKey(PIndex))
 								{
 										state.DelPropState(PIndex);
 										// A queued successor takes over here, so this prop's
 										// EndUse is skipped; otherwise its effect ends and the
 										// prop state is reset to 0.
-										if(_pordic[PIndex]!=null)
+										if(propdic[PIndex]!=null)
 										{
-												_pordic[PIndex]();
+												propdic[PIndex]();
 										}else 
 										{
 												EndUse();
 												state.SetPropState(0);
 										}
-										_pordic.Remove(PIndex);
-										PRelease[PType]=_pordic;
+										propdic.Remove(PIndex);
+										PRelease[PType]=propdic;
 								}
 						}
 				}

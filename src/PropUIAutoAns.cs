@@ -21,9 +21,9 @@ public class PropUIAutoAns : PropUIBehavior
     void AutoAns(object data)
     {
         // 播放 道具的特效
-        StartCoroutine(AutoAnsEvet());
+        StartCoroutine(AutoAnsEvent());
     }
-    IEnumerator AutoAnsEvet()
+    IEnumerator AutoAnsEvent()
     {
         GameFacade.Instance.dispatchEvent("IconBtnActive", false);
         GameFacade.Instance.gameState.SetState(AnsState.Pause);
@@ -36,7 +36,7 @@ public class PropUIAutoAns : PropUIBehavior
         GameFacade.Instance.PlayAutoEff();
 
     }
-    IEnumerator AutoAnsEvet1()
+    IEnumerator AutoAnsEvent1()
     {
         GameFacade.Instance.dispatchEvent("IconBtnActive", false);
         GameFacade.Instance.gameState.SetState(AnsState.Pause);

@@ -59,8 +59,8 @@ public abstract class PropUIBehavior : UIBase
 
     void Playeff(object data)
     {
-        int pinxdex = (int)data;
-        if (pinxdex == PIndex)
+        int pindex = (int)data;
+        if (pindex == PIndex)
         {
             // 播放得到道具的特效
             PropGS.Play();
@@ -78,14 +78,14 @@ public abstract class PropUIBehavior : UIBase
         }
         else
         {
-            enbledButton();
+            enabledButton();
         }
     }
     void disabledButton()
     {
         GetComponent<UIButton>().isEnabled = false;
     }
-    void enbledButton()
+    void enabledButton()
     {
         GetComponent<UIButton>().isEnabled = true;
     }

@@ -11,13 +11,13 @@ public class UpTimerBhv : BaseBhv {
     }
     public override void UpdateInfo(params object[] data)
     {
-        int tim = (int)data[0];
-        int min = tim / 60;
-        int min_ = min == 0 ? (tim % 60) : (tim - min * 60);
-        int min_1 = min / 10;
-        int min_10 = min_1 > 0 ? min % 10 : min;
-        int min_2 = min_ / 10;
-        int min_20 = min_2 > 0 ? min_ % 10 : min_;
-		lable.text = (min_1).ToString() + (min_10) + ":" + (min_2).ToString() + (min_20);
+        int seconds = (int)data[0];
+        int min = seconds / 60;
+        int sec = min == 0 ? (seconds % 60) : (seconds - min * 60);
+        int minTens = min / 10;
+        int minOnes = minTens > 0 ? min % 10 : min;
+        int secTens = sec / 10;
+        int secOnes = secTens > 0 ? sec % 10 : sec;
+		lable.text = (minTens).ToString() + (minOnes) + ":" + (secTens).ToString() + (secOnes);
     }
 }

@@ -77,7 +77,7 @@ public class WinBhv : BaseBhv
         eff_tizuwancheng.SetActive(true);
         RewardData reward = (RewardData)data[0];
         float emprw = (float)reward.EmpiricalValue;
-        StarState stare = (StarState)reward.Star;
+        StarState stare = reward.Star;
         int timer = reward.Timer;
         ShowWinInfo((int)emprw, (int)stare, timer,reward.Qdcount);
     }
@@ -85,9 +85,9 @@ public class WinBhv : BaseBhv
     {
         int min = _time / 60;
         int sec = min == 0 ? _time : _time % 60;
-        string min_ = min >= 10 ? min + "" : "0" + min;
-        string sec_ = sec >= 10 ? sec + "" : "0" + sec;
-        timertxt.GetComponent<UILabel>().text = "使用时间：" + min_ + ":" + sec_;
+        string minText = min >= 10 ? min + "" : "0" + min;
+        string secText = sec >= 10 ? sec + "" : "0" + sec;
+        timertxt.GetComponent<UILabel>().text = "使用时间：" + minText + ":" + secText;
         EMPReward.GetComponent<UILabel>().text = "经验值+" + emp + "点";
         if (star <= StarReward.Length)
         {
@@ -143,7 +143,7 @@ public class WinBhv : BaseBhv
         yield return new WaitForSeconds(3.4f);
         SetStarZero();
         mContainer.transform.FindChild("eff_jingyan").gameObject.SetActive(false);
-        CallBehavoirMethod(1301, null, (int)EMPValue);
+        CallBehavoirMethod((short)UserCtrlEnum.AddExp, null, (int)EMPValue);
         EMPValue = 0;
         mContainer.SetActive(false);
     }
