@@ -28,14 +28,14 @@ namespace Player
         /// <summary>Finds an active object by its full path, or by the end of its path.</summary>
         public static GameObject Find(string path)
         {
-            var all = Engine_AllActive();
+            var all = AllActive();
             var hash = path.LastIndexOf('#');
             if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
                 return all.Where(g => PathOf(g) == path.Substring(0, hash) || PathOf(g).EndsWith("/" + path.Substring(0, hash))).Skip(n - 1).FirstOrDefault();
             return all.FirstOrDefault(g => PathOf(g) == path) ?? all.FirstOrDefault(g => PathOf(g).EndsWith("/" + path));
         }
 
-        static GameObject[] Engine_AllActive() =>
+        static GameObject[] AllActive() =>
             UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToArray();
 
         public static string PathOf(GameObject g)
@@ -102,7 +102,7 @@ namespace Player
         public static string Show()
         {
             var sb = new StringBuilder();
-            foreach (var g in Engine_AllActive())
+            foreach (var g in AllActive())
             {
                 var what = string.Join(" ", g.GetComponents<Component>().Select(Describe).Where(d => d != null));
                 sb.Append(PathOf(g)).Append(what.Length > 0 ? "  " + what : "").Append('\n');
