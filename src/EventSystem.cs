@@ -60,11 +60,11 @@ public class EventSystem : ISystem
             {
                 instance.map.Add(type, ArrayList.Synchronized(new ArrayList()));
             }
-            ArrayList callbackss = (ArrayList)instance.map[type];
+            ArrayList callbacklist = (ArrayList)instance.map[type];
 
-            if (!callbackss.Contains(callbacks))
+            if (!callbacklist.Contains(callbacks))
             {
-                callbackss.Add(callbacks);
+                callbacklist.Add(callbacks);
             }
         }
     }

@@ -2,11 +2,11 @@ using System;
 using Object = UnityEngine.Object;
 using UnityEngine;
 
-public class LoadFieBundle : LoadFileB
+public class LoadFileBundle : LoadFileB
 {
     private AssetBundle bundle;
 
-    public LoadFieBundle()
+    public LoadFileBundle()
     {
     }
 
