@@ -188,13 +188,13 @@ public class EventSystem : ISystem
 
     public virtual bool IsExistEvent(string type)
     {
-        bool flag = false;
+        bool exists = false;
         if (instance.map.Contains(type))
         {
             ArrayList callbacks = (ArrayList)instance.map[type];
             if (callbacks.Count > 0)
-                flag = true;
+                exists = true;
         }
-        return flag;
+        return exists;
     }
 }

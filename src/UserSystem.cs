@@ -83,8 +83,8 @@ public class UserSystem : ISystem,NewUserQIndex {
                     continue;
                 }
                 int index = -1;
-                bool flag = int.TryParse(ss[0], out index);
-                if (!flag)
+                bool success = int.TryParse(ss[0], out index);
+                if (!success)
                 {
                     continue;
                 }
